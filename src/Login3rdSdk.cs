@@ -1,0 +1,15 @@
+using Facebook.MiniJSON;
+using Facebook.Unity;
+using LIne.UnitySdk;
+using LIne.UnitySdk.Plugin;
+using Race;
+using UnityEngine;
+
+public class Login3rdSdk
+{
+
+    /// <summary>
+    /// Static slot for the shared instance of this class.
+    /// </summary>
+    private static Login3rdSdk _instance;
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Values are explicit, so reordering the members keeps their numbers unchanged.
+/// </summary>
+public enum RUN_MODE
+{
+	LEARNING = 0,
+	ACTIVE = 1,
+	UNREADY = 2,
+	TRAINING = 3,
+	SAVING = 4
+}
