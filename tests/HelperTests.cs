@@ -1,0 +1,45 @@
+using System;
+using Race;
+using Renvonor;
+using Xunit;
+
+public class HelperTests
+{
+    [Fact]
+    public void StringCompressRoundTrip()
+    {
+        string text = "坦克 tank 坦克 tank 坦克 tank";
+        string packed = StringCompress.CompressString(text);
+        Assert.NotEqual(text, packed);
+        Assert.Equal(text, StringCompress.DecompressString(packed));
+    }
+
+    [Fact]
+    public void DataUtilReversesByteOrder()
+    {
+        Assert.Equal(0x3412, DataUtil.Reverse((short)0x1234));
+        Assert.Equal(0x78563412, DataUtil.Reverse(0x12345678));
+        Assert.Equal(unchecked((int)0xF0DEBC9A), DataUtil.Reverse(unchecked((int)0x9ABCDEF0)));
+        Assert.Equal(0x0807060504030201L, DataUtil.Reverse(0x0102030405060708L));
+        byte[] data = { 1, 2, 3, 4, 5 };
+        DataUtil.Reverse(ref data, 3);
+        Assert.Equal(new byte[] { 3, 2, 1, 4, 5 }, data);
+        DataUtil.Reverse(ref data);
+        Assert.Equal(new byte[] { 5, 4, 1, 2, 3 }, data);
+    }
+}
+
+public class WordFilterTests
+{
+    [Fact]
+    public void EmojiEscapedAndRestored()
+    {
+        string chat = "hi \U0001F600 坦克";
+        Assert.True(WordFilter.isHaveEmoticon(chat));
+        string escaped = WordFilter.chatEmoticon2String(chat).TrimEnd('\0');
+        Assert.Equal("hi #f09f9880 坦克", escaped);
+        Assert.False(WordFilter.isHaveEmoticon(escaped));
+        Assert.Equal(chat, WordFilter.chatString2Emoticon(escaped).TrimEnd('\0'));
+        Assert.False(WordFilter.isHaveEmoticon(null));
+    }
+}
