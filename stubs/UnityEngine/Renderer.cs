@@ -1,0 +1,30 @@
+// Stand-in for UnityEngine.Renderer, MeshRenderer and TrailRenderer: keep their materials and
+// sorting settings; nothing is drawn.
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        public Material[] sharedMaterials { get; set; } = new Material[0];
+        public int sortingLayerID { get; set; }
+        public int sortingOrder { get; set; }
+
+        public Material sharedMaterial
+        {
+            get { return sharedMaterials.Length > 0 ? sharedMaterials[0] : null; }
+            set { sharedMaterials = new Material[] { value }; }
+        }
+    }
+
+    public sealed class MeshRenderer : Renderer
+    {
+    }
+
+    public sealed class TrailRenderer : Renderer
+    {
+        public bool autodestruct { get; set; }
+
+        public void Clear()
+        {
+        }
+    }
+}
