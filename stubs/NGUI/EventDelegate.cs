@@ -1,0 +1,40 @@
+// Stand-in for NGUI's EventDelegate: a callback held in a List<EventDelegate> (a button's onClick,
+// ...), which Execute calls.
+using System.Collections.Generic;
+
+public class EventDelegate
+{
+    public delegate void Callback();
+
+    Callback mCallback;
+
+    public EventDelegate(Callback call)
+    {
+        mCallback = call;
+    }
+
+    public void Execute()
+    {
+        if (mCallback != null) mCallback();
+    }
+
+    /// <summary>Replaces whatever the list held with this one callback.</summary>
+    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
+    {
+        list.Clear();
+        return Add(list, callback);
+    }
+
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
+    {
+        EventDelegate del = new EventDelegate(callback);
+        list.Add(del);
+        return del;
+    }
+
+    public static void Execute(List<EventDelegate> list)
+    {
+        if (list == null) return;
+        foreach (EventDelegate del in list.ToArray()) del.Execute();
+    }
+}
