@@ -1,0 +1,4 @@
+// Stand-in for YZL.Compress.Info: src/Race/Launcher.cs only imports this namespace.
+namespace YZL.Compress.Info
+{
+}
