@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 using Race;
 using Renvonor;
 using Xunit;
@@ -41,5 +42,33 @@ public class WordFilterTests
         Assert.False(WordFilter.isHaveEmoticon(escaped));
         Assert.Equal(chat, WordFilter.chatString2Emoticon(escaped).TrimEnd('\0'));
         Assert.False(WordFilter.isHaveEmoticon(null));
+    }
+}
+
+// Job of issue 2: ShakeCamera.shakeCamera run over the engine stand-in's frames.
+public class ShakeCameraTests
+{
+    [Fact]
+    public void ShakeCameraJittersTheViewportForItsTimeThenRestoresIt()
+    {
+        GameObject go = new GameObject("shake");
+        Camera cam = go.AddComponent<Camera>();
+        ShakeCamera shake = go.AddComponent<ShakeCamera>();
+        shake.cam = cam;
+        Time.RunFrame(0.02f);
+        shake.shakeCamera(0.5f, 30f);
+        bool moved = false;
+        for (int i = 0; i < 24; i++)
+        {
+            Time.RunFrame(0.02f);
+            Rect r = cam.rect;
+            Assert.True(Math.Abs(r.x) <= 0.005f && Math.Abs(r.y) <= 0.005f && r.width == 1 && r.height == 1);
+            moved |= r.x != 0 || r.y != 0;
+        }
+        Assert.True(moved);
+        Time.RunFrame(0.02f);
+        Time.RunFrame(0.02f);
+        Assert.Equal(new[] { 0f, 0f, 1f, 1f }, new[] { cam.rect.x, cam.rect.y, cam.rect.width, cam.rect.height });
+        UnityEngine.Object.DestroyImmediate(go);
     }
 }

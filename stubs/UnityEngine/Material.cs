@@ -1,13 +1,13 @@
 // Stand-in for UnityEngine.Material and Shader: a material keeps its shader, main texture and
-// the float and texture-offset values set on it; Shader.Find gives a shader of that name.
+// the float values set on it; nothing is drawn. Shader.Find gives a shader of that name.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class Material : Object
     {
-        private Dictionary<string, float> floats = new Dictionary<string, float>();
-        private Dictionary<string, Vector2> textureOffsets = new Dictionary<string, Vector2>();
+        // Made on the first SetFloat: a blank material loaded as a placeholder runs no constructor.
+        private Dictionary<string, float> floats;
 
         public Material(Shader shader)
         {
@@ -19,8 +19,7 @@ namespace UnityEngine
             name = source.name;
             shader = source.shader;
             mainTexture = source.mainTexture;
-            floats = new Dictionary<string, float>(source.floats);
-            textureOffsets = new Dictionary<string, Vector2>(source.textureOffsets);
+            if (source.floats != null) floats = new Dictionary<string, float>(source.floats);
         }
 
         public Shader shader { get; set; }
@@ -28,19 +27,19 @@ namespace UnityEngine
 
         public float GetFloat(string name)
         {
-            float value;
-            floats.TryGetValue(name, out value);
+            float value = 0f;
+            if (floats != null) floats.TryGetValue(name, out value);
             return value;
         }
 
         public void SetFloat(string name, float value)
         {
+            if (floats == null) floats = new Dictionary<string, float>();
             floats[name] = value;
         }
 
         public void SetTextureOffset(string name, Vector2 offset)
         {
-            textureOffsets[name] = offset;
         }
     }
 
