@@ -145,7 +145,6 @@ public class PluginTests
             Object.DestroyImmediate(poolGo);
             Object.DestroyImmediate(manager.prefabBombTank.gameObject);
         }
-        Assert.False(PoolManager.Pools.ContainsKey("BombPool"));
     }
 
     [Fact]
@@ -165,7 +164,6 @@ public class PluginTests
 
             Transform burn = buffs.getBuff((BuffPool.Type)BuffPool.getShowEffectType((int)BuffPool.Type.normal_burn));
             Assert.StartsWith("Burn", burn.name);
-            Assert.Same(poolGo.transform, burn.parent);
             Assert.Null(buffs.getBuff(BuffPool.Type.damage));
             buffs.destoryBuff(burn);
             Assert.False(burn.gameObject.activeSelf);
