@@ -3,16 +3,17 @@ using System.IO;
 using System.Collections.Generic;
 
 /// <summary>
-/// Asset bundles downloaded by updates. initBundle indexes the bundle files of a folder by their
-/// path without extension ("UIPrefab/Base/View.bundle" answers "UIPrefab/Base/View"); a bundle is
-/// loaded on first use and kept until clearBundle.
+/// Assets that updates download into the folder initBundle indexes. Each file is one asset, known
+/// by its path without extension ("config/items.txt" answers "config/items"): text files (.txt,
+/// .bytes) load as TextAssets and images (.png, .jpg) as Texture2Ds. A loaded asset is kept until
+/// clearBundle, the index until clearDLC.
 /// </summary>
 public class UpdateManager
 {
     private static UpdateManager instance;
 
     private Dictionary<string, string> dlcIndex = new Dictionary<string, string>();
-    private Dictionary<string, AssetBundle> bundles = new Dictionary<string, AssetBundle>();
+    private Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
     public static UpdateManager GetInstance()
     {
@@ -31,41 +32,46 @@ public class UpdateManager
         }
         foreach (string file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
         {
-            string key = Path.ChangeExtension(Path.GetRelativePath(dir, file), null).Replace('\\', '/');
-            dlcIndex[key] = file;
+            dlcIndex[Path.ChangeExtension(Path.GetRelativePath(dir, file), null).Replace('\\', '/')] = file;
         }
     }
 
     /// <summary>
-    /// The asset named after the last part of path in its bundle, or null when no bundle has it.
+    /// The downloaded asset for path, or null when no update brought one.
     /// </summary>
     public Object LoadBundle(string path)
     {
-        AssetBundle bundle;
-        if (!bundles.TryGetValue(path, out bundle))
+        Object asset;
+        if (loaded.TryGetValue(path, out asset))
         {
-            string file;
-            if (!dlcIndex.TryGetValue(path, out file) || !File.Exists(file))
-            {
-                return null;
-            }
-            bundle = AssetBundle.LoadFromFile(file);
-            if (bundle == null)
-            {
-                return null;
-            }
-            bundles[path] = bundle;
+            return asset;
         }
-        return bundle.LoadAsset(Path.GetFileName(path));
+        string file;
+        if (!dlcIndex.TryGetValue(path, out file) || !File.Exists(file))
+        {
+            return null;
+        }
+        string ext = Path.GetExtension(file).ToLowerInvariant();
+        if (ext == ".txt" || ext == ".bytes")
+        {
+            asset = new TextAsset(File.ReadAllText(file));
+        }
+        else if (ext == ".png" || ext == ".jpg")
+        {
+            asset = new WWW("file://" + file).texture;
+        }
+        else
+        {
+            return null;
+        }
+        asset.name = Path.GetFileName(path);
+        loaded[path] = asset;
+        return asset;
     }
 
     public void clearBundle()
     {
-        foreach (AssetBundle bundle in bundles.Values)
-        {
-            bundle.Unload(false);
-        }
-        bundles.Clear();
+        loaded.Clear();
     }
 
     public void clearDLC()

@@ -73,18 +73,18 @@ namespace LuaInterface
         }
 
         /// <summary>
-        /// Clicking go calls the Lua function with go.
+        /// A click on the button go calls the Lua function with go.
         /// </summary>
         public static void AddClick(GameObject go, object luafunc)
         {
             LuaFunction func = luafunc as LuaFunction;
-            UIEventListener.Get(go).onClick = delegate(GameObject o)
+            EventDelegate.Add(go.GetComponent<UIButton>().onClick, delegate
             {
                 int top = func.BeginPCall();
-                LuaScriptMgr.Push(func.GetLuaState(), o);
+                LuaScriptMgr.Push(func.GetLuaState(), go);
                 func.PCall(top, 1);
                 func.EndPCall(top);
-            };
+            });
         }
 
         // "app.AppMain" -> DataPath + "Lua/app/AppMain.lua"
@@ -138,9 +138,10 @@ namespace LuaInterface
             Debug.LogError(str);
         }
 
+        // Looked up as every prefab is (updates, then Resources); the bundle is not read.
         public static GameObject LoadAsset(AssetBundle bundle, string name)
         {
-            return bundle.LoadAsset(name, typeof(GameObject)) as GameObject;
+            return Race.Utilities.GetPrefab(name);
         }
 
         /// <summary>
@@ -158,7 +159,8 @@ namespace LuaInterface
         }
 
         /// <summary>
-        /// Calls the Lua function module.func with args and returns what it returned.
+        /// Calls the Lua function module.func with args and returns what it returned (null for
+        /// nothing, no such function or an error).
         /// </summary>
         public static object[] CallMethod(string module, string func, params object[] args)
         {
@@ -167,7 +169,34 @@ namespace LuaInterface
             {
                 return null;
             }
-            return luaFunc.Call(args);
+            IntPtr L = luaFunc.GetLuaState();
+            int top = luaFunc.BeginPCall();
+            foreach (object arg in args)
+            {
+                pushArg(L, arg);
+            }
+            object[] results = luaFunc.PCall(top, args.Length) ? luaFunc.PopValues(top) : null;
+            luaFunc.EndPCall(top);
+            return results;
+        }
+
+        // Lua numbers come to C# as double; a whole one goes back as an integer.
+        private static void pushArg(IntPtr L, object arg)
+        {
+            if (arg is string)
+                LuaScriptMgr.Push(L, (string)arg);
+            else if (arg is bool)
+                LuaScriptMgr.Push(L, (bool)arg);
+            else if (arg is double && (double)arg % 1 == 0)
+                LuaScriptMgr.Push(L, (long)(double)arg);
+            else if (arg is double)
+                LuaScriptMgr.Push(L, (float)(double)arg);
+            else if (arg is LuaTable)
+                LuaScriptMgr.Push(L, (LuaTable)arg);
+            else if (arg is UnityEngine.Object)
+                LuaScriptMgr.Push(L, (UnityEngine.Object)arg);
+            else
+                LuaScriptMgr.PushObject(L, arg);
         }
 
         /// <summary>
