@@ -472,17 +472,10 @@ public class LuaScriptMgr
 		Lua.FromIntPtr(L).PushNumber(n);
 	}
 
+	// null goes to Lua as nil.
 	public static void Push(IntPtr L, string s)
 	{
-		Lua l = Lua.FromIntPtr(L);
-		if (s == null)
-		{
-			l.PushNil();
-		}
-		else
-		{
-			l.PushString(s);
-		}
+		Lua.FromIntPtr(L).PushString(s);
 	}
 
 	public static void Push(IntPtr L, Vector3 v)
