@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Race
+{
+    public class JWAsyncLoadPrefab
+    {
+        public delegate void PrefabDelegate(GameObject prefab);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Race
+{
+    public class JWAsyncLoadTexture
+    {
+        public delegate void TextureDelegate(Texture2D texture);
+    }
+}

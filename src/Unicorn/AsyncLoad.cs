@@ -1,0 +1,7 @@
+namespace Unicorn
+{
+    public class AsyncLoad
+    {
+        public delegate void CallBack(UnityEngine.Object obj);
+    }
+}
