@@ -168,7 +168,7 @@ public class Core2Tests
                 s:PlaySound(id, nil, true)
             ");
             AudioSource music = sound.GetComponent<AudioSource>();
-            Assert.Equal("Sound/bgm_main", music.clip.name);
+            Assert.Equal("bgm_main", music.clip.name);
             Assert.False(music.isPlaying);
             long id = (long)Convert.ToDouble(lua.DoString("return id")[0]);
             AudioSource effect = sound.getSoundObj(id).GetComponent<AudioSource>();
