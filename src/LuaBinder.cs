@@ -9,8 +9,14 @@ public static class LuaBinder
 	public static void Bind(IntPtr L)
 	{
 		Battle_UIPoolWrap.Register(L);
+		JWSoundManagerWrap.Register(L);
+		JWTimeCallWrap.Register(L);
+		NoticeAppStateChangeWrap.Register(L);
+		NotificationManagerWrap.Register(L);
 		Race_CustomScreenshotManagerWrap.Register(L);
+		Race_JWBroadcasrManagerWrap.Register(L);
 		Race_XToolWrap.Register(L);
+		Renvonor_FileUtilsWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
 		XDDataManagerWrap.Register(L);
 	}
