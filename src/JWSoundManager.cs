@@ -45,13 +45,13 @@ public class JWSoundManager : Singleton<JWSoundManager>
 		{
 			return;
 		}
-		if (isPlay && music.clip != null)
-		{
-			music.Play();
-		}
-		else
+		if (!isPlay)
 		{
 			music.Stop();
+		}
+		else if (music.clip != null && !music.isPlaying)
+		{
+			music.Play();
 		}
 	}
 
