@@ -26,8 +26,8 @@ public class NotificationManager
 	}
 
 	/// <summary>
-	/// Fires at triggerTime, then every cricleTime seconds when repeat is set; the title also names
-	/// it. The same id replaces an earlier entry.
+	/// Fires at triggerTime; repeat and cricleTime go to the device as given, and the title also
+	/// names it. The same id replaces an earlier entry.
 	/// </summary>
 	public void registerNF(int id, string title, string content, DateTime triggerTime, bool repeat, int cricleTime)
 	{
