@@ -8,13 +8,21 @@ public static class LuaBinder
 {
 	public static void Bind(IntPtr L)
 	{
+		Battle_SkillEffectPoolWrap.Register(L);
 		Battle_UIPoolWrap.Register(L);
+		Download_DownloadManagerWrap.Register(L);
 		JWSoundManagerWrap.Register(L);
 		JWTimeCallWrap.Register(L);
+		LuaInterface_LuaConstWrap.Register(L);
+		LuaInterface_LuaUtilWrap.Register(L);
 		NoticeAppStateChangeWrap.Register(L);
 		NotificationManagerWrap.Register(L);
 		Race_CustomScreenshotManagerWrap.Register(L);
+		Race_GameControlWrap.Register(L);
+		Race_GameControl_LogTypeWrap.Register(L);
 		Race_JWBroadcasrManagerWrap.Register(L);
+		Race_PrefabPoolWrap.Register(L);
+		Race_UtilitiesWrap.Register(L);
 		Race_XToolWrap.Register(L);
 		Renvonor_FileUtilsWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);

@@ -143,9 +143,9 @@ public class LuaRuntimeTests
     public void LuaErrorFromACallOutOfCSharpIsShownOnceUntilCleared()
     {
         string dir = Path.Combine(Path.GetTempPath(), "luaRuntimeTest" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(Path.Combine(dir, "Lua", "app"));
-        File.WriteAllText(Path.Combine(dir, "Lua", "app", "AppMain.lua"), "require 'app.CommonService'\n");
-        File.WriteAllText(Path.Combine(dir, "Lua", "app", "CommonService.lua"),
+        Directory.CreateDirectory(Path.Combine(dir, "download", "Assets", "Lua", "app"));
+        File.WriteAllText(Path.Combine(dir, "download", "Assets", "Lua", "app", "AppMain.lua"), "require 'app.CommonService'\n");
+        File.WriteAllText(Path.Combine(dir, "download", "Assets", "Lua", "app", "CommonService.lua"),
             "CommonService = { shown = {} }\n" +
             "function CommonService.onLuaError(msg) table.insert(CommonService.shown, msg) end\n" +
             "function CommonService.Update() XDDataManager.New() end\n");

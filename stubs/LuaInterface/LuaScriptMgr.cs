@@ -15,7 +15,7 @@ public class LuaScriptMgr
 	// Folder that holds the "Lua/" folder of scripts; LuaInterface.LuaUtil.DataPath once it exists.
 	internal static string DataPath
 	{
-		get { return Application.persistentDataPath + "/"; }
+		get { return LuaInterface.LuaUtil.DataPath; }
 	}
 
 	internal LuaState lua;
