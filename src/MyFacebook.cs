@@ -181,8 +181,8 @@ public class MyFacebook
         checkResponseResult(result);
 
         LitJson.JsonData jd = LitJson.JsonMapper.ToObject(result.RawResult);
-        // The page id is read from data.id of the response.
-        string pageID = jd["data"]["id"].ToString();
+        // The page id is read from the id of the response.
+        string pageID = jd["id"].ToString();
 
         var query = "/me/likes/" + pageID;
         FB.API(query, HttpMethod.GET, onGotLikeResult);
