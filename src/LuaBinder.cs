@@ -13,5 +13,6 @@ public static class LuaBinder
 		Race_XToolWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
 		XDDataManagerWrap.Register(L);
+		appsflyerTrackWrap.Register(L);
 	}
 }
