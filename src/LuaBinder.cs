@@ -30,6 +30,7 @@ public static class LuaBinder
 		Race_XToolWrap.Register(L);
 		Renvonor_FileUtilsWrap.Register(L);
 		Renvonor_TankSceneCameraMoveWrap.Register(L);
+		Renvonor_TankSceneChangeTankWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
 		XDDataManagerWrap.Register(L);
 	}

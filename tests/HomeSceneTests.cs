@@ -284,4 +284,45 @@ public class HomeSceneTests
             lua.Destroy();
         }
     }
+
+    [Fact]
+    public void TankSceneShowsTheChosenVehicleInPlaceOfTheLastThenRunsOnLoadEnd()
+    {
+        LuaScriptMgr lua = StartLua();
+        GameObject node = new GameObject("tankShow");
+        node.transform.position = new Vector3(3, 0, 0);
+        Renvonor.TankSceneChangeTank changer = node.AddComponent<Renvonor.TankSceneChangeTank>();
+        // What stands on the node when onLoadEnd runs.
+        System.Collections.Generic.List<Vector3> loaded = new System.Collections.Generic.List<Vector3>();
+        EventDelegate.Add(changer.onLoadEnd, () => loaded.Add(node.transform.GetChild(node.transform.childCount - 1).position));
+        try
+        {
+            CallLua(lua, @"
+                function f(changer)
+                    tankShow = changer
+                    changer:setTank('M1A2')
+                end", changer);
+            Assert.Single(loaded);
+            Transform tank = node.transform.Find("Model");
+            AssertNear(new Vector3(3, 0, 0), tank.position, 1e-4f);
+            AssertNear(tank.position, loaded[0], 1e-4f);
+            Assert.Equal(LayerMask.NameToLayer("Tank"), tank.gameObject.layer);
+
+            lua.DoString("tankShow:setHelicopter('AH64')");
+            Time.RunFrame(0.02f);
+            Assert.Equal(2, loaded.Count);
+            Assert.Equal(1, node.transform.childCount);
+            Transform copter = node.transform.Find("Model");
+            Assert.NotSame(tank, copter);
+            Assert.True(tank == null);
+            AssertNear(new Vector3(3, 1.5f, 0), copter.position, 1e-4f);
+            AssertNear(copter.position, loaded[1], 1e-4f);
+        }
+        finally
+        {
+            Object.DestroyImmediate(node);
+            Object.DestroyImmediate(Race.PrefabPool.GetInstance().gameObject);
+            lua.Destroy();
+        }
+    }
 }
