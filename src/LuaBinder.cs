@@ -11,6 +11,9 @@ public static class LuaBinder
 		Battle_UIPoolWrap.Register(L);
 		Race_CustomScreenshotManagerWrap.Register(L);
 		Race_XToolWrap.Register(L);
+		Renvonor_SReaderWrap.Register(L);
+		Renvonor_SWriterWrap.Register(L);
+		SdkBaseWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
 		XDDataManagerWrap.Register(L);
 	}
