@@ -10,7 +10,11 @@ public static class LuaBinder
 	{
 		Battle_SkillEffectPoolWrap.Register(L);
 		Battle_UIPoolWrap.Register(L);
+		CityFightMapMoveWrap.Register(L);
 		Download_DownloadManagerWrap.Register(L);
+		EearthControlWrap.Register(L);
+		HomeBuildControlWrap.Register(L);
+		HomeSceneCameraControl2Wrap.Register(L);
 		JWSoundManagerWrap.Register(L);
 		JWTimeCallWrap.Register(L);
 		LuaInterface_LuaConstWrap.Register(L);
@@ -27,6 +31,8 @@ public static class LuaBinder
 		Renvonor_FileUtilsWrap.Register(L);
 		Renvonor_SReaderWrap.Register(L);
 		Renvonor_SWriterWrap.Register(L);
+		Renvonor_TankSceneCameraMoveWrap.Register(L);
+		Renvonor_TankSceneChangeTankWrap.Register(L);
 		SdkBaseWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
 		XDDataManagerWrap.Register(L);
