@@ -19,6 +19,7 @@ public static class LuaBinder
 		JWTimeCallWrap.Register(L);
 		LuaInterface_LuaConstWrap.Register(L);
 		LuaInterface_LuaUtilWrap.Register(L);
+		MyFacebookWrap.Register(L);
 		NoticeAppStateChangeWrap.Register(L);
 		NotificationManagerWrap.Register(L);
 		Race_CustomScreenshotManagerWrap.Register(L);
