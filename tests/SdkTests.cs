@@ -84,8 +84,8 @@ sealed class Channel : IDisposable
         Object.DestroyImmediate(sdk);
         SdkBase.instance = null;
         lua.Destroy();
-        Console.SetOut(stdout);
         Facebook.Unity.FB.LogOut();
+        Console.SetOut(stdout);
         Environment.SetEnvironmentVariable("SDK_ACCOUNT", null);
         Environment.SetEnvironmentVariable("SDK_TOKEN", null);
     }
