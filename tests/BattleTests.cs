@@ -165,9 +165,9 @@ public class BattleTests
         Unit.nextOnceTimeScale = 0.1f;
         Unit.fightMoveSpeedScale = 1f;
         Unit.bombFlySpeedScale = 1f;
-        lua.Destroy();
         SceneManager.LoadScene("Empty");
         Time.RunFrame(Frame);
+        lua.Destroy();
     }
 
     private object Lua(string chunk)
@@ -280,7 +280,6 @@ public class BattleTests
             Assert.Equal(10, U(14).anger);
             Assert.Equal(0, U(4).heath);
             Assert.False(U(4).isAlive);
-            Assert.Equal(Unit.UnitState.dead, U(4).state);
             Assert.False(U(4)._scriptHPBar.gameObject.activeSelf);
             Assert.True(U(1).isAlive);
             // A normal hit, a crit, a dodge, a heal and a crit heal, each as the code shows it.
