@@ -395,7 +395,8 @@ public class BattleControl : MonoBehaviour {
     }
 
     /// <summary>
-    /// The damage of the step, when it did any.
+    /// The damage of the step, when it did any, over the ground point the camera looks at (the
+    /// middle of the view).
     /// </summary>
     public void showTotalDmage() {
         if (_totalDamage <= 0) {
@@ -403,6 +404,7 @@ public class BattleControl : MonoBehaviour {
         }
         var script = UIPool.getInstance().getBattleNumber(UIPool.Type.total).GetComponent<NodeFightDamageNum>();
         script._fightCamera = mainCamera.GetComponent<Camera>();
+        script._targetTransform = _cameraRoot;
         script._text = _totalDamage + "";
         script._type = NodeFightDamageNum.TextType.Normal;
         script.restart();
