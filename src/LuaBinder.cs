@@ -14,10 +14,23 @@ public static class LuaBinder
 		Battle_SkillEffectPoolWrap.Register(L);
 		Battle_UIPoolWrap.Register(L);
 		Battle_UnitDataWrap.Register(L);
+		Download_DownloadManagerWrap.Register(L);
+		JWSoundManagerWrap.Register(L);
+		JWTimeCallWrap.Register(L);
 		LineMoveWrap.Register(L);
+		LuaInterface_LuaConstWrap.Register(L);
+		LuaInterface_LuaUtilWrap.Register(L);
+		NoticeAppStateChangeWrap.Register(L);
+		NotificationManagerWrap.Register(L);
 		ParaboleMoveWrap.Register(L);
 		Race_CustomScreenshotManagerWrap.Register(L);
+		Race_GameControlWrap.Register(L);
+		Race_GameControl_LogTypeWrap.Register(L);
+		Race_JWBroadcasrManagerWrap.Register(L);
+		Race_PrefabPoolWrap.Register(L);
+		Race_UtilitiesWrap.Register(L);
 		Race_XToolWrap.Register(L);
+		Renvonor_FileUtilsWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
 		XDDataManagerWrap.Register(L);
 	}
