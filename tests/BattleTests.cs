@@ -63,7 +63,7 @@ public class BattleTests
 
         -- One attack step (the layout of Battle.OnceData.parseData), queued for playNext.
         -- s = { attack, skill, super, effectType, assist, hp, anger, alive, hits = { { id, value,
-        -- hp, anger, effect, crit, dodge } } }
+        -- hp, anger, effect, crit, dodge } }, others = { { id, effect, hp } } }
         function step(s)
             local o = Battle.OnceData.create()
             local w = o:getWriter()
@@ -79,7 +79,11 @@ public class BattleTests
                 w:WriteByte(h[6] and 1 or 0) w:WriteByte(h[7] and 1 or 0) w:WriteInt(0) w:WriteInt(0)
                 w:WriteByte(0)
             end
-            w:WriteByte(0)
+            w:WriteByte(#(s.others or {}))
+            for _, h in ipairs(s.others or {}) do
+                w:WriteByte(h[1]) w:WriteByte(h[2]) w:WriteInt(0) w:WriteLong(h[3]) w:WriteInt(0)
+                w:WriteByte(0) w:WriteByte(0) w:WriteByte(0)
+            end
             w:WriteLong(s.hp or 1000) w:WriteByte(s.anger or 0) w:WriteByte(s.alive == false and 0 or 1)
             w:WriteInt(0) w:WriteInt(0)
             o:parseData()
@@ -289,6 +293,12 @@ public class BattleTests
             Assert.Contains("Health:+50", seen);
             Assert.Contains("Health:CD+30", seen);
             Assert.Contains("Total:400", seen);
+
+            // An effect of type 18 on another unit revives it with the data Lua gives for its id.
+            lua.DoString("step{ attack = 11, hits = {}, others = { { 4, 18, 500 } } } playNext()");
+            RunUntil(() => Heard("nextOnce") == 11 && U(4).heath == 500, 10);
+            Assert.True(U(4).isAlive);
+            Assert.True(U(4)._scriptHPBar.gameObject.activeSelf);
         }
         finally
         {
