@@ -14,7 +14,11 @@ public static class LuaBinder
 		Battle_SkillEffectPoolWrap.Register(L);
 		Battle_UIPoolWrap.Register(L);
 		Battle_UnitDataWrap.Register(L);
+		CityFightMapMoveWrap.Register(L);
 		Download_DownloadManagerWrap.Register(L);
+		EearthControlWrap.Register(L);
+		HomeBuildControlWrap.Register(L);
+		HomeSceneCameraControl2Wrap.Register(L);
 		JWSoundManagerWrap.Register(L);
 		JWTimeCallWrap.Register(L);
 		LineMoveWrap.Register(L);
@@ -31,6 +35,8 @@ public static class LuaBinder
 		Race_UtilitiesWrap.Register(L);
 		Race_XToolWrap.Register(L);
 		Renvonor_FileUtilsWrap.Register(L);
+		Renvonor_TankSceneCameraMoveWrap.Register(L);
+		Renvonor_TankSceneChangeTankWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
 		XDDataManagerWrap.Register(L);
 	}
