@@ -29,6 +29,10 @@ public class NodeFightDamageNum : MonoBehaviour
 			Battle.UIPool.getInstance().destoryBattleNumber(transform);
 			return;
 		}
+		if (_targetTransform == null)
+		{
+			return;
+		}
 		// The UI root counts in screen pixels from the middle of the screen; the number rises
 		// 60 pixels a second above the target.
 		Vector3 screen = _fightCamera.WorldToScreenPoint(_targetTransform.position);
