@@ -10,7 +10,11 @@ public static class LuaBinder
 	{
 		Battle_UIPoolWrap.Register(L);
 		Race_CustomScreenshotManagerWrap.Register(L);
+		Race_GameHttpRequestWrap.Register(L);
+		Race_GameHttpResponseWrap.Register(L);
+		Race_GameHttpWrap.Register(L);
 		Race_XToolWrap.Register(L);
+		TimerClockWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
 		XDDataManagerWrap.Register(L);
 	}
