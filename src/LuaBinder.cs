@@ -8,8 +8,12 @@ public static class LuaBinder
 {
 	public static void Bind(IntPtr L)
 	{
+		BaseMoveLogicWrap.Register(L);
+		Battle_FightModuleWrap.Register(L);
+		Battle_OnceDataWrap.Register(L);
 		Battle_SkillEffectPoolWrap.Register(L);
 		Battle_UIPoolWrap.Register(L);
+		Battle_UnitDataWrap.Register(L);
 		CityFightMapMoveWrap.Register(L);
 		Download_DownloadManagerWrap.Register(L);
 		EearthControlWrap.Register(L);
@@ -17,10 +21,12 @@ public static class LuaBinder
 		HomeSceneCameraControl2Wrap.Register(L);
 		JWSoundManagerWrap.Register(L);
 		JWTimeCallWrap.Register(L);
+		LineMoveWrap.Register(L);
 		LuaInterface_LuaConstWrap.Register(L);
 		LuaInterface_LuaUtilWrap.Register(L);
 		NoticeAppStateChangeWrap.Register(L);
 		NotificationManagerWrap.Register(L);
+		ParaboleMoveWrap.Register(L);
 		Race_CustomScreenshotManagerWrap.Register(L);
 		Race_GameControlWrap.Register(L);
 		Race_GameControl_LogTypeWrap.Register(L);
