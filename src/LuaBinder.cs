@@ -31,6 +31,9 @@ public static class LuaBinder
 		Race_CustomScreenshotManagerWrap.Register(L);
 		Race_GameControlWrap.Register(L);
 		Race_GameControl_LogTypeWrap.Register(L);
+		Race_GameHttpRequestWrap.Register(L);
+		Race_GameHttpResponseWrap.Register(L);
+		Race_GameHttpWrap.Register(L);
 		Race_JWBroadcasrManagerWrap.Register(L);
 		Race_PrefabPoolWrap.Register(L);
 		Race_UtilitiesWrap.Register(L);
@@ -41,6 +44,7 @@ public static class LuaBinder
 		Renvonor_TankSceneCameraMoveWrap.Register(L);
 		Renvonor_TankSceneChangeTankWrap.Register(L);
 		SdkBaseWrap.Register(L);
+		TimerClockWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
 		XDDataManagerWrap.Register(L);
 		appsflyerTrackWrap.Register(L);
