@@ -12,6 +12,8 @@ public class TeamUnit : MonoBehaviour
 	protected Transform _transform;
 	public Animation anim;
 	public GameObject model;
+	protected static string anim_run { get { return Unit.anim_run; } }
+	protected static string anim_attack { get { return Unit.anim_attack; } }
 	private float _speed;
  
 	private State _state = State.none;
