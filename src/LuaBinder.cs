@@ -40,6 +40,7 @@ public static class LuaBinder
 		Renvonor_TankSceneCameraMoveWrap.Register(L);
 		Renvonor_TankSceneChangeTankWrap.Register(L);
 		SdkBaseWrap.Register(L);
+		TeamFightReportWrap.Register(L);
 		TeamPvpWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
 		XDDataManagerWrap.Register(L);
