@@ -66,6 +66,7 @@ public class TeamFightReport
             // and each call makes new objects.
             data.obj = new UnityEngine.GameObject(data.site.ToString());
             data.model = Race.Singleton<Race.PrefabPool>.Instance.GetPrefabClone(data.prefabName);
+            data.model.SetActive(false);
 
             // Dictionary.Add throws on a duplicate site.
             mPlayerMap.Add(data.site, data);

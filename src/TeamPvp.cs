@@ -112,6 +112,7 @@ public class TeamPvp : MonoBehaviour
             data.cardId = int.Parse(datas[1]);
             data.hp = long.Parse(datas[2]);
             data.prefabName = datas[3];
+            data.side = data.site < 10 ? 1 : 2;
 
             data.obj = new GameObject(data.site.ToString());
             data.model = Race.Singleton<Race.PrefabPool>.Instance.GetPrefabClone(data.prefabName);
