@@ -24,6 +24,7 @@ public static class LuaBinder
 		LineMoveWrap.Register(L);
 		LuaInterface_LuaConstWrap.Register(L);
 		LuaInterface_LuaUtilWrap.Register(L);
+		MyFacebookWrap.Register(L);
 		NoticeAppStateChangeWrap.Register(L);
 		NotificationManagerWrap.Register(L);
 		ParaboleMoveWrap.Register(L);
@@ -44,5 +45,6 @@ public static class LuaBinder
 		TeamPvpWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
 		XDDataManagerWrap.Register(L);
+		appsflyerTrackWrap.Register(L);
 	}
 }
