@@ -45,6 +45,8 @@ public static class LuaBinder
 		Renvonor_TankSceneChangeTankWrap.Register(L);
 		SdkBaseWrap.Register(L);
 		TimerClockWrap.Register(L);
+		TeamFightReportWrap.Register(L);
+		TeamPvpWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
 		XDDataManagerWrap.Register(L);
 		appsflyerTrackWrap.Register(L);
