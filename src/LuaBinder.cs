@@ -44,9 +44,9 @@ public static class LuaBinder
 		Renvonor_TankSceneCameraMoveWrap.Register(L);
 		Renvonor_TankSceneChangeTankWrap.Register(L);
 		SdkBaseWrap.Register(L);
-		TimerClockWrap.Register(L);
 		TeamFightReportWrap.Register(L);
 		TeamPvpWrap.Register(L);
+		TimerClockWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
 		XDDataManagerWrap.Register(L);
 		appsflyerTrackWrap.Register(L);
