@@ -100,4 +100,54 @@ public class RecordTests
             lua.Destroy();
         }
     }
+
+    [Fact]
+    public void OnceDataParsesAttackStepWithItsLists()
+    {
+        Battle.OnceData once = Battle.OnceData.create();
+        SWriter w = once.getWriter();
+        // The layout of parseData, one line per part; each list has a byte count before it.
+        w.WriteInt(0); w.WriteInt(0);
+        w.WriteByte(3); w.WriteByte(4); w.WriteByte(5); w.WriteInt(1); w.WriteLong(9000000001L); w.WriteInt(77);
+        w.WriteByte(8); w.WriteInt(2); w.WriteInt(1);
+        w.WriteByte(1); w.WriteInt(6); w.WriteInt(-150); // damageList
+        w.WriteByte(1); w.WriteByte(9); w.WriteInt(4); // removeList
+        w.WriteLong(5000000000L); w.WriteByte(60);
+        w.WriteByte(1); // hitList, each target with its hits, each hit with its removals
+        w.WriteByte(10); w.WriteByte(2); w.WriteInt(-900); w.WriteLong(4999999100L); w.WriteInt(30);
+        w.WriteByte(1); w.WriteByte(0); w.WriteInt(45); w.WriteInt(12);
+        w.WriteByte(1); w.WriteByte(3); w.WriteInt(-20); w.WriteByte(1); w.WriteByte(10); w.WriteInt(7);
+        w.WriteByte(1); // otherList
+        w.WriteByte(11); w.WriteByte(1); w.WriteInt(0); w.WriteLong(123L); w.WriteInt(5); w.WriteByte(0); w.WriteByte(1);
+        w.WriteByte(0);
+        w.WriteLong(4000L); w.WriteByte(90); w.WriteByte(1); w.WriteInt(33); w.WriteInt(500);
+        try
+        {
+            once.parseData();
+
+            Assert.Equal(new object[] { 3, 4, 5, 1, 9000000001L, 77, 8, 2, 1, 5000000000L, 60 },
+                new object[] { once.attackId, once.assistAttackId, once.assistAttackId2, once.targetType,
+                    once.skillId, once.skillPic, once.nextAttackId, once.superSkillType, once.skillEffectType,
+                    once.beforeAttackHp, once.beforeAttackAnger });
+            Assert.Equal(new[] { 6, -150 }, new[] { Assert.Single(once.damageList).type, once.damageList[0].value });
+            Assert.Equal(new[] { 9, 4 }, new[] { Assert.Single(once.removeList).castId, once.removeList[0].type });
+            Battle.TargetData hit = Assert.Single(once.hitList);
+            Assert.Equal(new object[] { 3, 10, 2, -900, 4999999100L, 30, true, false, 45, 12 },
+                new object[] { hit.attackId, hit.targetId, hit.effectType, hit.value, hit.hp, hit.anger, hit.isCrit,
+                    hit.isDodge, hit.backHitValue, hit.revertHpValue });
+            Battle.HitData sub = Assert.Single(hit.hitList);
+            Assert.Equal(new[] { 3, -20, 10, 7 },
+                new[] { sub.type, sub.value, Assert.Single(sub.buffRemoveList).castId, sub.buffRemoveList[0].type });
+            Battle.TargetData other = Assert.Single(once.otherList);
+            Assert.Equal(new object[] { 0, 11, 1, 123L, 5, false, true, 0 },
+                new object[] { other.attackId, other.targetId, other.effectType, other.hp, other.anger, other.isCrit,
+                    other.isDodge, other.hitList.Length });
+            Assert.Equal(new object[] { 4000L, 90, true, 33, 500 },
+                new object[] { once.hp, once.anger, once.isAlive, once.suckValue, once.delay });
+        }
+        finally
+        {
+            UnityEngine.Object.DestroyImmediate(Battle.FightModule.GetInstance().gameObject);
+        }
+    }
 }
