@@ -8,24 +8,47 @@ public static class LuaBinder
 {
 	public static void Bind(IntPtr L)
 	{
+		BaseMoveLogicWrap.Register(L);
+		Battle_FightModuleWrap.Register(L);
+		Battle_OnceDataWrap.Register(L);
 		Battle_SkillEffectPoolWrap.Register(L);
 		Battle_UIPoolWrap.Register(L);
+		Battle_UnitDataWrap.Register(L);
+		CityFightMapMoveWrap.Register(L);
 		Download_DownloadManagerWrap.Register(L);
+		EearthControlWrap.Register(L);
+		HomeBuildControlWrap.Register(L);
+		HomeSceneCameraControl2Wrap.Register(L);
 		JWSoundManagerWrap.Register(L);
 		JWTimeCallWrap.Register(L);
+		LineMoveWrap.Register(L);
 		LuaInterface_LuaConstWrap.Register(L);
 		LuaInterface_LuaUtilWrap.Register(L);
+		MyFacebookWrap.Register(L);
 		NoticeAppStateChangeWrap.Register(L);
 		NotificationManagerWrap.Register(L);
+		ParaboleMoveWrap.Register(L);
 		Race_CustomScreenshotManagerWrap.Register(L);
 		Race_GameControlWrap.Register(L);
 		Race_GameControl_LogTypeWrap.Register(L);
+		Race_GameHttpRequestWrap.Register(L);
+		Race_GameHttpResponseWrap.Register(L);
+		Race_GameHttpWrap.Register(L);
 		Race_JWBroadcasrManagerWrap.Register(L);
 		Race_PrefabPoolWrap.Register(L);
 		Race_UtilitiesWrap.Register(L);
 		Race_XToolWrap.Register(L);
 		Renvonor_FileUtilsWrap.Register(L);
+		Renvonor_SReaderWrap.Register(L);
+		Renvonor_SWriterWrap.Register(L);
+		Renvonor_TankSceneCameraMoveWrap.Register(L);
+		Renvonor_TankSceneChangeTankWrap.Register(L);
+		SdkBaseWrap.Register(L);
+		TeamFightReportWrap.Register(L);
+		TeamPvpWrap.Register(L);
+		TimerClockWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
 		XDDataManagerWrap.Register(L);
+		appsflyerTrackWrap.Register(L);
 	}
 }
