@@ -34,6 +34,7 @@ public static class LuaBinder
 		Race_GameHttpRequestWrap.Register(L);
 		Race_GameHttpResponseWrap.Register(L);
 		Race_GameHttpWrap.Register(L);
+		Race_GameManagerWrap.Register(L);
 		Race_JWBroadcasrManagerWrap.Register(L);
 		Race_PrefabPoolWrap.Register(L);
 		Race_UtilitiesWrap.Register(L);
