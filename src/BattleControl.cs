@@ -376,14 +376,65 @@ public class BattleControl : MonoBehaviour {
     }
 
     /// <summary>
-    /// The story scenes are not dispatched from here yet.
+    /// A 3D animation is a step of a story scene played on the battlefield, named as that scene
+    /// names it: the desert battle (Scene/desert2) looks over the scene, has its tanks hit and
+    /// opens its gate; the missile scene (CG/CG_2) launches with param seconds on its clock, then
+    /// shrinks and grows its view. A scene starts with its first step, on "Game".
     /// </summary>
     public void play3DAnim(string name, int param) {
-        Debug.Log("BattleControl.play3DAnim " + name + " " + param);
+        if (name == "lookScene" || name == "hitTank" || name == "openDoor") {
+            StoryFirstControl desert = StoryFirstControl.getInstance();
+            if (desert == null) {
+                desert = gameObject.AddComponent<StoryFirstControl>();
+                desert.init(mainCamera, _pathway.Find(fightIndex.ToString()).gameObject.GetComponentsInChildren<WaypointCircuit>());
+            }
+            if (name == "lookScene") {
+                desert.lookScene(onStoryActionEnd);
+            }
+            else if (name == "hitTank") {
+                desert.hitTank();
+            }
+            else {
+                desert.openDoor(onStoryActionEnd);
+            }
+        }
     }
 
+    // The desert scene's steps end in a callback; like the other scenes, it moves the story on.
+    private void onStoryActionEnd() {
+        FightModule.GetInstance().storyNext(1);
+        FightModule.GetInstance().storyRefresh(1);
+    }
+
+    /// <summary>
+    /// A CG is named after its prefab: CG_4-7 is the forest drive, CG_3-6 the port, played act by
+    /// act (playTime 1, 2, 4 and 11). The scene goes on "Game" when its CG first plays.
+    /// </summary>
     public void playCG(string name, int playTime) {
-        Debug.Log("BattleControl.playCG " + name + " " + playTime);
+        if (name == "CG_4-7") {
+            StoryForestControl forest = gameObject.AddComponent<StoryForestControl>();
+            forest.init(mainCamera, _tankLayer);
+            forest.PlayCG();
+        }
+        else if (name == "CG_3-6") {
+            StoryPortControl port = StoryPortControl.getInstance();
+            if (port == null) {
+                port = gameObject.AddComponent<StoryPortControl>();
+                port.init(mainCamera);
+            }
+            if (playTime == 1) {
+                port.PlayCG1();
+            }
+            else if (playTime == 2) {
+                port.PlayCG2();
+            }
+            else if (playTime == 4) {
+                port.PlayCG4();
+            }
+            else if (playTime == 11) {
+                port.PlayCG11();
+            }
+        }
     }
 
     public void beginTotalDamage() {
