@@ -336,4 +336,120 @@ public class StoryTests
             End();
         }
     }
+
+    // The helpers that run in a fight, over frames: the flyby plane, the track marks, the spiral
+    // mover and the camera orbit.
+    [Fact]
+    public void PlaneTracksSpiralMoverAndCameraOrbitDoWhatTheyDoOverFrames()
+    {
+        GameObject audio = Object.Instantiate(Resources.Load<GameObject>("BattlePrefab/AudioManager"));
+        GameObject game = new GameObject("Game");
+        new GameObject("Track").transform.parent = game.transform;
+        GameObject plane = new GameObject("Plane");
+        GameObject tank = new GameObject("Tank");
+        GameObject shell = new GameObject("Shell");
+        GameObject cam = new GameObject("Camera");
+        GameObject follow = new GameObject("Follow");
+        try
+        {
+            // The plane flies 4 s from 80 units before the point and 50 up, along its way, with
+            // the shadow decal of its type; then it is parked where it stood and put away.
+            plane.transform.position = new Vector3(5, 0, 0);
+            new GameObject("BlobShadowProjector").transform.parent = plane.transform;
+            plane.transform.Find("BlobShadowProjector").gameObject.AddComponent<Projector>();
+            PlaneFly fly = plane.AddComponent<PlaneFly>();
+            fly.mats = new[] { Resources.Load<Material>("Material/b2"), Resources.Load<Material>("Material/f22") };
+            fly.start(new Vector3(0, 0, 10), Vector3.forward, Vector3.right, 20, PlaneFly.Type.f22);
+            fly.playFlySound();
+            Assert.Equal(new Vector3(0, 50, -70), plane.transform.position);
+            Assert.Equal("f22", plane.transform.Find("BlobShadowProjector").GetComponent<Projector>().material.name);
+            Assert.True(plane.GetComponent<AudioSource>().isPlaying);
+
+            // The tank drives 8 units in 1 s, laying a 0.8-unit quad of track per 0.8 units.
+            TankTrail trail = tank.AddComponent<TankTrail>();
+            trail.trackId = 111;
+            Time.RunFrame(Frame);
+            for (int i = 0; i < 20; i++)
+            {
+                tank.transform.position += new Vector3(0, 0, 0.4f);
+                Time.RunFrame(Frame);
+            }
+            Mesh track = GameObject.Find("Game/Track/Track111").GetComponent<MeshFilter>().mesh;
+            Assert.InRange(track.triangles.Length / 6, 9, 10);
+            for (int i = 0; i < track.triangles.Length; i++)
+            {
+                Vector3 v = track.vertices[track.triangles[i]];
+                Assert.InRange(v.x, -0.41f, 0.41f);
+                Assert.InRange(v.z, -0.01f, 8.81f);
+            }
+            Assert.Equal(Vector3.up * 50 + new Vector3(0, 0, -70 + 21 * 20 * Frame), plane.transform.position, new Vector3Comparer());
+
+            // The shell flies 30 units at 15 a second: 2 s, then it calls back and parks at its end.
+            SpiralMove spiral = shell.AddComponent<SpiralMove>();
+            spiral.isAutoRemove = false;
+            int arrived = 0;
+            spiral.setParam(null, s => arrived++, 15, 30, Vector3.right);
+
+            for (int i = 0; i < 39; i++)
+            {
+                Time.RunFrame(Frame);
+            }
+            Assert.Equal(0, arrived);
+            Assert.Equal(new Vector3(15 * 39 * Frame, 0, 0), shell.transform.position, new Vector3Comparer());
+            Time.RunFrame(Frame);
+            Time.RunFrame(Frame);
+            Assert.Equal(1, arrived);
+            Assert.False(spiral.enabled);
+            Assert.Equal(new Vector3(30, 0, 0), shell.transform.position);
+
+            // With no pointer, the orbit camera stays where it is; enabled again, it takes its
+            // orbit base from where it is then, not from where its last orbit began.
+            cam.transform.position = new Vector3(0, 10, -10);
+            cam.transform.rotation = Quaternion.Euler(45, 0, 0);
+            RotateCamera rotate = cam.AddComponent<RotateCamera>();
+            rotate.followTarget = follow.transform;
+            follow.transform.position = new Vector3(0, 20, -20);
+            follow.transform.rotation = Quaternion.Euler(45, 0, 0);
+            Time.RunFrame(Frame);
+            rotate.switchCameraState();
+            cam.transform.position = follow.transform.position;
+            cam.transform.rotation = follow.transform.rotation;
+            rotate.setEnable(true);
+            Time.RunFrame(Frame);
+            Assert.Equal(new Vector3(0, 20, -20), cam.transform.position);
+            rotate.switchCameraState();
+            rotate.switchCameraState();
+            Vector3 orbit = Quaternion.Euler(0, 45, 0) * new Vector3(0, 0, -20);
+            Assert.Equal(new Vector3(orbit.x, 20 - 24, orbit.z), cam.transform.position, new Vector3Comparer());
+
+            // 7 s on, the plane is back and put away, and the track, 5 s old, has gone.
+            for (int i = 0; i < 76; i++)
+            {
+                Time.RunFrame(Frame);
+            }
+            Assert.False(plane.activeSelf);
+            Assert.Equal(new Vector3(5, 0, 0), plane.transform.position);
+            Assert.Empty(track.triangles);
+        }
+        finally
+        {
+            foreach (GameObject go in new[] { audio, game, plane, tank, shell, cam, follow })
+            {
+                Object.DestroyImmediate(go);
+            }
+        }
+    }
+
+    private class Vector3Comparer : IEqualityComparer<Vector3>
+    {
+        public bool Equals(Vector3 a, Vector3 b)
+        {
+            return Vector3.Distance(a, b) < 1e-3f;
+        }
+
+        public int GetHashCode(Vector3 v)
+        {
+            return 0;
+        }
+    }
 }
