@@ -398,6 +398,17 @@ public class BattleControl : MonoBehaviour {
                 desert.openDoor(onStoryActionEnd);
             }
         }
+        else if (name == "fasheHeDan") {
+            StoryBombControl bomb = gameObject.AddComponent<StoryBombControl>();
+            bomb.init(mainCamera);
+            bomb.fasheHeDan(param);
+        }
+        else if (name == "scaleSmall") {
+            StoryBombControl.GetInstance().scaleSmall();
+        }
+        else if (name == "scaleBig") {
+            StoryBombControl.GetInstance().scaleBig();
+        }
     }
 
     // The desert scene's steps end in a callback; like the other scenes, it moves the story on.

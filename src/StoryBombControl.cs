@@ -207,7 +207,7 @@ public class StoryBombControl : MonoBehaviour
 
         if (_clock != null)
         {
-            _clock.restart(null);
+            _clock.restart(onTimerEnd);
             _audioClock = BombAudioManager.getInstance().playSound(_clock.transform, BombAudioManager.getInstance().soundTimeClock, true, 1.0f); 
         }
         // The battle starts only after the view has shrunk, and the countdown starts with it.

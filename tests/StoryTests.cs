@@ -337,6 +337,59 @@ public class StoryTests
         }
     }
 
+    [Fact]
+    public void BombStoryLaunchesTheMissileThenItsCountdownEndsInTheExplosion()
+    {
+        Start(@"function() end,
+            function() fm:play3DAnim('scaleSmall', 0) end,
+            function() end,
+            function() fm:playNextStoryStep(5, 4) end");
+        try
+        {
+            // The launch, seen from the launcher, with a 10 s clock waiting off screen.
+            Vector3 view = MainCamera().transform.position;
+            lua.DoString("fm:play3DAnim('fasheHeDan', 10)");
+            Assert.Equal(100, Param(MainCamera().GetComponent<Animator>(), "Int"));
+            Assert.Equal(GameObject.Find("HeDanFaShe(Clone)").transform.position, MainCamera().transform.parent.position);
+            Transform clock = GameObject.Find("UIRoot2D/TimerClock").transform;
+            Assert.False(clock.Find("Timer").gameObject.activeSelf);
+            Assert.Equal("10", clock.Find("Timer/Secnd").GetComponent<UILabel>().text);
+
+            // 10 s on, the missile's flight is shown with its sky turning, and the clock appears.
+            RunUntil("refresh1,next1,refresh1", 10.5f);
+            Camera flight = GameObject.Find("StoryHeDan(Clone)/Camera").GetComponent<Camera>();
+            Material sky = flight.GetComponent<Skybox>().material;
+            Assert.Equal(view, MainCamera().transform.position, new Vector3Comparer());
+            Assert.Equal(0, Param(MainCamera().GetComponent<Animator>(), "Int"));
+            Assert.True(clock.Find("Timer").gameObject.activeSelf);
+
+            // Lua shrinks the flight view into a corner: the clock starts and the units enter.
+            RunUntil("refresh1,next1,refresh1,next1,refresh1", 1);
+            Assert.Equal(0.7f, flight.rect.y, 3);
+            Assert.Equal(0.3f, flight.rect.width, 3);
+            Assert.True(sky.GetFloat("_Rotation") < 164);
+            Run(3);
+            Assert.True(Stands(11, 12, 1));
+            Assert.False(BattleControl.GetInstance().isFighting);
+            Assert.Equal("06", clock.Find("Timer/Secnd").GetComponent<UILabel>().text);
+
+            // The countdown runs out: Lua hears it and grows the view; the missile explodes.
+            RunUntil("timerEnd", 7.5f);
+            Assert.Equal("00", clock.Find("Timer/Secnd").GetComponent<UILabel>().text);
+            RunUntil("tankEnter", 4.5f);
+            Assert.Equal("refresh1,next1,refresh1,next1,refresh1,timerEnd,next4,refresh4,tankEnter", Heard());
+            Assert.Equal(0f, flight.rect.y, 3);
+            Assert.Equal(1f, flight.rect.width, 3);
+            Assert.False(clock.gameObject.activeSelf);
+            Assert.Null(GameObject.Find("StoryHeDan(Clone)"));
+            Assert.True(BattleControl.GetInstance().isFighting);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
     // The helpers that run in a fight, over frames: the flyby plane, the track marks, the spiral
     // mover and the camera orbit.
     [Fact]
