@@ -248,8 +248,7 @@ public class StoryTests
         try
         {
             // The battle's camera and tanks are hidden while the CG plays.
-            GameObject tanks = GameObject.Find("Game/Tanks");
-            Assert.Null(tanks);
+            Assert.Null(GameObject.Find("Game/Tanks"));
             Assert.False(MainCamera().activeSelf);
             Transform cg = GameObject.Find("CG_4-7(Clone)").transform;
             HashSet<string> models = new HashSet<string>();
