@@ -7,5 +7,6 @@ public enum RUN_MODE
 	ACTIVE = 1,
 	UNREADY = 2,
 	TRAINING = 3,
-	SAVING = 4
+	SAVING = 4,
+	DEBUG = 5
 }
