@@ -23,4 +23,13 @@ public class UIAtlas : MonoBehaviour
 public class UISpriteData
 {
     public string name;
+    // The sprite's rectangle in the atlas texture, and the transparent border trimmed around it.
+    public int x;
+    public int y;
+    public int width;
+    public int height;
+    public int paddingLeft;
+    public int paddingRight;
+    public int paddingTop;
+    public int paddingBottom;
 }

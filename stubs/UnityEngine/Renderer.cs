@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Renderer, MeshRenderer and TrailRenderer: keep their materials and
-// sorting settings; nothing is drawn.
+// Stand-in for UnityEngine.Renderer, MeshRenderer and TrailRenderer: keep their materials,
+// sorting and light-map settings; nothing is drawn.
 namespace UnityEngine
 {
     public class Renderer : Component
@@ -7,6 +7,9 @@ namespace UnityEngine
         public Material[] sharedMaterials { get; set; } = new Material[0];
         public int sortingLayerID { get; set; }
         public int sortingOrder { get; set; }
+        // -1: not light-mapped.
+        public int lightmapIndex { get; set; } = -1;
+        public Vector4 lightmapScaleOffset { get; set; }
 
         public Material sharedMaterial
         {
