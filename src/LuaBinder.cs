@@ -10,8 +10,12 @@ public static class LuaBinder
 	{
 		Battle_SkillEffectPoolWrap.Register(L);
 		Battle_UIPoolWrap.Register(L);
+		CityFightMapMoveWrap.Register(L);
 		DealUpdateWrap.Register(L);
 		Download_DownloadManagerWrap.Register(L);
+		EearthControlWrap.Register(L);
+		HomeBuildControlWrap.Register(L);
+		HomeSceneCameraControl2Wrap.Register(L);
 		JWSoundManagerWrap.Register(L);
 		JWTimeCallWrap.Register(L);
 		JWWebViewWrap.Register(L);
@@ -30,6 +34,8 @@ public static class LuaBinder
 		Race_UtilitiesWrap.Register(L);
 		Race_XToolWrap.Register(L);
 		Renvonor_FileUtilsWrap.Register(L);
+		Renvonor_TankSceneCameraMoveWrap.Register(L);
+		Renvonor_TankSceneChangeTankWrap.Register(L);
 		SceneLightMapWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
 		XDDataManagerWrap.Register(L);
