@@ -34,9 +34,12 @@ public static class LuaBinder
 		Race_UtilitiesWrap.Register(L);
 		Race_XToolWrap.Register(L);
 		Renvonor_FileUtilsWrap.Register(L);
+		Renvonor_SReaderWrap.Register(L);
+		Renvonor_SWriterWrap.Register(L);
 		Renvonor_TankSceneCameraMoveWrap.Register(L);
 		Renvonor_TankSceneChangeTankWrap.Register(L);
 		SceneLightMapWrap.Register(L);
+		SdkBaseWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
 		XDDataManagerWrap.Register(L);
 	}
