@@ -8,8 +8,12 @@ public static class LuaBinder
 {
 	public static void Bind(IntPtr L)
 	{
+		BaseMoveLogicWrap.Register(L);
+		Battle_FightModuleWrap.Register(L);
+		Battle_OnceDataWrap.Register(L);
 		Battle_SkillEffectPoolWrap.Register(L);
 		Battle_UIPoolWrap.Register(L);
+		Battle_UnitDataWrap.Register(L);
 		CityFightMapMoveWrap.Register(L);
 		DealUpdateWrap.Register(L);
 		Download_DownloadManagerWrap.Register(L);
@@ -19,12 +23,15 @@ public static class LuaBinder
 		JWSoundManagerWrap.Register(L);
 		JWTimeCallWrap.Register(L);
 		JWWebViewWrap.Register(L);
+		LineMoveWrap.Register(L);
 		LuaInterface_LuaConstWrap.Register(L);
 		LuaInterface_LuaUtilWrap.Register(L);
+		MyFacebookWrap.Register(L);
 		NGUIJsonToolWrap.Register(L);
 		NoticeAppStateChangeWrap.Register(L);
 		NotificationManagerWrap.Register(L);
 		ParaSettingWrap.Register(L);
+		ParaboleMoveWrap.Register(L);
 		Race_CustomScreenshotManagerWrap.Register(L);
 		Race_GameControlWrap.Register(L);
 		Race_GameControl_LogTypeWrap.Register(L);
@@ -42,5 +49,6 @@ public static class LuaBinder
 		SdkBaseWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
 		XDDataManagerWrap.Register(L);
+		appsflyerTrackWrap.Register(L);
 	}
 }
