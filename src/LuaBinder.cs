@@ -35,6 +35,9 @@ public static class LuaBinder
 		Race_CustomScreenshotManagerWrap.Register(L);
 		Race_GameControlWrap.Register(L);
 		Race_GameControl_LogTypeWrap.Register(L);
+		Race_GameHttpRequestWrap.Register(L);
+		Race_GameHttpResponseWrap.Register(L);
+		Race_GameHttpWrap.Register(L);
 		Race_JWBroadcasrManagerWrap.Register(L);
 		Race_JWDynamicLoadScrollviewWrap.Register(L);
 		Race_PrefabPoolWrap.Register(L);
@@ -47,6 +50,9 @@ public static class LuaBinder
 		Renvonor_TankSceneChangeTankWrap.Register(L);
 		SceneLightMapWrap.Register(L);
 		SdkBaseWrap.Register(L);
+		TeamFightReportWrap.Register(L);
+		TeamPvpWrap.Register(L);
+		TimerClockWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
 		XDDataManagerWrap.Register(L);
 		appsflyerTrackWrap.Register(L);
