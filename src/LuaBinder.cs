@@ -8,6 +8,7 @@ public static class LuaBinder
 {
 	public static void Bind(IntPtr L)
 	{
+		DelegateFactory.Register(L);
 		BaseMoveLogicWrap.Register(L);
 		Battle_FightModuleWrap.Register(L);
 		Battle_OnceDataWrap.Register(L);

@@ -264,4 +264,46 @@ public class RemainingTests
             lua.Destroy();
         }
     }
+
+    // As a wrap reads a delegate argument: the Lua function at the top of the stack, asked for as T.
+    private static T AsDelegate<T>(LuaScriptMgr lua, string name) where T : class
+    {
+        LuaFunction f = lua.GetLuaFunction(name);
+        int top = f.BeginPCall();
+        T d = LuaScriptMgr.GetNetObject(f.GetLuaState(), -1, typeof(T)) as T;
+        f.EndPCall(top);
+        return d;
+    }
+
+    [Fact]
+    public void LuaFunctionsPassAsCSharpDelegatesThroughDelegateFactory()
+    {
+        LuaScriptMgr lua = StartLua();
+        DealUpdate deal = new GameObject("dealUpdate").AddComponent<DealUpdate>();
+        try
+        {
+            lua.DoString(@"
+                frames = 0
+                function onFrame() frames = frames + 1 end
+                function axis(name) if name == 'Vertical' then return 1 end return -0.5 end
+                function touches() return 2 end
+                function noX(text, index, c) if c == string.byte('x') then return 0 end return c end");
+            EventDelegate.Add(deal.onUpDate, AsDelegate<EventDelegate.Callback>(lua, "onFrame"));
+            RunFrames(2, 0.1f);
+            Assert.Equal(2.0, lua.GetLuaTable("_G")["frames"]);
+
+            UICamera.GetAxisFunc axis = AsDelegate<UICamera.GetAxisFunc>(lua, "axis");
+            Assert.Equal(new[] { 1f, -0.5f }, new[] { axis("Vertical"), axis("Horizontal") });
+            Assert.Equal(2, AsDelegate<UICamera.GetTouchCountCallback>(lua, "touches")());
+            UIInput.OnValidate noX = AsDelegate<UIInput.OnValidate>(lua, "noX");
+            Assert.Equal(new[] { 'a', '\0' }, new[] { noX("", 0, 'a'), noX("", 0, 'x') });
+            // A delegate type the factory does not know gives null.
+            Assert.Null(AsDelegate<Action<int>>(lua, "touches"));
+        }
+        finally
+        {
+            Object.DestroyImmediate(deal.gameObject);
+            lua.Destroy();
+        }
+    }
 }

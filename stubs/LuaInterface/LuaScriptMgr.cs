@@ -46,9 +46,11 @@ public class LuaScriptMgr
 		lua.L.Pop(1);
 	}
 
+	// The delegate factory's table goes with the state: the next state's binder fills it again.
 	public void Destroy()
 	{
 		Instance = null;
+		DelegateFactory.Clear();
 		lua.L.Close();
 	}
 
@@ -321,8 +323,15 @@ public class LuaScriptMgr
 		return o;
 	}
 
+	// A Lua function asked for as a delegate type is made into one by the delegate factory.
 	public static object GetNetObject(IntPtr L, int pos, Type t)
 	{
+		if (t.IsSubclassOf(typeof(Delegate)) && Lua.FromIntPtr(L).Type(pos) == LuaType.Function)
+		{
+			LuaFunction func = GetLuaFunction(L, pos);
+			func.resultType = t.GetMethod("Invoke").ReturnType;
+			return DelegateFactory.CreateDelegate(t, func);
+		}
 		object o = GetLuaObject(L, pos);
 		if (o == null ? !Lua.FromIntPtr(L).IsNoneOrNil(pos) : !t.IsInstanceOfType(o))
 		{

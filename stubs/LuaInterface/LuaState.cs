@@ -161,10 +161,28 @@ return reglib, find, debug.traceback, { __gc = gc }, setmetatable({}, { __mode =
 			return false;
 		}
 
-		// The results above the error handler, or null when there are none.
+		// The return type of the delegate this function was made into by the runtime, if any.
+		internal Type resultType;
+
+		// The results above the error handler, or null when there are none. For a delegate's
+		// function the first one comes as the delegate's int, float or char, which the delegate
+		// factory unboxes, rather than as a Lua number's double.
 		public object[] PopValues(int oldTop)
 		{
-			return PopValues(lua.L, oldTop);
+			object[] values = PopValues(lua.L, oldTop);
+			if (values != null && values[0] is double)
+			{
+				double d = (double)values[0];
+				if (resultType == typeof(float))
+				{
+					values[0] = (float)d;
+				}
+				else if (resultType == typeof(int) || resultType == typeof(char))
+				{
+					values[0] = Convert.ChangeType((long)d, resultType);
+				}
+			}
+			return values;
 		}
 
 		internal static object[] PopValues(Lua l, int oldTop)
