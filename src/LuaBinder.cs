@@ -8,6 +8,7 @@ public static class LuaBinder
 {
 	public static void Bind(IntPtr L)
 	{
+		DelegateFactory.Register(L);
 		BaseMoveLogicWrap.Register(L);
 		Battle_FightModuleWrap.Register(L);
 		Battle_OnceDataWrap.Register(L);
@@ -15,18 +16,22 @@ public static class LuaBinder
 		Battle_UIPoolWrap.Register(L);
 		Battle_UnitDataWrap.Register(L);
 		CityFightMapMoveWrap.Register(L);
+		DealUpdateWrap.Register(L);
 		Download_DownloadManagerWrap.Register(L);
 		EearthControlWrap.Register(L);
 		HomeBuildControlWrap.Register(L);
 		HomeSceneCameraControl2Wrap.Register(L);
 		JWSoundManagerWrap.Register(L);
 		JWTimeCallWrap.Register(L);
+		JWWebViewWrap.Register(L);
 		LineMoveWrap.Register(L);
 		LuaInterface_LuaConstWrap.Register(L);
 		LuaInterface_LuaUtilWrap.Register(L);
 		MyFacebookWrap.Register(L);
+		NGUIJsonToolWrap.Register(L);
 		NoticeAppStateChangeWrap.Register(L);
 		NotificationManagerWrap.Register(L);
+		ParaSettingWrap.Register(L);
 		ParaboleMoveWrap.Register(L);
 		Race_CustomScreenshotManagerWrap.Register(L);
 		Race_GameControlWrap.Register(L);
@@ -36,6 +41,7 @@ public static class LuaBinder
 		Race_GameHttpWrap.Register(L);
 		Race_GameManagerWrap.Register(L);
 		Race_JWBroadcasrManagerWrap.Register(L);
+		Race_JWDynamicLoadScrollviewWrap.Register(L);
 		Race_PrefabPoolWrap.Register(L);
 		Race_UtilitiesWrap.Register(L);
 		Race_XToolWrap.Register(L);
@@ -44,6 +50,7 @@ public static class LuaBinder
 		Renvonor_SWriterWrap.Register(L);
 		Renvonor_TankSceneCameraMoveWrap.Register(L);
 		Renvonor_TankSceneChangeTankWrap.Register(L);
+		SceneLightMapWrap.Register(L);
 		SdkBaseWrap.Register(L);
 		TeamFightReportWrap.Register(L);
 		TeamPvpWrap.Register(L);
