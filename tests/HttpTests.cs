@@ -161,10 +161,13 @@ public class HttpTests
                     return r._isSucceed, r._statusCode, r._messageId, r._stateDesc, r._binaryValue,
                         Race.GameHttp.GetInstance():urlRequest(false)
                 end");
+            Stopwatch watch = Stopwatch.StartNew();
             object[] sent = Call(lua, "send", "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/");
             object[] r = RunUntilPickup(lua);
             Assert.Equal(new object[] { false, 0.0, sent[0], "no answer in 1s", null, false }, r);
-            lock (taken) { Assert.Equal(2, taken.Count); }
+            // Two tries of one second each; the client may take both over one connection.
+            Assert.InRange(watch.Elapsed.TotalSeconds, 1.9, 20);
+            lock (taken) { Assert.NotEmpty(taken); }
         }
         finally
         {
