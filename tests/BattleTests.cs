@@ -135,7 +135,7 @@ public class BattleTests
         }
     }
 
-    private static Transform Point(Transform parent, string name, Vector3 position)
+    internal static Transform Point(Transform parent, string name, Vector3 position)
     {
         Transform t = new GameObject(name).transform;
         t.parent = parent;
@@ -143,7 +143,7 @@ public class BattleTests
         return t;
     }
 
-    private static void Path(Transform parent, string name, Vector3 stand, Vector3 dir)
+    internal static void Path(Transform parent, string name, Vector3 stand, Vector3 dir)
     {
         WaypointCircuit circuit = new GameObject(name).AddComponent<WaypointCircuit>();
         circuit.transform.parent = parent;

@@ -77,31 +77,11 @@ public class StoryTests
 
         Transform fight = new GameObject("1").transform;
         fight.parent = new GameObject("pathway").transform;
-        Point(fight, "Attack", Vector3.zero);
-        Point(fight, "Defense", new Vector3(0, 0, 40));
-        Path(fight, "11", new Vector3(-8, 0, 0), Vector3.forward);
-        Path(fight, "12", new Vector3(8, 0, 0), Vector3.forward);
-        Path(fight, "1", new Vector3(0, 0, 40), -Vector3.forward);
-    }
-
-    private static Transform Point(Transform parent, string name, Vector3 position)
-    {
-        Transform t = new GameObject(name).transform;
-        t.parent = parent;
-        t.position = position;
-        return t;
-    }
-
-    private static void Path(Transform parent, string name, Vector3 stand, Vector3 dir)
-    {
-        WaypointCircuit circuit = new GameObject(name).AddComponent<WaypointCircuit>();
-        circuit.transform.parent = parent;
-        Vector3 side = Vector3.Cross(dir, Vector3.up) * 6;
-        circuit.Waypoints = new[]
-        {
-            Point(circuit.transform, "0", stand + side), Point(circuit.transform, "1", stand + side - dir * 16),
-            Point(circuit.transform, "2", stand - dir * 16), Point(circuit.transform, "3", stand),
-        };
+        BattleTests.Point(fight, "Attack", Vector3.zero);
+        BattleTests.Point(fight, "Defense", new Vector3(0, 0, 40));
+        BattleTests.Path(fight, "11", new Vector3(-8, 0, 0), Vector3.forward);
+        BattleTests.Path(fight, "12", new Vector3(8, 0, 0), Vector3.forward);
+        BattleTests.Path(fight, "1", new Vector3(0, 0, 40), -Vector3.forward);
     }
 
     private void Start(string story)
