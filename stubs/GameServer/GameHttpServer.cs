@@ -9,53 +9,18 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
-using System.Threading.Tasks;
 using Renvonor;
 
 namespace GameServer
 {
-    public class GameHttpServer : IDisposable
+    public class GameHttpServer : LoopbackHttp
     {
-        private readonly HttpListener listener = new HttpListener();
-
-        public string Url { get; private set; }
-
-        public GameHttpServer()
+        protected override void Handle(HttpListenerContext ctx)
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            Url = "http://127.0.0.1:" + port + "/";
-            listener.Prefixes.Add(Url);
-            listener.Start();
-            Task.Run(Serve);
-        }
-
-        private void Serve()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext ctx;
-                try
-                {
-                    ctx = listener.GetContext();
-                }
-                catch (HttpListenerException)
-                {
-                    return;
-                }
-                catch (ObjectDisposedException)
-                {
-                    return;
-                }
-                MemoryStream packet = new MemoryStream();
-                ctx.Request.InputStream.CopyTo(packet);
-                byte[] answer = Answer(packet.ToArray());
-                ctx.Response.OutputStream.Write(answer, 0, answer.Length);
-                ctx.Response.Close();
-            }
+            MemoryStream packet = new MemoryStream();
+            ctx.Request.InputStream.CopyTo(packet);
+            byte[] answer = Answer(packet.ToArray());
+            ctx.Response.OutputStream.Write(answer, 0, answer.Length);
         }
 
         private static byte[] Answer(byte[] packet)
@@ -91,11 +56,6 @@ namespace GameServer
             writer.WriteInt(isRefresh ? refreshFlag : 0);
             writer.WriteBytes(body);
             return writer.GetData();
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
         }
     }
 }

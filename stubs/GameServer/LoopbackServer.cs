@@ -10,17 +10,56 @@ using System.Threading.Tasks;
 
 namespace GameServer
 {
-    public class LoopbackServer : IDisposable
+    public class LoopbackServer : LoopbackHttp
     {
-        private readonly HttpListener listener = new HttpListener();
         private readonly string folder;
         private readonly List<string> posts = new List<string>();
-
-        public string Url { get; private set; }
 
         public LoopbackServer(string folder)
         {
             this.folder = folder;
+        }
+
+        // Bodies of the POSTs so far, each as "path body".
+        public string[] Posts
+        {
+            get { lock (posts) { return posts.ToArray(); } }
+        }
+
+        protected override void Handle(HttpListenerContext ctx)
+        {
+            string path = ctx.Request.Url.AbsolutePath;
+            if (ctx.Request.HttpMethod == "POST")
+            {
+                string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
+                lock (posts) { posts.Add(path + " " + body); }
+            }
+            else
+            {
+                string file = Path.Combine(folder, Uri.UnescapeDataString(path.TrimStart('/')));
+                if (File.Exists(file))
+                {
+                    byte[] data = File.ReadAllBytes(file);
+                    ctx.Response.OutputStream.Write(data, 0, data.Length);
+                }
+                else
+                {
+                    ctx.Response.StatusCode = 404;
+                }
+            }
+        }
+    }
+
+    // The listener both loopback servers share: 127.0.0.1 at a free port, each request handed to
+    // Handle on a worker thread, then closed.
+    public abstract class LoopbackHttp : IDisposable
+    {
+        private readonly HttpListener listener = new HttpListener();
+
+        public string Url { get; private set; }
+
+        protected LoopbackHttp()
+        {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -31,11 +70,7 @@ namespace GameServer
             Task.Run(Serve);
         }
 
-        // Bodies of the POSTs so far, each as "path body".
-        public string[] Posts
-        {
-            get { lock (posts) { return posts.ToArray(); } }
-        }
+        protected abstract void Handle(HttpListenerContext ctx);
 
         private void Serve()
         {
@@ -54,25 +89,7 @@ namespace GameServer
                 {
                     return;
                 }
-                string path = ctx.Request.Url.AbsolutePath;
-                if (ctx.Request.HttpMethod == "POST")
-                {
-                    string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
-                    lock (posts) { posts.Add(path + " " + body); }
-                }
-                else
-                {
-                    string file = Path.Combine(folder, Uri.UnescapeDataString(path.TrimStart('/')));
-                    if (File.Exists(file))
-                    {
-                        byte[] data = File.ReadAllBytes(file);
-                        ctx.Response.OutputStream.Write(data, 0, data.Length);
-                    }
-                    else
-                    {
-                        ctx.Response.StatusCode = 404;
-                    }
-                }
+                Handle(ctx);
                 ctx.Response.Close();
             }
         }
