@@ -173,30 +173,11 @@ namespace LuaInterface
             int top = luaFunc.BeginPCall();
             foreach (object arg in args)
             {
-                pushArg(L, arg);
+                LuaScriptMgr.PushVarObject(L, arg);
             }
             object[] results = luaFunc.PCall(top, args.Length) ? luaFunc.PopValues(top) : null;
             luaFunc.EndPCall(top);
             return results;
-        }
-
-        // Lua numbers come to C# as double; a whole one goes back as an integer.
-        private static void pushArg(IntPtr L, object arg)
-        {
-            if (arg is string)
-                LuaScriptMgr.Push(L, (string)arg);
-            else if (arg is bool)
-                LuaScriptMgr.Push(L, (bool)arg);
-            else if (arg is double && (double)arg % 1 == 0)
-                LuaScriptMgr.Push(L, (long)(double)arg);
-            else if (arg is double)
-                LuaScriptMgr.Push(L, (float)(double)arg);
-            else if (arg is LuaTable)
-                LuaScriptMgr.Push(L, (LuaTable)arg);
-            else if (arg is UnityEngine.Object)
-                LuaScriptMgr.Push(L, (UnityEngine.Object)arg);
-            else
-                LuaScriptMgr.PushObject(L, arg);
         }
 
         /// <summary>

@@ -151,7 +151,7 @@ namespace Race
         /// </summary>
         public string Md5Sum(string text)
         {
-            return Md5Byte(Encoding.UTF8.GetBytes(text));
+            return LuaInterface.LuaUtil.md5(text);
         }
 
         public string Md5Byte(byte[] data)

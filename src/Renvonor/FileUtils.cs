@@ -38,7 +38,7 @@ namespace Renvonor
         /// </summary>
         public static string GetDataPath()
         {
-            return Download.DownloadManager.downloadDataPath + "Assets/";
+            return LuaInterface.LuaUtil.DataPath;
         }
 
         /// <summary>

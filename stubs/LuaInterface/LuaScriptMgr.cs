@@ -547,6 +547,45 @@ public class LuaScriptMgr
 		PushObject(L, a);
 	}
 
+	// Any value as Lua holds it: a Lua reference, a number (a whole double as an integer), a bool, a
+	// string, a destroyed Unity object as nil, any other object as a userdata.
+	public static void PushVarObject(IntPtr L, object o)
+	{
+		Lua l = Lua.FromIntPtr(L);
+		if (o is LuaBase)
+		{
+			((LuaBase)o).Push(l);
+		}
+		else if (o is double)
+		{
+			double d = (double)o;
+			if (d % 1 == 0)
+			{
+				l.PushInteger((long)d);
+			}
+			else
+			{
+				l.PushNumber(d);
+			}
+		}
+		else if (o is bool)
+		{
+			l.PushBoolean((bool)o);
+		}
+		else if (o is string)
+		{
+			l.PushString((string)o);
+		}
+		else if (o is UnityEngine.Object)
+		{
+			Push(L, (UnityEngine.Object)o);
+		}
+		else
+		{
+			PushObject(L, o);
+		}
+	}
+
 	// An object goes to Lua as a userdata holding its handle, with the class table of its nearest
 	// registered type as metatable; an object already in Lua gets its userdata back.
 	public static void PushObject(IntPtr L, object o)

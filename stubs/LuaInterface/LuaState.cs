@@ -244,35 +244,7 @@ return reglib, find, debug.traceback, { __gc = gc }, setmetatable({}, { __mode =
 			Lua l = lua.L;
 			Push(l);
 			l.PushString(key);
-			if (value is LuaBase)
-			{
-				((LuaBase)value).Push(l);
-			}
-			else if (value is double)
-			{
-				// Numbers come to C# as double; a whole one goes back as a Lua integer.
-				double d = (double)value;
-				if (d % 1 == 0)
-				{
-					l.PushInteger((long)d);
-				}
-				else
-				{
-					l.PushNumber(d);
-				}
-			}
-			else if (value is bool)
-			{
-				l.PushBoolean((bool)value);
-			}
-			else if (value is string)
-			{
-				l.PushString((string)value);
-			}
-			else
-			{
-				LuaScriptMgr.PushObject(l.Handle, value);
-			}
+			LuaScriptMgr.PushVarObject(l.Handle, value);
 			l.RawSet(-3);
 			l.Pop(1);
 		}
