@@ -1152,9 +1152,8 @@ public class Battle_SkillEffectPoolWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		global::Battle.SkillEffectPool obj = (global::Battle.SkillEffectPool)LuaScriptMgr.GetUnityObjectSelf(L, 1, "Battle.SkillEffectPool");
-		// The effect type is read as a boxed .NET enum value via GetNetObject, not as a Lua
-		// number. Scripts must pass a SkillEffectPool.Type value from the bound enum, since a
-		// plain number does not come through this path.
+		// The effect type is read via GetNetObject: a boxed SkillEffectPool.Type value, or a Lua
+		// number taken as its value.
 		global::Battle.SkillEffectPool.Type arg0 = (global::Battle.SkillEffectPool.Type)LuaScriptMgr.GetNetObject(L, 2, typeof(global::Battle.SkillEffectPool.Type));
 		UnityEngine.Transform o = obj.getBattleEffect(arg0);
 		LuaScriptMgr.Push(L, o);

@@ -606,8 +606,7 @@ public class Battle_UIPoolWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		Battle.UIPool obj = (Battle.UIPool)LuaScriptMgr.GetUnityObjectSelf(L, 1, "Battle.UIPool");
-		// The kind must be a Battle.UIPool.Type enum value pushed from C#, not a bare Lua number,
-		// because GetNetObject checks the type of slot 2.
+		// The kind is a Battle.UIPool.Type value pushed from C#, or a Lua number taken as its value.
 		Battle.UIPool.Type arg0 = (Battle.UIPool.Type)LuaScriptMgr.GetNetObject(L, 2, typeof(Battle.UIPool.Type));
 		// The Transform comes back to Lua, and the script holds it until it is handed to
 		// destoryBattleNumber.

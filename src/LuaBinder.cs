@@ -19,6 +19,7 @@ public static class LuaBinder
 		DealUpdateWrap.Register(L);
 		Download_DownloadManagerWrap.Register(L);
 		EearthControlWrap.Register(L);
+		EventDelegateWrap.Register(L);
 		HomeBuildControlWrap.Register(L);
 		HomeSceneCameraControl2Wrap.Register(L);
 		JWSoundManagerWrap.Register(L);
@@ -56,6 +57,8 @@ public static class LuaBinder
 		TeamPvpWrap.Register(L);
 		TimerClockWrap.Register(L);
 		UIShaderSpriteWrap.Register(L);
+		UnityEngine_GameObjectWrap.Register(L);
+		UnityEngine_TextAssetWrap.Register(L);
 		XDDataManagerWrap.Register(L);
 		appsflyerTrackWrap.Register(L);
 	}

@@ -402,7 +402,7 @@ public class BattleTests
                 local l1, l2 = ui:getLod(1001), ui:getLod(1001)
                 local l3 = ui:getLod(1001)
                 ui:destoryBattleNumber(l2)
-                return a, b, c, none, d, l1, l2, l3, ui:getLod(1001), ui:getLod(999)");
+                return a, b, c, none, d, l1, l2, l3, ui:getLod(1001), ui:getLod(999), ui:getBattleNumber(2)");
             Transform a = (Transform)r[0], b = (Transform)r[1], l1 = (Transform)r[5], l2 = (Transform)r[6];
             Assert.NotSame(a, b);
             // At its cap of twice the one preloaded, the pool hands out its oldest instance again.
@@ -418,6 +418,9 @@ public class BattleTests
             Assert.Null(r[9]);
             Assert.Equal("Lod1001(Clone)", l1.name);
             Assert.Same(UIPool.getInstance().transform, l1.parent);
+            // The number's type by its value: 2 is crit.
+            Assert.Equal("Crit(Clone)", ((Transform)r[10]).name);
+            Assert.Same(l1.parent, ((Transform)r[10]).parent);
         }
         finally
         {

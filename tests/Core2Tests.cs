@@ -132,12 +132,8 @@ public class Core2Tests
         GameObject obj = GameObject.Find("LuaGameObject");
         try
         {
-            lua.DoString("function later(tc) tc:addTimeCall(function(t) fired = t.n end, 0.5, { n = 7 }) end");
-            LuaInterface.LuaFunction later = lua.GetLuaFunction("later");
-            int top = later.BeginPCall();
-            LuaScriptMgr.Push(later.GetLuaState(), obj.GetComponent<JWTimeCall>());
-            Assert.True(later.PCall(top, 1));
-            later.EndPCall(top);
+            lua.DoString(@"local tc = UnityEngine.GameObject.Find('LuaGameObject'):GetComponent('JWTimeCall')
+                tc:addTimeCall(function(t) fired = t.n end, 0.5, { n = 7 })");
 
             Time.RunFrame(0.2f);
             Time.RunFrame(0.2f);

@@ -78,7 +78,7 @@ public class CoreTests : IDisposable
             local kept = pool:GetPrefabCloneNoChange(path)
             local removed = pool:RemovePrefab(path)
             return prefab, pool:GetPrefab(path) == prefab, clone, kept, removed, pool:RemovePrefab('none'),
-                Race.Utilities.GetTextAsset('config/items.txt'), Race.Utilities.GetTexture('ui/icon')");
+                Race.Utilities.GetTextAsset('config/items.txt').text, Race.Utilities.GetTexture('ui/icon')");
         GameObject clone = null, kept = null;
         try
         {
@@ -91,7 +91,7 @@ public class CoreTests : IDisposable
             Assert.Equal(Vector3.zero, clone.transform.localPosition);
             Assert.Equal(new Vector3(1, 2, 3), kept.transform.localPosition);
             Assert.Equal(new object[] { true, false }, new[] { r[4], r[5] });
-            Assert.Equal("downloaded", ((TextAsset)r[6]).text);
+            Assert.Equal("downloaded", r[6]);
             Texture2D downloaded = (Texture2D)r[7];
             Assert.Equal("icon", downloaded.name);
             Assert.NotSame(Resources.Load<Texture2D>("ui/icon"), downloaded);

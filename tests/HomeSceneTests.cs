@@ -21,23 +21,6 @@ public class HomeSceneTests
         }
     }
 
-    // Runs a chunk defining function f(...) and calls it with the scene objects.
-    private static object[] CallLua(LuaScriptMgr lua, string chunk, params Object[] args)
-    {
-        lua.DoString(chunk);
-        LuaFunction f = lua.GetLuaFunction("f");
-        IntPtr L = f.GetLuaState();
-        int top = f.BeginPCall();
-        foreach (Object o in args)
-        {
-            LuaScriptMgr.Push(L, o);
-        }
-        Assert.True(f.PCall(top, args.Length));
-        object[] r = f.PopValues(top);
-        f.EndPCall(top);
-        return r;
-    }
-
     private static LuaScriptMgr StartLua()
     {
         LuaScriptMgr lua = new LuaScriptMgr();
@@ -61,14 +44,13 @@ public class HomeSceneTests
         {
             Time.RunFrame(0.02f);
             Assert.Equal(0, updates);
-            object[] r = CallLua(lua, @"
-                function f(cam, build)
-                    homeCamera = cam
-                    cam.animDuration = 0.39
-                    cam.target = build
-                    cam.scalePara = 0.5
-                    return cam:setBlurEnabled(true)
-                end", cam, build.transform);
+            object[] r = lua.DoString(@"
+                local cam = UnityEngine.GameObject.Find('homeCamera'):GetComponent('HomeSceneCameraControl2')
+                homeCamera = cam
+                cam.animDuration = 0.39
+                cam.target = UnityEngine.GameObject.Find('build'):GetComponent('Transform')
+                cam.scalePara = 0.5
+                return cam:setBlurEnabled(true)");
             Assert.Equal(false, r[0]);
             RunFrames(0.2f);
             Assert.True(camGo.transform.position.x > 1f && camGo.transform.position.x < 4f);
@@ -113,14 +95,13 @@ public class HomeSceneTests
         EventDelegate.Add(build.onClick, () => clicks++);
         try
         {
-            object[] r = CallLua(lua, @"
-                function f(build)
-                    local list = build.onClick
-                    build:OnClick()
-                    build.onClick = nil
-                    build:OnClick()
-                    return list ~= nil, build.onClick == nil
-                end", build);
+            object[] r = lua.DoString(@"
+                local build = UnityEngine.GameObject.Find('build'):GetComponent('HomeBuildControl')
+                local list = build.onClick
+                build:OnClick()
+                build.onClick = nil
+                build:OnClick()
+                return list ~= nil, build.onClick == nil");
             Assert.Equal(new object[] { true, true }, r);
             Assert.Equal(1, clicks);
         }
@@ -139,13 +120,11 @@ public class HomeSceneTests
         try
         {
             Time.RunFrame(0.02f);
-            CallLua(lua, @"
-                function f(map)
-                    cityMap = map
-                    map:moveImmediately({ x = 100, y = 50 })
-                    map:OnDragStart()
-                    map:OnDrag({ x = 10, y = -5 })
-                end", map);
+            lua.DoString(@"
+                cityMap = UnityEngine.GameObject.Find('cityMap'):GetComponent('CityFightMapMove')
+                cityMap:moveImmediately({ x = 100, y = 50 })
+                cityMap:OnDragStart()
+                cityMap:OnDrag({ x = 10, y = -5 })");
             AssertNear(new Vector3(110, 45, 0), map.transform.localPosition, 1e-3f);
             RunFrames(0.1f);
             AssertNear(new Vector3(110, 45, 0), map.transform.localPosition, 1e-3f);
@@ -191,17 +170,16 @@ public class HomeSceneTests
         EearthControl control = earth.AddComponent<EearthControl>();
         try
         {
-            CallLua(lua, @"
-                function f(earth, yun, cam)
-                    earth._yun = yun
-                    earth._camera = cam
-                    earth.rotationOverCallback = function(go)
-                        overGo, effect = go, earth.effectPosition
-                    end
-                    earth:moveto(90, 0)
-                    earth:doBlurEarth(true)
-                    earth.isDragNear = true
-                end", control, yun.transform, camGo.transform);
+            lua.DoString(@"
+                local earth = UnityEngine.GameObject.Find('earth'):GetComponent('EearthControl')
+                earth._yun = UnityEngine.GameObject.Find('earth/yun'):GetComponent('Transform')
+                earth._camera = UnityEngine.GameObject.Find('earthCamera'):GetComponent('Transform')
+                earth.rotationOverCallback = function(go)
+                    overGo, effect = go, earth.effectPosition
+                end
+                earth:moveto(90, 0)
+                earth:doBlurEarth(true)
+                earth.isDragNear = true");
             Assert.True(blur.enabled);
             RunFrames(0.6f);
             LuaTable g = lua.GetLuaTable("_G");
@@ -234,14 +212,12 @@ public class HomeSceneTests
         turret.transform.localPosition = new Vector3(0, 2, 1);
         GameObject camGo = new GameObject("tankCamera");
         camGo.transform.position = new Vector3(0, 6, -5);
-        Renvonor.TankSceneCameraMove cam = camGo.AddComponent<Renvonor.TankSceneCameraMove>();
+        camGo.AddComponent<Renvonor.TankSceneCameraMove>();
         try
         {
-            CallLua(lua, @"
-                function f(cam, tank)
-                    tankCamera = cam
-                    cam.tankNode = tank
-                end", cam, tank.transform);
+            lua.DoString(@"
+                tankCamera = UnityEngine.GameObject.Find('tankCamera'):GetComponent('Renvonor.TankSceneCameraMove')
+                tankCamera.tankNode = UnityEngine.GameObject.Find('tankNode'):GetComponent('Transform')");
             Time.RunFrame(0.02f);
             object[] r = lua.DoString(@"
                 local h, z = tankCamera:getCurJiaoH(), tankCamera:getCurJiaoZ()
@@ -253,16 +229,15 @@ public class HomeSceneTests
             float d = Mathf.Sqrt(50f);
             AssertNear(new Vector3(-d * Mathf.Cos(30 * Mathf.Deg2Rad), 1 + d * 0.5f, 0), camGo.transform.position, 1e-3f);
 
-            r = CallLua(lua, @"
-                function f(turret)
-                    tankCamera:dealDragStart()
-                    tankCamera:dealDrag({ x = 100, y = 0 })
-                    tankCamera:dealDragEnd()
-                    tankCamera:dealDrag({ x = 100, y = 0 })
-                    local h = tankCamera:getCurJiaoH()
-                    tankCamera:dealChangLookAtTrans(turret, 0, 0, 3, 0.5, function(go) lookedAt = go end)
-                    return h
-                end", turret.transform);
+            r = lua.DoString(@"
+                tankCamera:dealDragStart()
+                tankCamera:dealDrag({ x = 100, y = 0 })
+                tankCamera:dealDragEnd()
+                tankCamera:dealDrag({ x = 100, y = 0 })
+                local h = tankCamera:getCurJiaoH()
+                local turret = UnityEngine.GameObject.Find('tankNode/turret'):GetComponent('Transform')
+                tankCamera:dealChangLookAtTrans(turret, 0, 0, 3, 0.5, function(go) lookedAt = go end)
+                return h");
             Assert.Equal(120.0, (double)r[0], 3);
             LuaTable g = lua.GetLuaTable("_G");
             RunFrames(0.3f);
@@ -297,11 +272,9 @@ public class HomeSceneTests
         EventDelegate.Add(changer.onLoadEnd, () => loaded.Add(node.transform.GetChild(node.transform.childCount - 1).position));
         try
         {
-            CallLua(lua, @"
-                function f(changer)
-                    tankShow = changer
-                    changer:setTank('M1A2')
-                end", changer);
+            lua.DoString(@"
+                tankShow = UnityEngine.GameObject.Find('tankShow'):GetComponent('Renvonor.TankSceneChangeTank')
+                tankShow:setTank('M1A2')");
             Assert.Single(loaded);
             Transform tank = node.transform.Find("Model");
             AssertNear(new Vector3(3, 0, 0), tank.position, 1e-4f);

@@ -15,21 +15,14 @@ using Object = UnityEngine.Object;
 // The game's Lua talking to its server through GameHttp, and the countdown clock, over frames.
 public class HttpTests
 {
-    private static object[] Call(LuaScriptMgr lua, string name, params object[] args)
+    private static object[] Call(LuaScriptMgr lua, string name, params string[] args)
     {
         LuaFunction f = lua.GetLuaFunction(name);
         IntPtr L = f.GetLuaState();
         int top = f.BeginPCall();
-        foreach (object a in args)
+        foreach (string a in args)
         {
-            if (a is string)
-            {
-                LuaScriptMgr.Push(L, (string)a);
-            }
-            else
-            {
-                LuaScriptMgr.PushObject(L, a);
-            }
+            LuaScriptMgr.Push(L, a);
         }
         Assert.True(f.PCall(top, args.Length));
         object[] r = f.PopValues(top);
@@ -209,37 +202,41 @@ public class HttpTests
     {
         LuaScriptMgr lua = new LuaScriptMgr();
         lua.Start();
-        TimerClock clock = MakeClock("Timer");
         TimerClock synced = MakeClock("Timer2");
         try
         {
-            lua.DoString(@"
+            // The clock of a clone of the guide's prefab, and one on the scene, as Lua finds them.
+            TimerClock clock = (TimerClock)lua.DoString(@"
                 ended = 0
-                function start(clock)
+                Race.PrefabPool.GetInstance():GetPrefabClone('UIPrefab/Guide/TimerClock')
+                clock = UnityEngine.GameObject.Find('TimerClock(Clone)/Timer'):GetComponent('TimerClock')
+                synced = UnityEngine.GameObject.Find('Timer2'):GetComponent('TimerClock')
+                function start()
                     clock.maxSecond = 2
                     clock:restart(function() ended = ended + 1 end)
                 end
-                function stop(clock) clock:stop() end
-                function sync(clock, other)
-                    clock.maxSecond = 70
-                    clock:restart(nil)
-                    clock:syncClock(other)
-                    return clock:getCurTime()
+                function stop() clock:stop() end
+                function sync()
+                    synced.maxSecond = 70
+                    synced:restart(nil)
+                    synced:syncClock(clock)
+                    return synced:getCurTime()
                 end
-                function ends() return ended end");
+                function ends() return ended end
+                return clock")[0];
             Time.RunFrame(0.1f);
-            Call(lua, "start", clock);
+            Call(lua, "start");
             Assert.True(clock._labDot1.GetComponent<TweenAlpha>().enabled);
             Time.RunFrame(0.5f);
             Assert.Equal("00:01:50", Shown(clock));
 
             // Stopped, the labels keep what they show; a restart counts from maxSecond again.
-            Call(lua, "stop", clock);
+            Call(lua, "stop");
             Assert.False(clock._labDot2.GetComponent<TweenAlpha>().enabled);
             Time.RunFrame(0.75f);
             Assert.Equal("00:01:50", Shown(clock));
-            Call(lua, "start", clock);
-            Assert.Equal(new object[] { 70000.0 }, Call(lua, "sync", synced, clock));
+            Call(lua, "start");
+            Assert.Equal(new object[] { 70000.0 }, Call(lua, "sync"));
             Time.RunFrame(0.75f);
             Assert.Equal("00:01:25", Shown(clock));
             Assert.Equal("00:01:25", Shown(synced));
@@ -255,8 +252,9 @@ public class HttpTests
         }
         finally
         {
-            Object.DestroyImmediate(clock.gameObject);
+            Object.DestroyImmediate(GameObject.Find("TimerClock(Clone)"));
             Object.DestroyImmediate(synced.gameObject);
+            Object.DestroyImmediate(PrefabPool.GetInstance().gameObject);
             lua.Destroy();
         }
     }

@@ -62,8 +62,11 @@ public class LuaRuntimeTests
         UIShaderSprite gone2 = new GameObject("gone2").AddComponent<UIShaderSprite>();
         try
         {
+            // The sprites as Lua finds them; the inactive pool only C# can hand over.
             lua.DoString(@"
-                function useWraps(sprite, pool, gone1, gone2)
+                local function find(name) return UnityEngine.GameObject.Find(name):GetComponent('UIShaderSprite') end
+                sprite, gone1, gone2 = find('luaSprite'), find('gone1'), find('gone2')
+                function useWraps(pool)
                     sprite:setShader('Custom/Outline')
                     sprite:ShowShaderSprite()
                     outline = sprite.material
@@ -78,13 +81,10 @@ public class LuaRuntimeTests
             LuaFunction useWraps = lua.GetLuaFunction("useWraps");
             IntPtr L = useWraps.GetLuaState();
             int top = useWraps.BeginPCall();
-            LuaScriptMgr.Push(L, sprite);
             LuaScriptMgr.Push(L, pool);
-            LuaScriptMgr.Push(L, gone1);
-            LuaScriptMgr.Push(L, gone2);
             Object.DestroyImmediate(gone1.gameObject);
             Object.DestroyImmediate(gone2.gameObject);
-            Assert.True(useWraps.PCall(top, 4));
+            Assert.True(useWraps.PCall(top, 1));
             object[] r = useWraps.PopValues(top);
             useWraps.EndPCall(top);
 

@@ -39,13 +39,13 @@ public class RecordTests
                 local left = r:CheckSize(1)
                 local ok, err = pcall(function() return r:ReadInt() end)
                 local z = Renvonor.SReader.CreateWithGZip('" + path.Replace("\\", "/") + @"'):ReadCommon()
-                return v, size, ints, floats, vec.x .. ' ' .. vec.y .. ' ' .. vec.z, left, ok, err,
+                return v, size, #ints .. ' ' .. ints[1] .. ' ' .. ints[2] .. ' ' .. ints[3] .. ' ' .. tostring(ints[4]), floats, vec.x .. ' ' .. vec.y .. ' ' .. vec.z, left, ok, err,
                     w:GetCloneData(), z.isXDFile, z.Version, z.Desc, z.RecordCount, z:ReadString()
                 ");
 
             Assert.Equal("250 -1234 65000 -123456789 -9007199254740991 9007199254740991 1.5 true 坦克 tank", r[0]);
             Assert.Equal(14.0, r[1]);
-            Assert.Equal(new[] { 7, -8, 9 }, r[2]);
+            Assert.Equal("3 7 -8 9 nil", r[2]);
             Assert.Equal(new[] { 0.5f, -2f }, r[3]);
             Assert.Equal("1.0 -2.0 3.5", r[4]);
             Assert.Equal(false, r[5]);

@@ -48,21 +48,22 @@ public class RemainingTests
         try
         {
             lua.DoString(@"
-                function start(deal)
+                deal = UnityEngine.GameObject.Find('dealUpdate'):GetComponent('DealUpdate')
+                function start()
                     ticks, halves = 0, 0
                     local tick = deal:addSchedule(0, function() ticks = ticks + 1 end)
                     half = deal:addSchedule(0.5, function() halves = halves + 1 end)
                     return tick, half
                 end
-                function stop(deal)
+                function stop()
                     deal:stopSchedule(half)
                     return ticks, halves
                 end");
-            Assert.Equal(new object[] { 1.0, 2.0 }, CallLua(lua, "start", deal));
+            Assert.Equal(new object[] { 1.0, 2.0 }, CallLua(lua, "start"));
             RunFrames(4, 0.25f);
-            Assert.Equal(new object[] { 4.0, 2.0 }, CallLua(lua, "stop", deal));
+            Assert.Equal(new object[] { 4.0, 2.0 }, CallLua(lua, "stop"));
             RunFrames(2, 0.25f);
-            Assert.Equal(new object[] { 6.0, 2.0 }, CallLua(lua, "stop", deal));
+            Assert.Equal(new object[] { 6.0, 2.0 }, CallLua(lua, "stop"));
             Assert.Equal(6, frames);
         }
         finally
@@ -81,27 +82,28 @@ public class RemainingTests
         File.WriteAllText(page, "<html>notice</html>");
         LuaScriptMgr lua = StartLua();
         GameObject go = new GameObject("webView");
-        JWWebView web = go.AddComponent<JWWebView>();
+        go.AddComponent<JWWebView>();
         try
         {
             lua.DoString(@"
                 loads = {}
-                function open(web, url)
+                web = UnityEngine.GameObject.Find('webView'):GetComponent('JWWebView')
+                function open(url)
                     web.completeCallBack = function(go, ok) loads[#loads + 1] = go; loads[#loads + 1] = ok end
                     web:openWebView(url)
                 end
-                function close(web) web:closeWebView() end");
-            CallLua(lua, "open", web, "file://" + page);
+                function close() web:closeWebView() end");
+            CallLua(lua, "open", "file://" + page);
             WebViewObject view = go.GetComponent<WebViewObject>();
             Assert.Equal(new object[] { "file://" + page, true }, new object[] { view.url, view.visible });
             Assert.Empty(lua.GetLuaTable("loads").ToArray<object>());
             Time.RunFrame(0.1f);
-            CallLua(lua, "open", web, "https://example.com/notice.html");
+            CallLua(lua, "open", "https://example.com/notice.html");
             Time.RunFrame(0.1f);
             Assert.Equal(new object[] { go, true, go, false }, lua.GetLuaTable("loads").ToArray<object>());
             Assert.Equal("https://example.com/notice.html", view.url);
 
-            CallLua(lua, "close", web);
+            CallLua(lua, "close");
             Assert.False(view.visible);
             Time.RunFrame(0.1f);
             Assert.Null(go.GetComponent<WebViewObject>());
@@ -128,8 +130,10 @@ public class RemainingTests
             ""meta"": {""image"": ""common.png""}}");
         try
         {
-            lua.DoString("function load(atlas, json) NGUIJsonTool.LoadSpriteData(atlas, json) end");
-            CallLua(lua, "load", atlas, json);
+            lua.DoString(@"function load(json)
+                    NGUIJsonTool.LoadSpriteData(UnityEngine.GameObject.Find('atlas'):GetComponent('UIAtlas'), json)
+                end");
+            CallLua(lua, "load", json);
 
             Assert.Null(atlas.GetSprite("old"));
             UISpriteData coin = atlas.GetSprite("icons/coin");
@@ -156,14 +160,15 @@ public class RemainingTests
         try
         {
             lua.DoString(@"
-                function tune(para)
+                function tune()
+                    local para = UnityEngine.GameObject.Find('para'):GetComponent('ParaSetting')
                     local before = { para.StringPara, para.FloatPara, para.BoolPara }
                     para.StringPara = para.StringPara .. '2'
                     para.FloatPara = para.FloatPara * 2
                     para.BoolPara = not para.BoolPara
                     return before[1], before[2], before[3]
                 end");
-            Assert.Equal(new object[] { "boss", 1.5, false }, CallLua(lua, "tune", para));
+            Assert.Equal(new object[] { "boss", 1.5, false }, CallLua(lua, "tune"));
             Assert.Equal(new object[] { "boss2", 3f, true }, new object[] { para.StringPara, para.FloatPara, para.BoolPara });
         }
         finally
@@ -194,18 +199,19 @@ public class RemainingTests
             Assert.Equal(offset, house.lightmapScaleOffset);
 
             lua.DoString(@"
-                function off(map) map.isOpen = false; map:reloadLightMap() end
-                function toNight(map, night)
+                map = UnityEngine.GameObject.Find('lightMap'):GetComponent('SceneLightMap')
+                function off() map.isOpen = false; map:reloadLightMap() end
+                function toNight(night)
                     map.m_Lightmaps = { night }
                     map.isOpen = true
                     map:reloadLightMap()
                     return map.isOpen
                 end");
-            CallLua(lua, "off", map);
+            CallLua(lua, "off");
             Assert.Empty(LightmapSettings.lightmaps);
             Assert.Equal(-1, house.lightmapIndex);
             Time.RunFrame(0.1f);
-            Assert.Equal(new object[] { true }, CallLua(lua, "toNight", map, night));
+            Assert.Equal(new object[] { true }, CallLua(lua, "toNight", night));
             Assert.Same(night, LightmapSettings.lightmaps[0].lightmapColor);
             Assert.Equal(0, house.lightmapIndex);
         }
@@ -223,7 +229,7 @@ public class RemainingTests
     {
         LuaScriptMgr lua = StartLua();
         GameObject view = new GameObject("scrollView");
-        JWDynamicLoadScrollview scroll = view.AddComponent<JWDynamicLoadScrollview>();
+        view.AddComponent<JWDynamicLoadScrollview>();
         GameObject list = new GameObject("list");
         list.transform.parent = view.transform;
         GameObject[] items = new GameObject[6];
@@ -237,8 +243,9 @@ public class RemainingTests
         {
             lua.DoString(@"
                 asked = {}
-                function setup(scroll, list)
-                    scroll:setContainer(list)
+                function setup()
+                    local scroll = UnityEngine.GameObject.Find('scrollView'):GetComponent('Race.JWDynamicLoadScrollview')
+                    scroll:setContainer(UnityEngine.GameObject.Find('scrollView/list'))
                     scroll:setMaxSize(400, 250)
                     scroll:setDuration(0.5)
                     scroll.onBottomNeedAdd = function(go)
@@ -247,7 +254,7 @@ public class RemainingTests
                     end
                     scroll:setneedCheck(true)
                 end");
-            CallLua(lua, "setup", scroll, list);
+            CallLua(lua, "setup");
             RunFrames(2, 0.25f);
             Assert.Equal(new[] { true, true, false, false, false, false }, Array.ConvertAll(items, item => item.activeSelf));
             Assert.Empty(lua.GetLuaTable("asked").ToArray<object>());
@@ -287,8 +294,8 @@ public class RemainingTests
                 function onFrame() frames = frames + 1 end
                 function axis(name) if name == 'Vertical' then return 1 end return -0.5 end
                 function touches() return 2 end
-                function noX(text, index, c) if c == string.byte('x') then return 0 end return c end");
-            EventDelegate.Add(deal.onUpDate, AsDelegate<EventDelegate.Callback>(lua, "onFrame"));
+                function noX(text, index, c) if c == string.byte('x') then return 0 end return c end
+                EventDelegate.Add(UnityEngine.GameObject.Find('dealUpdate'):GetComponent('DealUpdate').onUpDate, onFrame)");
             RunFrames(2, 0.1f);
             Assert.Equal(2.0, lua.GetLuaTable("_G")["frames"]);
 

@@ -172,6 +172,35 @@ public class LuaScriptMgr
 		return 0;
 	}
 
+	// __index and __len of a pushed .NET array: its elements from 1, numbers as Lua numbers, and nil
+	// outside it.
+	internal static int ArrayIndex(IntPtr L)
+	{
+		Lua l = Lua.FromIntPtr(L);
+		Array a = (Array)GetLuaObject(L, 1);
+		long i = l.IsInteger(2) ? l.ToInteger(2) : 0;
+		object v = i < 1 || i > a.Length ? null : a.GetValue(i - 1);
+		if (v is float || v is double)
+		{
+			PushVarObject(L, Convert.ToDouble(v));
+		}
+		else if (v != null && v.GetType().IsPrimitive && !(v is bool) && !(v is char))
+		{
+			l.PushInteger(Convert.ToInt64(v));
+		}
+		else
+		{
+			PushVarObject(L, v);
+		}
+		return 1;
+	}
+
+	internal static int ArrayLength(IntPtr L)
+	{
+		Lua.FromIntPtr(L).PushInteger(((Array)GetLuaObject(L, 1)).Length);
+		return 1;
+	}
+
 	public static void RegisterLib(IntPtr L, string libName, Type t, LuaMethod[] regs)
 	{
 		RegisterLib(L, libName, t, regs, new LuaField[0], null);
@@ -323,9 +352,14 @@ public class LuaScriptMgr
 		return o;
 	}
 
-	// A Lua function asked for as a delegate type is made into one by the delegate factory.
+	// A Lua function asked for as a delegate type is made into one by the delegate factory, and a
+	// Lua number asked for as an enum is that enum's value.
 	public static object GetNetObject(IntPtr L, int pos, Type t)
 	{
+		if (t.IsEnum && Lua.FromIntPtr(L).Type(pos) == LuaType.Number)
+		{
+			return Enum.ToObject(t, (long)Lua.FromIntPtr(L).ToNumber(pos));
+		}
 		if (t.IsSubclassOf(typeof(Delegate)) && Lua.FromIntPtr(L).Type(pos) == LuaType.Function)
 		{
 			LuaFunction func = GetLuaFunction(L, pos);
@@ -587,7 +621,8 @@ public class LuaScriptMgr
 	}
 
 	// An object goes to Lua as a userdata holding its handle, with the class table of its nearest
-	// registered type as metatable; an object already in Lua gets its userdata back.
+	// registered type (for an array, the array's) as metatable; an object already in Lua gets its
+	// userdata back.
 	public static void PushObject(IntPtr L, object o)
 	{
 		Lua l = Lua.FromIntPtr(L);
@@ -612,7 +647,11 @@ public class LuaScriptMgr
 		objects[handle] = o;
 		handles[o] = handle;
 		Marshal.WriteInt32(l.NewUserData(4), handle);
-		if (!PushClass(l, s, o.GetType()))
+		if (o is Array)
+		{
+			l.RawGetInteger(LuaRegistry.Index, s.array);
+		}
+		else if (!PushClass(l, s, o.GetType()))
 		{
 			l.RawGetInteger(LuaRegistry.Index, s.fallback);
 		}

@@ -14,9 +14,9 @@ namespace LuaInterface
 		// The Lua side of the runtime. A LuaCSFunction reaches Lua wrapped, so that an error the
 		// trampoline reports (ERR, message) is raised with error() in Lua. Instances index their
 		// class table, whose methods and LuaField getters and setters are looked up along the
-		// registered base types.
+		// registered base types. A .NET array reads as a table of its elements, from 1.
 		const string Prelude = @"
-local ERR, gc = ...
+local ERR, gc, aget, alen = ...
 local G, S, B = {}, {}, {}
 local function chk(a, ...)
 	if rawequal(a, ERR) then error((...), 2) end
@@ -69,10 +69,11 @@ local function find(name)
 	end
 	return t
 end
-return reglib, find, debug.traceback, { __gc = gc }, setmetatable({}, { __mode = 'v' })";
+return reglib, find, debug.traceback, { __gc = gc }, setmetatable({}, { __mode = 'v' }),
+	{ __gc = gc, __index = wrap(aget), __len = wrap(alen) }";
 
 		internal Lua L;
-		internal int reglib, find, traceback, fallback, cache;
+		internal int reglib, find, traceback, fallback, cache, array;
 		internal Dictionary<Type, int> classes = new Dictionary<Type, int>();
 		// References whose LuaFunction or LuaTable was collected, freed at the next reference.
 		internal ConcurrentQueue<int> garbage = new ConcurrentQueue<int>();
@@ -84,7 +85,10 @@ return reglib, find, debug.traceback, { __gc = gc }, setmetatable({}, { __mode =
 			L.LoadString(Prelude, "runtime");
 			L.PushLightUserData(LuaScriptMgr.ErrorMark);
 			LuaScriptMgr.PushCSFunction(L, LuaScriptMgr.Collect);
-			L.Call(2, 5);
+			LuaScriptMgr.PushCSFunction(L, LuaScriptMgr.ArrayIndex);
+			LuaScriptMgr.PushCSFunction(L, LuaScriptMgr.ArrayLength);
+			L.Call(4, 6);
+			array = L.Ref(LuaRegistry.Index);
 			cache = L.Ref(LuaRegistry.Index);
 			fallback = L.Ref(LuaRegistry.Index);
 			traceback = L.Ref(LuaRegistry.Index);

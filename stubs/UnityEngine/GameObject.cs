@@ -106,6 +106,16 @@ namespace UnityEngine
             return default(T);
         }
 
+        // By class name: the type's own name, or its full name for a class in a namespace.
+        public Component GetComponent(string type)
+        {
+            foreach (Component c in m_Components)
+            {
+                if (c.GetType().Name == type || c.GetType().FullName == type) return c;
+            }
+            return null;
+        }
+
         internal Component GetComponent(Type type)
         {
             foreach (Component c in m_Components)
