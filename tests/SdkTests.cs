@@ -152,16 +152,20 @@ public class SdkTests
     }
 
     [Fact]
-    public void AlyNewSignInNeedsTheAndroidActivityThatTheDesktopLacks()
+    public void AlyNewSetsUpAndSignsInThroughTheActivityAndLuaHearsTheDevicesLogin()
     {
         using (Channel c = Channel.Of<SDKForAlyNew>("ann"))
         {
-            // UnityPlayer.currentActivity is null off a device: the call to it throws once the
-            // callback is stored, and a device's login success first shows the floating view
-            // (the system version reads 0 here, under 24), which throws before the callback.
-            Assert.Contains("NullReferenceException", (string)c.Run("return select(2, pcall(sdk.ShowLoginView, sdk, cb, out))"));
-            Assert.Throws<NullReferenceException>(() => c.Device("callBack", "{\"retCode\":\"loginsuccess\",\"retMessage\":\"\",\"userid\":\"42\",\"token\":\"abc\"}"));
+            c.Run("sdk:ShowLoginView(cb, out)");
             Assert.Equal("", c.Heard);
+            // The system version reads 0 here, under 24, so a login success shows the floating view.
+            c.Device("callBack", "{\"retCode\":\"loginsuccess\",\"retMessage\":\"\",\"userid\":\"42\",\"token\":\"abc\"}");
+            Assert.Equal("42|42;abc", c.Heard);
+            c.Run("sdk:callFunction('closeFloat', Renvonor.SWriter.Create(), cb)");
+            Assert.Contains("currentActivity.initU3dParams __sdk {\"channel_id\":\"0\",\"channel_name\":\"自然注册\",\"game_id\":\"13\","
+                + "\"game_name\":\"第7装甲师(安卓版)\",\"game_appid\":\"YOUR_GAME_APPID\",\"paysdk_signkey\":\"YOUR_PAYSDK_SIGN_KEY\","
+                + "\"paysdk_address\":\"http://pay.example:8000/sdk.php?s=\"}\n显示登录\ncurrentActivity.startLogin\n"
+                + "currentActivity.startFloating\ncurrentActivity.stopFloating\n", c.Log.Replace("\r", ""));
         }
     }
 
@@ -196,11 +200,14 @@ public class SdkTests
     }
 
     [Fact]
-    public void GooglePlayPaymentFindsNoActivityAndHandsOnTheFirstDeviceResultOnly()
+    public void GooglePlayPaymentSendsTheOrderToTheActivityAndHandsOnTheFirstDeviceResultOnly()
     {
         using (Channel c = Channel.Of<SDKForGooglePlay>("ann"))
         {
             c.Run("sdk:ShowPayView(payRecord(), cb)");
+            Assert.Contains("currentActivity.ShowPayView {\"uid\":42,\"roleName\":\"Ann\",\"level\":7,\"zoneId\":3,\"zoneName\":\"S3\",\"price\":\"600\","
+                + "\"name\":\"Gems\",\"desc\":\"60 gems\",\"orderId\":\"order-1\",\"notifyUrl\":\"notify\",\"ussign\":\"sign\","
+                + "\"ucAccountId\":\"uc-1\",\"iosPayType\":1,\"iosPayCode\":\"gems60\"}", c.Log);
             Assert.Equal("", c.Heard);
             c.Device("OnGooglePlayCallBack", "failed");
             c.Device("OnGooglePlayCallBack", "again");
@@ -233,12 +240,13 @@ public class SdkTests
     }
 
     [Fact]
-    public void AlyNewPaymentIsHeardOnlyForTheDevicesCode100()
+    public void AlyNewPaymentSendsTheOrderToTheActivityAndIsHeardOnlyForTheDevicesCode100()
     {
         using (Channel c = Channel.Of<SDKForAlyNew>("ann"))
         {
-            // The record is read and the callback stored before the missing activity throws.
-            Assert.Contains("NullReferenceException", (string)c.Run("return select(2, pcall(sdk.ShowPayView, sdk, payRecord(), cb))"));
+            c.Run("sdk:ShowPayView(payRecord(), cb)");
+            Assert.Contains("currentActivity.startPay {\"name\":\"Gems\",\"price\":\"600\",\"extend\":\"order-1\",\"desc\":\"60 gems\","
+                + "\"serverId\":\"3\",\"serverName\":\"S3\",\"roleId\":\"42\",\"roleName\":\"Ann\",\"grade\":\"7\"}", c.Log);
             c.Device("callBack", "{\"retCode\":\"paycallback\",\"retMessage\":\"\",\"code\":\"-100.0\"}");
             Assert.Equal("", c.Heard);
             c.Device("callBack", "{\"retCode\":\"paycallback\",\"retMessage\":\"\",\"code\":\"100.0\"}");
