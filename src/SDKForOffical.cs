@@ -18,6 +18,7 @@ public class SDKForOffical : SdkBase
 
 	public override void ShowPayView(Renvonor.SWriter payInfo, SdkBase.callback callback)
 	{
+		this.paymentCallback = callback;
 	}
 
 	public override void loginOut(SdkBase.callback callback)

@@ -229,13 +229,13 @@ public class SdkTests
     }
 
     [Fact]
-    public void MyCardPaymentKeepsNoCallbackSoEvenACancelGoesUnheard()
+    public void MyCardPaymentCancelReachesLua()
     {
         using (Channel c = Channel.Of<SDKForOffical>("ann"))
         {
             c.Run("sdk:ShowPayView(payRecord(), cb)");
             c.Device("PayCancel", "");
-            Assert.Equal("", c.Heard);
+            Assert.Equal("Cancel|", c.Heard);
         }
     }
 
