@@ -168,6 +168,10 @@ public class CoreTests : IDisposable
             lua.DoString("url = '" + url + "'" + @"
                 dm = Download.DownloadManager.GetInstance()
                 file = Download.DownloadManager.downloadDataPath .. 'update/items.txt'
+                dm:dowload('127.0.0.1:8000/a.txt', true, file .. '.a', function(ok) noScheme = ok end)");
+            // A URL with no scheme cannot be fetched: Lua hears false, and the next download works.
+            Assert.Equal(false, WaitForLua("noScheme"));
+            lua.DoString(@"
                 dm:dowload(url .. 'update/items.txt', true, file .. '.tmp', function(ok, path)
                     got = { ok = ok, path = path, size = dm:getCurDownloaded() }
                 end)");

@@ -68,7 +68,7 @@ namespace Download
                 }
                 return true;
             }
-            catch (HttpRequestException e)
+            catch (System.Exception e)
             {
                 Debug.LogWarning("[DownloadManager] " + url + ": " + e.Message);
                 return false;
