@@ -5,8 +5,9 @@ using System.Collections.Generic;
 /// <summary>
 /// Assets that updates download into the folder initBundle indexes. Each file is one asset, known
 /// by its path without extension ("config/items.txt" answers "config/items"): text files (.txt,
-/// .bytes) load as TextAssets and images (.png, .jpg) as Texture2Ds. A loaded asset is kept until
-/// clearBundle, the index until clearDLC.
+/// .bytes) load as TextAssets, images (.png, .jpg) as Texture2Ds and prefab files (.prefab.json,
+/// as under Resources/) as GameObjects. A loaded asset is kept until clearBundle, the index until
+/// clearDLC.
 /// </summary>
 public class UpdateManager
 {
@@ -32,7 +33,8 @@ public class UpdateManager
         }
         foreach (string file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
         {
-            dlcIndex[Path.ChangeExtension(Path.GetRelativePath(dir, file), null).Replace('\\', '/')] = file;
+            string key = Path.ChangeExtension(Path.GetRelativePath(dir, file), null).Replace('\\', '/');
+            dlcIndex[file.EndsWith(PrefabFile.Extension) ? Path.ChangeExtension(key, null) : key] = file;
         }
     }
 
@@ -59,6 +61,10 @@ public class UpdateManager
         else if (ext == ".png" || ext == ".jpg")
         {
             asset = new WWW("file://" + file).texture;
+        }
+        else if (file.EndsWith(PrefabFile.Extension))
+        {
+            asset = PrefabFile.Read(file);
         }
         else
         {

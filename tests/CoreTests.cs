@@ -68,6 +68,7 @@ public class CoreTests : IDisposable
         prefab.transform.localPosition = new Vector3(1, 2, 3);
         Write(DownloadManager.downloadDataPath + "AssetBundles/config/items.txt", "downloaded");
         Write(DownloadManager.downloadDataPath + "hotupdate/actData/img/icon.png", "png");
+        Write(DownloadManager.downloadDataPath + "AssetBundles/UIPrefab/Guide/TimerClock.prefab.json", "{\"children\": [{\"name\": \"Updated\"}]}");
         UpdateManager.GetInstance().initBundle(DownloadManager.downloadDataPath + "AssetBundles/");
         // The Lua folder is the one the Launcher unpacks into.
         Write(LuaUtil.DataPath + "Lua/test/Assets.lua", @"
@@ -78,13 +79,15 @@ public class CoreTests : IDisposable
             local kept = pool:GetPrefabCloneNoChange(path)
             local removed = pool:RemovePrefab(path)
             return prefab, pool:GetPrefab(path) == prefab, clone, kept, removed, pool:RemovePrefab('none'),
-                Race.Utilities.GetTextAsset('config/items.txt'), Race.Utilities.GetTexture('ui/icon')");
-        GameObject clone = null, kept = null;
+                Race.Utilities.GetTextAsset('config/items.txt'), Race.Utilities.GetTexture('ui/icon'),
+                pool:GetPrefabClone('UIPrefab/Guide/TimerClock')");
+        GameObject clone = null, kept = null, clock = null;
         try
         {
             object[] r = lua.DoFile("test.Assets");
             clone = (GameObject)r[2];
             kept = (GameObject)r[3];
+            clock = (GameObject)r[8];
             Assert.Same(prefab, r[0]);
             Assert.Equal(true, r[1]);
             Assert.NotSame(prefab, clone);
@@ -95,6 +98,9 @@ public class CoreTests : IDisposable
             Texture2D downloaded = (Texture2D)r[7];
             Assert.Equal("icon", downloaded.name);
             Assert.NotSame(Resources.Load<Texture2D>("ui/icon"), downloaded);
+            // The downloaded prefab, with its own children only.
+            Assert.Equal(1, clock.transform.childCount);
+            Assert.Equal("Updated", clock.transform.GetChild(0).name);
 
             // Without the downloaded copy the packaged one is used, once the cache is dropped.
             File.Delete(DownloadManager.downloadDataPath + "hotupdate/actData/img/icon.png");
@@ -106,6 +112,7 @@ public class CoreTests : IDisposable
             prefab.transform.localPosition = Vector3.zero;
             Object.DestroyImmediate(clone);
             Object.DestroyImmediate(kept);
+            Object.DestroyImmediate(clock);
         }
     }
 
