@@ -68,20 +68,21 @@ namespace Download
                 }
                 return true;
             }
-            catch (HttpRequestException e)
+            catch (System.Exception e)
             {
                 Debug.LogWarning("[DownloadManager] " + url + ": " + e.Message);
                 return false;
             }
         }
 
-        // Lua is called on the main thread only
+        // Lua is called on the main thread only, and never in the frame that asked
         private IEnumerator waitFetch(Task<bool> task, string file, LuaFunction callback)
         {
-            while (!task.IsCompleted)
+            do
             {
                 yield return null;
             }
+            while (!task.IsCompleted);
             int top = callback.BeginPCall();
             LuaScriptMgr.Push(callback.GetLuaState(), task.Result);
             LuaScriptMgr.Push(callback.GetLuaState(), file);
