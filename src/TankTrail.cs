@@ -214,8 +214,7 @@ public class TankTrail : MonoBehaviour
         int vertexCount = verts.size;
 
         // Requires whole quads with matching uv and color counts. Otherwise the mesh is cleared
-        // below, though that branch reads mFilter, which is still null until a valid quad has been
-        // built.
+        // below, if a valid quad has been built before.
         if (vertexCount > 0 && vertexCount == uvs.size && vertexCount == cols.size && vertexCount % 4 == 0)
         {
 
@@ -299,7 +298,7 @@ public class TankTrail : MonoBehaviour
             if (mRenderer == null) mRenderer = gameObj.AddComponent<MeshRenderer>();
             UpdateMaterials();
         }
-        else if (mFilter.mesh != null)
+        else if (mFilter != null && mFilter.mesh != null)
         {
             mFilter.mesh.Clear();
         }
@@ -373,5 +372,6 @@ public class TankTrail : MonoBehaviour
         mMesh = null;
         NGUITools.DestroyImmediate(mDynamicMat);
         mDynamicMat = null;
+        Destroy(gameObj);
     }
 }

@@ -216,7 +216,12 @@ public class BattleTests
         try
         {
             Assert.Equal("storyRefresh1", Lua("heard[1]"));
+            // Tank 4 lays its tracks as it drives; they can be cleared before the first quad.
+            U(4).addTankTrack();
+            Time.RunFrame(Frame);
+            U(4)._transform.Find("TrackLeft").GetComponent<TankTrail>().Clear();
             RunUntil(() => Heard("tankEnter") == 1, 20);
+            Assert.True(GameObject.Find("Game/Track/Track41").GetComponent<MeshFilter>().mesh.vertexCount > 0);
 
             Assert.Equal(new object[] { "storyRefresh1", "skillLoad", "skillEffect", "tankEnter" },
                 lua.DoString("return table.unpack(heard)"));
