@@ -119,6 +119,7 @@ public class GuanYuDaDaoDan : SuperSkillBase
         _cameraBase.localRotation = Quaternion.identity;
 
         _scriptCamera.resetLookDown();
+        _scriptRotate.enabled = true;
 
 
         // The next action starts here, while this component stays alive 5 more seconds so effects

@@ -103,11 +103,19 @@ public class HuangYueYingPaoDan : SuperSkillBase
 		soundHit.playOnAwake = false;
 		soundHit.Play();
 		BattleControl.GetInstance().shakeCamera();
+		if(_callbackBomb != null)
+		{
+			_callbackBomb(bomeIndex, position, _sceneDir);
+		}
 	}
 	
 	void doEnd()
 	{
 		clearSuperEffect();
+		if(_callbackEnd != null)
+		{
+			_callbackEnd();
+		}
 		DestroyImmediate(this);
 	}
 

@@ -51,6 +51,7 @@ public class LBJiSuZhaDan : SuperSkillBase
 		// The follow component is added to the camera only for the flight and removed when the
 		// shell bursts, so it never stays behind.
 		_scriptFollow = _scriptCamera.gameObject.AddComponent<FollowTarget>();
+		_scriptFollow.target = followTarget;
 		_scriptFollow.rotationDamping = 10f;
 		_scriptFollow.heightDamping = 5f;
 		_scriptRotate.enabled = false;
@@ -90,7 +91,7 @@ public class LBJiSuZhaDan : SuperSkillBase
 			TargetData hitData = _once.hitList[i];
 			Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
 			targetUnit.hit(hitData, 0, 1);
-			AudioSource soundHit = bombEffect.AddComponent<AudioSource>();
+			AudioSource soundHit = baozhaEffect.AddComponent<AudioSource>();
 			soundHit.clip = AudioClipManager.getInstance().soundBombExplosion;
 			soundHit.playOnAwake = false;
 			soundHit.Play();
@@ -102,6 +103,7 @@ public class LBJiSuZhaDan : SuperSkillBase
 		_cameraBase.localPosition = Vector3.zero;
 		_cameraBase.localRotation = Quaternion.identity;
 		_scriptCamera.resetLookDown();
+		_scriptRotate.enabled = true;
 		_unit.nextOnce(0.1f);
 		yield return new WaitForSeconds(5f);
 		doEnd();

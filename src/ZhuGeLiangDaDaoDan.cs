@@ -119,9 +119,8 @@ public class ZhuGeLiangDaDaoDan : SuperSkillBase
         _cameraBase.localPosition = Vector3.zero;
         _cameraBase.localRotation = Quaternion.identity;
         _scriptCamera.resetLookDown();
-        
+        _scriptRotate.enabled = true;
 
-           // Camera rotation is not re-enabled here, unlike the other sequences.
            _unit.nextOnce(0.1f);
 
         yield return new WaitForSeconds(5);

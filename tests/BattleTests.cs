@@ -323,9 +323,84 @@ public class BattleTests
         {
             RunUntil(() => Heard("tankEnter") == 1, 20);
             lua.DoString("fm:nextRound()");
-            RunUntil(() => Heard("nextOnce") == types.Length, 240);
+            // When a skill hands the step back, the player may turn the camera again.
+            RotateCamera rotate = BattleControl.GetInstance().mainCamera.GetComponent<RotateCamera>();
+            List<int> rotateLeftOff = new List<int>();
+            int steps = 0;
+            RunUntil(() => steps == types.Length, 240, () =>
+            {
+                int n = Heard("nextOnce");
+                if (n > steps && !rotate.enabled) rotateLeftOff.Add(types[steps]);
+                steps = n;
+            });
 
             Assert.Equal(1000 - 10 * types.Length, U(1).heath);
+            Assert.Empty(rotateLeftOff);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    // The one active effect of the pool of that name.
+    private static Transform Effect(string name)
+    {
+        Transform pool = SkillEffectPool.getInstance().transform;
+        for (int i = 0; i < pool.childCount; i++)
+        {
+            if (pool.GetChild(i).name == name && pool.GetChild(i).gameObject.activeSelf) return pool.GetChild(i);
+        }
+        return null;
+    }
+
+    [Fact]
+    public void TheClusterBombsShellIsFollowedByTheCameraAndItsBurstIsHeardOnEveryTarget()
+    {
+        Start(@"begin(roster)
+            step{ attack = 11, assist = 12, super = 401, effectType = 1, hits = { { 1, 10, 990 }, { 2, 10, 990 } } }");
+        try
+        {
+            RunUntil(() => Heard("tankEnter") == 1, 20);
+            lua.DoString("fm:nextRound()");
+            Transform cam = BattleControl.GetInstance().mainCamera.transform;
+            float nearest = 180;
+            RunUntil(() => Heard("nextOnce") == 1, 30, () =>
+            {
+                Transform shell = Effect("Skill401(Clone)");
+                if (shell != null && cam.GetComponent<FollowTarget>() != null)
+                {
+                    Vector3 look = shell.Find("PaoDan/Target").position - cam.position;
+                    nearest = Math.Min(nearest, Quaternion.Angle(cam.rotation, Quaternion.LookRotation(look)));
+                }
+            });
+
+            Assert.True(nearest < 2, "the camera stayed " + nearest + " degrees off the shell");
+            AudioSource[] sounds = Effect("Skill4011(Clone)").gameObject.GetComponentsInChildren<AudioSource>();
+            Assert.Equal(2, sounds.Length);
+            Assert.All(sounds, s => Assert.True(s.isPlaying));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    [Fact]
+    public void ASuperSkillStartedWithCallbacksCallsBackEachShellAndItsEnd()
+    {
+        Start(@"begin(roster)
+            step{ attack = 11, hits = { { 1, 10, 990 }, { 2, 10, 990 }, { 3, 10, 990 } } }");
+        try
+        {
+            RunUntil(() => Heard("tankEnter") == 1, 20);
+            List<int> bombs = new List<int>();
+            bool ended = false;
+            U(11).gameObject.AddComponent<HuangYueYingPaoDan>().begin(U(11), (OnceData)Lua("queue[1]"),
+                (index, position, sceneDir) => bombs.Add(index), () => ended = true);
+            RunUntil(() => ended, 20);
+
+            Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, bombs);
         }
         finally
         {

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.AudioSource: keeps its clip and settings; plays from Play until Stop,
-// with no sound output.
+// with no sound output. As in Unity, a source on an inactive object or disabled does not play.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -13,12 +13,12 @@ namespace UnityEngine
 
         public void Play()
         {
-            isPlaying = true;
+            isPlaying = enabled && gameObject.activeInHierarchy;
         }
 
         public void PlayDelayed(float delay)
         {
-            isPlaying = true;
+            Play();
         }
 
         public void Stop()
