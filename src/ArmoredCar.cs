@@ -374,7 +374,7 @@ public class ArmoredCar : Unit
         if (this.soundFire != null)
         {
             //开火声音
-            if (targetIndex == 0 && hitIndex == 0)
+            if (hitIndex == 0)
             {
                 this.soundFire.Play();
             }

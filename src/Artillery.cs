@@ -132,7 +132,8 @@ public class Artillery : Unit
     {
         this.clearFireEffect();
         this._targetIndex = 0;
-        // With an empty list _currentTarget is not set, so no firing happens.
+        // The last turn's target is dropped first, so with an empty list no firing happens.
+        this._currentTarget = null;
         this.nextTarget();
     }
 

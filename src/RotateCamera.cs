@@ -58,10 +58,11 @@ public class RotateCamera : MonoBehaviour
         if (cameraState == 1)
         {
             doLogicStart();
-            // Snapping to followTarget after doLogicStart means the orbit base is still the pose
-            // from before the snap until _isStart is cleared.
+            // The orbit base is cleared after the snap to followTarget, so the next drag or switch
+            // takes it from the snapped pose.
             transform.position = followTarget.position;
             transform.rotation = followTarget.rotation;
+            _isStart = false;
             _currentRotate = 0f;
             _currentOffset = 0f;
         }

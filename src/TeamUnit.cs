@@ -307,7 +307,7 @@ public class TeamUnit : MonoBehaviour
 			numberScript._fightCamera = TeamPvp.getInstance().rightCamera;
 		}
 		numberScript._targetTransform = BloodPoint;
-        numberScript._text = "-" + hitValueStr;
+        numberScript._text = (healthRecover ? "+" : "-") + hitValueStr;
         numberScript._type = NodeFightDamageNum.TextType.Normal;
         numberScript.restart();
 	}
