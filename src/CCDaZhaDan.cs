@@ -83,6 +83,9 @@ public class CCDaZhaDan : SuperSkillBase
                 soundHit.playOnAwake = false;
                 soundHit.PlayDelayed(hitDelay);
             }
+            if (_callbackBomb != null) {
+                _callbackBomb(bombIndex, _curPosition, _sceneDir);
+            }
 
             bombIndex++;
         }
@@ -141,6 +144,9 @@ public class CCDaZhaDan : SuperSkillBase
     private void doEnd()
     {
         clearSuperEffect();
+        if (_callbackEnd != null) {
+            _callbackEnd();
+        }
         DestroyImmediate(this);
     }
 }

@@ -80,6 +80,10 @@ public class CommonSuperSkill : SuperSkillBase
             soundHit.clip = AudioClipManager.getInstance().soundBombExplosion;
             soundHit.playOnAwake = false;
             soundHit.PlayDelayed(hitDelay);
+            if (_callbackBomb != null)
+            {
+                _callbackBomb(index, targetUnit._transform.position, _sceneDir);
+            }
 
             yield return new WaitForSeconds(0.2f);
         }
@@ -105,6 +109,10 @@ public class CommonSuperSkill : SuperSkillBase
     private void doEnd()
     {
         clearSuperEffect();
+        if (_callbackEnd != null)
+        {
+            _callbackEnd();
+        }
         // Only this component is destroyed, not the GameObject it is on.
         DestroyImmediate(this);
     }

@@ -92,6 +92,10 @@ public class DongZhuoZhaDan : SuperSkillBase
 			soundHit.Play();
 		}
 		BattleControl.GetInstance().shakeCamera();
+		if(_callbackBomb != null)
+		{
+			_callbackBomb(bomeIndex, position, _sceneDir);
+		}
 		// The last bomb lands 0.8 s after the first, so restoring the camera here leaves all
 		// earlier bombs finished.
 		if(bomeIndex == bombNumber - 1)
@@ -114,6 +118,10 @@ public class DongZhuoZhaDan : SuperSkillBase
 	void doEnd()
 	{
 		clearSuperEffect();
+		if(_callbackEnd != null)
+		{
+			_callbackEnd();
+		}
 		DestroyImmediate(this);
 	}
 }

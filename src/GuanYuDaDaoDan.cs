@@ -105,6 +105,10 @@ public class GuanYuDaDaoDan : SuperSkillBase
             soundHit.Play();
         }
         BattleControl.GetInstance().shakeCamera();
+        if (_callbackBomb != null)
+        {
+            _callbackBomb(0, position, _sceneDir);
+        }
 
         yield return new WaitForSeconds(0.2f);
         BattleControl.GetInstance().shakeCamera();
@@ -135,6 +139,10 @@ public class GuanYuDaDaoDan : SuperSkillBase
     void doEnd()
     {
         clearSuperEffect();
+        if (_callbackEnd != null)
+        {
+            _callbackEnd();
+        }
         // Removes only this component, not the GameObject it sits on.
         DestroyImmediate(this);
     }

@@ -97,6 +97,10 @@ public class LBJiSuZhaDan : SuperSkillBase
 			soundHit.Play();
 		}
 		BattleControl.GetInstance().shakeCamera();
+		if(_callbackBomb != null)
+		{
+			_callbackBomb(0, position, _sceneDir);
+		}
 		yield return new WaitForSeconds(1.2f);
 		_anim.SetInteger("Int", 0);
 		_anim.enabled = false;
@@ -147,6 +151,10 @@ public class LBJiSuZhaDan : SuperSkillBase
 	void doEnd()
 	{
 		clearSuperEffect();
+		if(_callbackEnd != null)
+		{
+			_callbackEnd();
+		}
 		DestroyImmediate(this);
 	}
 }

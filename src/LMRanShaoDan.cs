@@ -96,6 +96,10 @@ public class LMRanShaoDan : SuperSkillBase
 
         // 整个相机的震动
         BattleControl.GetInstance().shakeCamera();
+        if (_callbackBomb != null)
+        {
+            _callbackBomb(bomeIndex, position, _sceneDir);
+        }
 
         // Only the last strike restores the camera and ends the skill, about 1.2 s after strike 0
         // begins plus 0.3 s × 4 stagger.
@@ -120,6 +124,10 @@ public class LMRanShaoDan : SuperSkillBase
     private void doEnd()
     {
         clearSuperEffect();
+        if (_callbackEnd != null)
+        {
+            _callbackEnd();
+        }
         DestroyImmediate(this);
     }
 

@@ -78,6 +78,10 @@ public class LuSuXiaoDaoDan : SuperSkillBase
             soundHit.clip = AudioClipManager.getInstance().soundBombExplosion;
             soundHit.playOnAwake = false;
             soundHit.PlayDelayed(hitDelay);
+            if (_callbackBomb != null)
+            {
+                _callbackBomb(index, targetUnit.skillHitPoint.position, _sceneDir);
+            }
 
             yield return new WaitForSeconds(0.2f);
         }
@@ -101,6 +105,10 @@ public class LuSuXiaoDaoDan : SuperSkillBase
     private void doEnd()
     {
         clearSuperEffect();
+        if (_callbackEnd != null)
+        {
+            _callbackEnd();
+        }
         DestroyImmediate(this);
     }
 }

@@ -69,6 +69,10 @@ public class LuZhiDaoDan : SuperSkillBase
 			soundHit.playOnAwake = false;
 			// The sound waits the same hitDelay as the damage, so the blast is heard on impact.
 			soundHit.PlayDelayed(hitDelay);
+			if(_callbackBomb != null)
+			{
+				_callbackBomb(i, targetUnit.skillHitPoint.position, _sceneDir);
+			}
 			yield return new WaitForSeconds(0.2f);
 			i ++;
 		}
@@ -88,6 +92,10 @@ public class LuZhiDaoDan : SuperSkillBase
 
 	void doEnd(){
 		clearSuperEffect();
+		if(_callbackEnd != null)
+		{
+			_callbackEnd();
+		}
 		DestroyImmediate(this);
 	}
 }

@@ -89,6 +89,10 @@ public class MaChaoXiaoDaoDan : SuperSkillBase
             soundHit.clip = AudioClipManager.getInstance().soundBombExplosion;
             soundHit.playOnAwake = false;
             soundHit.PlayDelayed(hitDelay);
+            if (_callbackBomb != null)
+            {
+                _callbackBomb(index, targetUnit.skillHitPoint.position, _sceneDir);
+            }
 
 
             // Staggers targets; with three targets the last bomb is placed 0.4 seconds after the
@@ -121,6 +125,10 @@ public class MaChaoXiaoDaoDan : SuperSkillBase
     void doEnd()
     {
         clearSuperEffect();
+        if (_callbackEnd != null)
+        {
+            _callbackEnd();
+        }
         DestroyImmediate(this);
     }
 }

@@ -97,6 +97,10 @@ public class PangTongXiaoDaoDan : SuperSkillBase
             soundHit.clip = AudioClipManager.getInstance().soundBombExplosion;
             soundHit.playOnAwake = false;
             soundHit.PlayDelayed(hitDelay);
+            if (_callbackBomb != null)
+            {
+                _callbackBomb(index, targetUnit.skillHitPoint.position, _sceneDir);
+            }
 
 
             // Staggers each target by 0.2 seconds.
@@ -130,6 +134,10 @@ public class PangTongXiaoDaoDan : SuperSkillBase
     void doEnd()
     {
         clearSuperEffect();
+        if (_callbackEnd != null)
+        {
+            _callbackEnd();
+        }
         DestroyImmediate(this);
     }
 }

@@ -74,6 +74,9 @@ public class SMYXiaoDaoDan : SuperSkillBase
             soundHit.clip = AudioClipManager.getInstance().soundBombExplosion;
             soundHit.playOnAwake = false;
             soundHit.PlayDelayed(hitDelay);
+            if (_callbackBomb != null) {
+                _callbackBomb(index, targetUnit.skillHitPoint.position, _sceneDir);
+            }
 
             // Each target adds 0.2 s, so the sequence runs longer as the hit list grows.
             yield return new WaitForSeconds(0.2f);
@@ -97,6 +100,9 @@ public class SMYXiaoDaoDan : SuperSkillBase
     private void doEnd()
     {
         clearSuperEffect();
+        if (_callbackEnd != null) {
+            _callbackEnd();
+        }
         DestroyImmediate(this);
     }
 }

@@ -94,6 +94,9 @@ public class TaiShiCiPaoDan : SuperSkillBase
         soundHit.playOnAwake = false;
         soundHit.Play();
         BattleControl.GetInstance().shakeCamera();
+        if (_callbackBomb != null) {
+            _callbackBomb(bomeIndex, position, _sceneDir);
+        }
         // The last strike is started last and shares the same delays, so it finishes last and can
         // safely restore the camera and hand over.
         if (bomeIndex == bombNumber - 1) {
@@ -115,6 +118,9 @@ public class TaiShiCiPaoDan : SuperSkillBase
     private void doEnd()
     {
         clearSuperEffect();
+        if (_callbackEnd != null) {
+            _callbackEnd();
+        }
         DestroyImmediate(this);
     }
 }

@@ -71,6 +71,9 @@ public class XiaHouDunXiaoDaoDan : SuperSkillBase
             soundHit.clip = AudioClipManager.getInstance().soundBombExplosion;
             soundHit.playOnAwake = false;
             soundHit.PlayDelayed(hitDelay);
+            if (_callbackBomb != null) {
+                _callbackBomb(index1, targetUnit.skillHitPoint.position, _sceneDir);
+            }
 
             yield return new WaitForSeconds(0.2f);
         }
@@ -93,6 +96,9 @@ public class XiaHouDunXiaoDaoDan : SuperSkillBase
     private void doEnd()
     {
         clearSuperEffect();
+        if (_callbackEnd != null) {
+            _callbackEnd();
+        }
         DestroyImmediate(this);
     }
 }

@@ -74,6 +74,9 @@ public class XunYuXiaoDaoDan : SuperSkillBase
             soundHit.clip = AudioClipManager.getInstance().soundBombExplosion;
             soundHit.playOnAwake = false;
             soundHit.PlayDelayed(hitDelay);
+            if (_callbackBomb != null) {
+                _callbackBomb(index, targetUnit.skillHitPoint.position, _sceneDir);
+            }
 
             yield return new WaitForSeconds(0.2f);
         }
@@ -96,6 +99,9 @@ public class XunYuXiaoDaoDan : SuperSkillBase
     private void doEnd()
     {
         clearSuperEffect();
+        if (_callbackEnd != null) {
+            _callbackEnd();
+        }
         DestroyImmediate(this);
     }
 }

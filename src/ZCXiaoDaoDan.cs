@@ -73,6 +73,10 @@ public class ZCXiaoDaoDan : SuperSkillBase
 			soundHit.playOnAwake = false;
 			// Same delay as the damage keeps sound and hit together.
 			soundHit.PlayDelayed(hitDelay);
+			if(_callbackBomb != null)
+			{
+				_callbackBomb(i, targetUnit.skillHitPoint.position, _sceneDir);
+			}
 			yield return new WaitForSeconds(0.2f);
 			i ++;
 		}
@@ -93,6 +97,10 @@ public class ZCXiaoDaoDan : SuperSkillBase
 	void doEnd()
 	{
 		clearSuperEffect();
+		if(_callbackEnd != null)
+		{
+			_callbackEnd();
+		}
 		DestroyImmediate(this);
 	}
 }

@@ -107,6 +107,9 @@ public class ZYQiYouDian : SuperSkillBase
                 soundHit.playOnAwake = false;
                 soundHit.PlayDelayed(hitDelay);
             }
+            if (_callbackBomb != null) {
+                _callbackBomb(bombIndex, _curPosition, _sceneDir);
+            }
 
             bombIndex++;
         }
@@ -142,6 +145,9 @@ public class ZYQiYouDian : SuperSkillBase
     private void doEnd()
     {
         clearSuperEffect();
+        if (_callbackEnd != null) {
+            _callbackEnd();
+        }
         DestroyImmediate(this);
     }
 }

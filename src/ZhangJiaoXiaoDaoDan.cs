@@ -77,6 +77,10 @@ public class ZhangJiaoXiaoDaoDan : SuperSkillBase
 			soundHit.playOnAwake = false;
 			// Uses the same delay as the damage so the blast sound matches the hit.
 			soundHit.PlayDelayed(hitDelay);
+			if(_callbackBomb != null)
+			{
+				_callbackBomb(i, targetUnit.skillHitPoint.position, _sceneDir);
+			}
 			yield return new WaitForSeconds(0.2f);
 			i ++;
 		}
@@ -97,6 +101,10 @@ public class ZhangJiaoXiaoDaoDan : SuperSkillBase
 
 	void doEnd(){
 		clearSuperEffect();
+		if(_callbackEnd != null)
+		{
+			_callbackEnd();
+		}
 		DestroyImmediate(this);
 	}
 }

@@ -86,6 +86,9 @@ public class ZhangLiaoZhaDan : SuperSkillBase
             soundHit.Play();
         }
         BattleControl.GetInstance().shakeCamera();
+        if (_callbackBomb != null) {
+            _callbackBomb(bomeIndex, position, _sceneDir);
+        }
         // Strikes launch in order with the same delays, so the last one finishes last and restores
         // the camera.
         if (bomeIndex == bombNumber - 1) {
@@ -105,6 +108,9 @@ public class ZhangLiaoZhaDan : SuperSkillBase
     private void doEnd()
     {
         clearSuperEffect();
+        if (_callbackEnd != null) {
+            _callbackEnd();
+        }
         DestroyImmediate(this);
     }
 }

@@ -145,6 +145,10 @@ public class ZhaoYunZhaDan : SuperSkillBase
         }
 
         BattleControl.GetInstance().shakeCamera();
+        if (_callbackBomb != null)
+        {
+            _callbackBomb(bomeIndex, position, _sceneDir);
+        }
 
         // Only the last wave restores the camera and passes the turn; earlier waves just deal
         // their share.
@@ -173,6 +177,10 @@ public class ZhaoYunZhaDan : SuperSkillBase
     void doEnd()
     {
         clearSuperEffect();
+        if (_callbackEnd != null)
+        {
+            _callbackEnd();
+        }
         DestroyImmediate(this);
     }
 }

@@ -69,6 +69,10 @@ public class ZhuGeLiangDaDaoDan : SuperSkillBase
             soundHit.clip = AudioClipManager.getInstance().soundBombExplosion;
             soundHit.playOnAwake = false;
             soundHit.PlayDelayed(hitDelay);
+            if (_callbackBomb != null)
+            {
+                _callbackBomb(index, position, _sceneDir);
+            }
 
             yield return new WaitForSeconds(0.3f);
 
@@ -132,6 +136,10 @@ public class ZhuGeLiangDaDaoDan : SuperSkillBase
     void doEnd()
     {
         clearSuperEffect();
+        if (_callbackEnd != null)
+        {
+            _callbackEnd();
+        }
         DestroyImmediate(this);
     }
 }

@@ -387,20 +387,38 @@ public class BattleTests
     }
 
     [Fact]
-    public void ASuperSkillStartedWithCallbacksCallsBackEachShellAndItsEnd()
+    public void EverySuperSkillStartedWithCallbacksCallsBackEachBombAndItsEnd()
     {
         Start(@"begin(roster)
             step{ attack = 11, hits = { { 1, 10, 990 }, { 2, 10, 990 }, { 3, 10, 990 } } }");
         try
         {
             RunUntil(() => Heard("tankEnter") == 1, 20);
+            OnceData once = (OnceData)Lua("table.remove(queue, 1)");
             List<int> bombs = new List<int>();
             bool ended = false;
-            U(11).gameObject.AddComponent<HuangYueYingPaoDan>().begin(U(11), (OnceData)Lua("queue[1]"),
-                (index, position, sceneDir) => bombs.Add(index), () => ended = true);
-            RunUntil(() => ended, 20);
+            Action<int, Vector3, Vector3> bomb = (index, position, sceneDir) => bombs.Add(index);
+            Action end = () => ended = true;
+            // Every skill whose begin takes bomb and end callbacks, each in turn on unit 11.
+            List<Type> skills = new List<Type>(Array.FindAll(typeof(SuperSkillBase).Assembly.GetTypes(),
+                t => t.IsSubclassOf(typeof(SuperSkillBase)) && t.GetMethod("begin")?.GetParameters().Length == 4));
+            List<string> silent = new List<string>();
+            foreach (Type skill in skills)
+            {
+                bombs.Clear();
+                ended = false;
+                Component script = U(11).gameObject.AddComponent(skill);
+                Type[] callbacks = Array.ConvertAll(skill.GetMethod("begin").GetParameters(), p => p.ParameterType);
+                skill.GetMethod("begin").Invoke(script, new object[] { U(11), once,
+                    Delegate.CreateDelegate(callbacks[2], bomb.Target, bomb.Method), Delegate.CreateDelegate(callbacks[3], end.Target, end.Method) });
+                // The skill removes itself when it ends.
+                RunUntil(() => script == null, 20);
+                if (!ended || bombs.Count == 0 || bombs[0] != 0) silent.Add(skill.Name);
+                if (skill == typeof(HuangYueYingPaoDan)) Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, bombs);
+            }
 
-            Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, bombs);
+            Assert.Equal(21, skills.Count);
+            Assert.Empty(silent);
         }
         finally
         {
