@@ -61,7 +61,7 @@ public class WordFilter
             }
             else if ((nBefore & 0xF8) == 0xF0)
             {
-                if (iLen + 4 > byteLength || uStrLength + 4 > byteChat.Length)
+                if (iLen + 4 > byteLength || uStrLength + 9 > byteChat.Length)
                     break;
 
                 // Every byte of a four-byte sequence is 0x80 or above, so each prints as two hex
@@ -94,10 +94,9 @@ public class WordFilter
             }
         }
         
-        byteChat[uStrLength] = (Byte)0;
-        // The whole buffer is decoded, so the returned string is followed by the unused zero bytes
-        // as '\0' characters.
-        return Encoding.UTF8.GetString(byteChat);
+        if (uStrLength < byteChat.Length)
+            byteChat[uStrLength] = (Byte)0;
+        return Encoding.UTF8.GetString(byteChat, 0, uStrLength);
     }
 
     /// <summary>
@@ -157,6 +156,8 @@ public class WordFilter
                     }
                     if (bEmo)
                     {
+                        if (uStrLength + nEmoLength / 2 > byteChat.Length)
+                            break;
                         // Each pair of hex digits is parsed back into one raw byte, so four pairs
                         // rebuild the original four-byte character.
                         byte[] c16 = new byte[2];
@@ -231,8 +232,9 @@ public class WordFilter
             }
         }
 
-        byteChat[uStrLength] = (Byte)0;
-        return Encoding.UTF8.GetString(byteChat);
+        if (uStrLength < byteChat.Length)
+            byteChat[uStrLength] = (Byte)0;
+        return Encoding.UTF8.GetString(byteChat, 0, uStrLength);
     }
 
     /// <summary>

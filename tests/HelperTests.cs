@@ -37,11 +37,23 @@ public class WordFilterTests
     {
         string chat = "hi \U0001F600 坦克";
         Assert.True(WordFilter.isHaveEmoticon(chat));
-        string escaped = WordFilter.chatEmoticon2String(chat).TrimEnd('\0');
+        string escaped = WordFilter.chatEmoticon2String(chat);
         Assert.Equal("hi #f09f9880 坦克", escaped);
         Assert.False(WordFilter.isHaveEmoticon(escaped));
-        Assert.Equal(chat, WordFilter.chatString2Emoticon(escaped).TrimEnd('\0'));
+        Assert.Equal(chat, WordFilter.chatString2Emoticon(escaped));
         Assert.False(WordFilter.isHaveEmoticon(null));
+    }
+
+    // The 1024-byte buffer: text that fills it comes back whole, and an emoji or a tag that does
+    // not fit in what is left ends the text.
+    [Fact]
+    public void TextThatFillsTheBufferComesBackWithoutWhatDoesNotFit()
+    {
+        string full = new string('a', 1024);
+        Assert.Equal(full, WordFilter.chatEmoticon2String(full));
+        Assert.Equal(full, WordFilter.chatString2Emoticon(full));
+        Assert.Equal(new string('a', 1020), WordFilter.chatEmoticon2String(new string('a', 1020) + "\U0001F600"));
+        Assert.Equal(new string('a', 1022), WordFilter.chatString2Emoticon(new string('a', 1022) + "#f09f9880"));
     }
 }
 
