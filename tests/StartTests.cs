@@ -55,7 +55,8 @@ public class StartTests : IDisposable
         }
     }
 
-    // What the end of the process takes: the kept objects, Lua, then the rest of the scene.
+    // What the end of the process takes: the kept objects, Lua and its listeners, then the rest of
+    // the scene.
     private void Quit()
     {
         if (Launcher.Instance != null)
@@ -74,6 +75,7 @@ public class StartTests : IDisposable
         {
             LuaScriptMgr.Instance.Destroy();
         }
+        JWBroadcasrManager.GetInstance().Clear();
         SceneManager.sceneLoaded -= MakeScene;
         SceneManager.LoadScene("Quit");
         Time.RunFrame(1 / 30f);
@@ -248,6 +250,21 @@ public class StartTests : IDisposable
         Assert.Contains("CommonService.OnApplicationPause false", log.ToString());
         MonoBehaviour.Broadcast("OnApplicationFocus", false);
         Assert.Contains("CommonService.OnApplicationFocus false", log.ToString());
+    }
+
+    [Fact]
+    public void PauseHandsTheListenersATableOfTheGamesLua()
+    {
+        SceneManager.LoadScene("SceneLoad");
+        Time.RunFrame(1 / 30f);
+        MonoBehaviour.Broadcast("OnApplicationPause", true);
+        MonoBehaviour.Broadcast("OnApplicationPause", false);
+        RunUntil(() => Logged("CommonService.Start scene=SceneLogin"));
+        LuaScriptMgr.Instance.DoString("Race.JWBroadcasrManager.GetInstance():addListener(" +
+            "'pushLocalNotificationBroadcast', function(t) t.seen = true; paused = t end)");
+
+        MonoBehaviour.Broadcast("OnApplicationPause", true);
+        Assert.Equal(true, Lua("paused.seen"));
     }
 
     [Fact]

@@ -267,8 +267,9 @@ namespace Race
         {
             if (pauseStatus)
             {
-                LuaState state = new LuaState();
-                LuaTable table = new LuaTable(0, state);
+                // The table is made in the game's Lua state; before Lua is up there is no state
+                // and no listener to hand it to.
+                LuaTable table = (LuaScriptMgr.Instance != null) ? LuaScriptMgr.Instance.lua.NewTable() : null;
                 JWBroadcasrManager.GetInstance().Broadcast("pushLocalNotificationBroadcast", table);
             }
             else

@@ -96,6 +96,15 @@ return reglib, find, debug.traceback, { __gc = gc }, setmetatable({}, { __mode =
 			reglib = L.Ref(LuaRegistry.Index);
 		}
 
+		// A new empty table of this state, held from C#.
+		public LuaTable NewTable()
+		{
+			L.NewTable();
+			LuaTable table = new LuaTable(Ref(L, -1), this);
+			L.Pop(1);
+			return table;
+		}
+
 		internal int Ref(Lua l, int pos)
 		{
 			int r;
