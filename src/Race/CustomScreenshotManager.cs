@@ -22,13 +22,15 @@ namespace Race
         /// <param name="callback"> the optinal call when the native save operation has been finished </param>
         public void saveScreenshot(string fileName, string albumName = "UnicornScreenshots", callbackType callback = null)
         {
-            // Only one callback is held, so a new call replaces an earlier pending one.
+            // Only one callback is held, so a new call replaces an earlier pending one, and the
+            // handler of that one goes with it.
             finishCallback = callback;
+            ScreenshotManager.ScreenshotFinishedSaving -= saveEnd;
             bool useCallback = false;
             if (finishCallback != null)
             {
                 useCallback = true;
-                // The handler is subscribed only when a callback is given, and saveEnd
+                // The handler is subscribed only when a callback is given, once, and saveEnd
                 // unsubscribes itself after it runs.
                 ScreenshotManager.ScreenshotFinishedSaving += saveEnd;
             }
