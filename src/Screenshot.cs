@@ -31,7 +31,7 @@ public class Screenshot : MonoBehaviour
 
     void Start()
     {
-        Application.targetFrameRate = 30;
+        Application.targetFrameRate = targetFrameRate;
         phlist = new Dictionary<int, byte[]>();
         // Recording starts at launch. F10 is only needed again after F12 has stopped it.
         doRecord();
@@ -59,6 +59,8 @@ public class Screenshot : MonoBehaviour
         // share a folder and overwrite each other's frames.
         strTime = dt.ToString("M月d日的HH时mm分ss秒");
         IsRecording = true;
+        if (m_texScreenshot != null)
+            Destroy(m_texScreenshot);
         if (renderTexture == null)
         {
             // With no render texture the screen is captured. The capture size is fixed when

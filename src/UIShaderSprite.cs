@@ -37,11 +37,15 @@ public class UIShaderSprite : UISprite {
         // returns null and creating the Material fails.
         Material mat = new Material(Shader.Find(ShaderPath));
         mat.mainTexture = material.mainTexture;
+        if (ShaderMaterial != null)
+            Destroy(ShaderMaterial);
         ShaderMaterial = mat;
         RefreshPanel(this.gameObject);
     }
     public void ShowNormal()
     {
+        if (ShaderMaterial != null)
+            Destroy(ShaderMaterial);
         ShaderMaterial = null;
         RefreshPanel(this.gameObject);
     }
@@ -62,6 +66,8 @@ public class UIShaderSprite : UISprite {
     public void ShowGray()
     {
         Material mt = getBaseMat();
+        if (ShaderMaterial != null)
+            Destroy(ShaderMaterial);
         ShaderMaterial =new Material(mt);
         // Needs a companion shader named after the current one plus " Gray", e.g.
         // "Unlit/Transparent Colored Gray".
