@@ -202,9 +202,9 @@ public class SDKForAlyNew : SdkBase
 			if (Application.platform == RuntimePlatform.Android)
 			{
 				this.updateCallback = callback;
-				AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-				AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-				AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.excelliance.open.MiriliaUnityUtils");
+				using AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+				using AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+				using AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.excelliance.open.MiriliaUnityUtils");
 				androidJavaClass2.CallStatic("checkLBUpdate", new object[] { @static, "__sdk" });
 			}
 			return;

@@ -20,10 +20,10 @@ public class ShowDeviceInfo : MonoBehaviour {
 		// On Android the value from the native helper replaces the computed diagonal.
 		if(Application.platform == RuntimePlatform.Android){
 
-			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");  
-			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");  
+			using AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");  
+			using AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");  
 			
-			AndroidJavaClass uDiskUtils =new AndroidJavaClass("com.mirilia.mirilia_sdk.AndroidUtils");  
+			using AndroidJavaClass uDiskUtils =new AndroidJavaClass("com.mirilia.mirilia_sdk.AndroidUtils");  
 			getInchesString = uDiskUtils.CallStatic<string>("getDeviceInch", jo);	
 
 		}

@@ -142,7 +142,7 @@ namespace Race
                 fileExist = File.Exists(localActPath);
 				if(fileExist)
 				{
-					WWW www = new WWW("file://"+ localActPath);
+					using WWW www = new WWW("file://"+ localActPath);
 					// Spins until the local file read finishes, so the texture is complete before
 					// it is cached and returned.
 					while(!www.isDone)
@@ -152,7 +152,7 @@ namespace Race
                     // add cache
                     textureCash.Add(filePath, www.texture);
 
-					return www.texture;
+					return textureCash[filePath];
 				}
 			}
 
@@ -161,14 +161,14 @@ namespace Race
             fileExist = File.Exists(localActPath);
 			if(fileExist)
 			{
-				WWW www = new WWW("file://"+ localActPath);
+				using WWW www = new WWW("file://"+ localActPath);
 				while(!www.isDone)
 				{ }
 
                 // add cache
                 textureCash.Add(filePath, www.texture);
 
-				return www.texture;
+				return textureCash[filePath];
 			}
 			
             UnityEngine.Object assetBundleAsset = UpdateManager.GetInstance().LoadBundle(filePath);

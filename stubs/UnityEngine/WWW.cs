@@ -1,11 +1,12 @@
 // Stand-in for UnityEngine.WWW: reads a local file (a file:// URL or a plain path) at once, so it
 // is done as soon as it is made. There is no network: any other URL, or a missing file, gives no
 // bytes.
+using System;
 using System.IO;
 
 namespace UnityEngine
 {
-    public sealed class WWW
+    public sealed class WWW : IDisposable
     {
         private string path;
         private AssetBundle bundle;
@@ -39,6 +40,11 @@ namespace UnityEngine
         public static WWW LoadFromCacheOrDownload(string url, int version)
         {
             return new WWW(url);
+        }
+
+        // Nothing is held open: the file was read when the request was made.
+        public void Dispose()
+        {
         }
     }
 }
