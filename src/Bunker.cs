@@ -88,6 +88,12 @@ public class Bunker : Unit
 		{
 			BloodPoint = this._transform;
 		}
+		if(firePointMain != null)
+		{
+			soundFire = firePointMain.gameObject.AddComponent<AudioSource>();
+			soundFire.clip = AudioClipManager.getInstance().soundPaoFire;
+			soundFire.playOnAwake = false;
+		}
 	}
 	
 	protected override void onUpdate() {
