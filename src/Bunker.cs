@@ -15,6 +15,7 @@ public class Bunker : Unit
 	private Transform firePointMain;
 	private AudioSource soundFire;
 	
+	private int _landCount;
 	private float _turnSpeedRock = 5;
 	private float rotationDegree = 15;
 	
@@ -247,6 +248,7 @@ public class Bunker : Unit
 	private void doFire()
 	{
 		clearFireEffect();
+		_landCount = 0;
 		StartCoroutine(doNextFire());
 	}
 	
@@ -292,9 +294,9 @@ public class Bunker : Unit
 		hitEffect(target);
 		state = UnitState.stand;
 		
-		// Only the shell for the last entry ends the action; if shells land out of order, the
-		// action ends before earlier hits have landed.
-		if(script._index == _once.hitList.Length-1)
+		// The last shell to land ends the action, in whatever order the shells land.
+		_landCount++;
+		if(_landCount == _once.hitList.Length)
 		{
 			onFireEnd();
 		    StartCoroutine(nextOnceWithDelay(1.0f));

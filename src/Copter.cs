@@ -18,6 +18,7 @@ public class Copter :Unit
 	
 	private Vector3 sceneDir;
 	private float _flyBackTime;
+	private int _landCount;
 	private AudioSource soundMove;
 	
 	private float _turnSpeed=5f;
@@ -100,6 +101,7 @@ public class Copter :Unit
 	
 	void copterDoFire()
 	{
+		_landCount=0;
 		StartCoroutine(doNextFire());
 		state=UnitState.attack;
 		tracker.state=CopterMove.State.attack;
@@ -156,8 +158,9 @@ public class Copter :Unit
 		Unit targetUnit=script._targetUnit;
 		targetUnit.hit(hitData,0,1);
 		hitEffect(targetUnit);
-		// Only the last target's hit ends the attack, which relies on hits landing in list order.
-		if(script._index==_once.hitList.Length-1)
+		// The last hit or heal to land ends the attack, in whatever order they land.
+		_landCount++;
+		if(_landCount==_once.hitList.Length)
 		{
 			dofireEnd();
 		}
@@ -185,9 +188,9 @@ public class Copter :Unit
 		_fireEffectLength++;
 		yield return new WaitForSeconds(0.5f);
 		targetUnit.hit(hitData,0,1);
-		// A heal on the last target also ends the attack, so either kind of final entry closes the
-		// sequence.
-		if(index==_once.hitList.Length-1)
+		// A heal counts as landed too, so either kind of entry can close the sequence.
+		_landCount++;
+		if(_landCount==_once.hitList.Length)
 		{
 			dofireEnd();
 		}

@@ -19,6 +19,7 @@ public class RockCar : Unit {
 	/// </summary>
 	private Quaternion _baseRoatation;
 	
+	private int _landCount;
 	private float _turnSpeedRock=5f;
 	private float rotationDegree=25;
 	public override void onLoad()
@@ -122,6 +123,7 @@ public class RockCar : Unit {
 		// Old fire effects are cleared before adding new ones to the shared effect list.
 		clearFireEffect();
 		fireEffect();
+		_landCount=0;
 		StartCoroutine( doNextFire());
 	}
 	
@@ -166,7 +168,9 @@ public class RockCar : Unit {
 		hitEffect(targetUnit);
 		// Every shell hit returns the unit to stand.
 		state=UnitState.stand;
-		if(script._index==_once.hitList.Length-1)
+		// The last shell to land ends the action, in whatever order the shells land.
+		_landCount++;
+		if(_landCount==_once.hitList.Length)
 		{
 			onFireEnd();
 			StartCoroutine(nextOnceWithDelay(1));
