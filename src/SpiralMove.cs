@@ -65,8 +65,7 @@ public class SpiralMove : BaseMoveLogic
         }
 		else
 		{
-			// The extra timeScale factor makes movement scale with the square of timeScale.
-			_transform.position += _direction * Time.deltaTime*Time.timeScale * _speed;
+			_transform.position += _direction * Time.deltaTime * _speed;
 			_transform.rotation = Quaternion.LookRotation(_direction);
 		}
 	}
