@@ -39,6 +39,7 @@ public class TeamRockCar : TeamUnit
         Race.Utilities.setLayerWithName(effectFire, "Tank", true);
         effectFire.transform.position = fireBackPoint.position;
         effectFire.transform.rotation = fireBackPoint.rotation;
+        effectFire.transform.parent = fireBackPoint;
         effectFire.SetActive(false);
 
         effectBome = Race.PrefabPool.GetInstance().GetPrefabClone("Effect/Battle/Missile/Missile_RocketGun_01");
