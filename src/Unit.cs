@@ -849,7 +849,7 @@ public class Unit : MonoBehaviour {
         this.heath = data.hp;
         if (this._scriptHPBar != null) {
             this._scriptHPBar.gameObject.SetActive(true);
-            _scriptHPBar.setHp(100);
+            _scriptHPBar.setHp(heath*100/maxHp);
             _scriptHPBar.setMp(anger);
         }
     }
