@@ -89,13 +89,18 @@ public class SuperSkillBase : MonoBehaviour
 
 	public void clearSuperEffect()
 	{
-		// Effects come from a pool, so they are hidden for reuse, not destroyed.
+		// Effects come from a pool, so they are hidden for reuse, not destroyed. The hit sounds
+		// added to them are destroyed, so none pile up on a reused effect.
 		for(int i = 0; i < _superEffectLength; i ++)
 		{
 			GameObject effect = _superEffectList[i];
 			if(effect != null)
 			{
 				effect.SetActive(false);
+				foreach(AudioSource sound in effect.GetComponents<AudioSource>())
+				{
+					GameObject.Destroy(sound);
+				}
 			}
 		}
 		_superEffectLength = 0;

@@ -125,6 +125,16 @@ namespace UnityEngine
             return null;
         }
 
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            foreach (Component c in m_Components)
+            {
+                if (c is T) found.Add((T)(object)c);
+            }
+            return found.ToArray();
+        }
+
         // Unity's default: components on inactive objects are left out.
         public T[] GetComponentsInChildren<T>()
         {
