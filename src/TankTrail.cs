@@ -138,6 +138,11 @@ public class TankTrail : MonoBehaviour
                 list.RemoveAt(i);
                 _bChangeTrail = true;
             }
+            else if (pace.time <= TotalTime - 3f)
+            {
+                //渐隐中，每帧更新颜色
+                _bChangeTrail = true;
+            }
         }
 
         //外部决定是否更新信息
