@@ -146,10 +146,7 @@ namespace UnityEngine
         private void CollectInChildren<T>(List<T> found)
         {
             if (!activeInHierarchy) return;
-            foreach (Component c in m_Components)
-            {
-                if (c is T) found.Add((T)(object)c);
-            }
+            found.AddRange(GetComponents<T>());
             for (int i = 0; i < m_Transform.childCount; i++) m_Transform.GetChild(i).gameObject.CollectInChildren(found);
         }
 
