@@ -171,24 +171,18 @@ public class HomeSceneCameraControl2 : MonoBehaviour
 
         if (_canRotate)
         {
-            _x = clamp(_x + dx * rotate_xSpeed * 0.02f, rotate_xMinLimit, rotate_xMaxLimit);
-            _y = clamp(_y - dy * rotate_ySpeed * 0.02f, rotate_yMinLimit, rotate_yMaxLimit);
+            _x = Mathf.Clamp(_x + dx * rotate_xSpeed * 0.02f, rotate_xMinLimit, rotate_xMaxLimit);
+            _y = Mathf.Clamp(_y - dy * rotate_ySpeed * 0.02f, rotate_yMinLimit, rotate_yMaxLimit);
             return true;
         }
         if (_canMove)
         {
             // The ground follows the finger: a drag to the right moves the camera to the left.
             Vector3 move = Quaternion.Euler(0, _x, 0) * new Vector3(-dx * move_xSpeed, 0, -dy * move_ySpeed);
-            _focus.x = clamp(_focus.x + move.x, move_xMinLimit, move_xMaxLimit);
-            _focus.z = clamp(_focus.z + move.z, move_zMinLimit, move_zMaxLimit);
+            _focus.x = Mathf.Clamp(_focus.x + move.x, move_xMinLimit, move_xMaxLimit);
+            _focus.z = Mathf.Clamp(_focus.z + move.z, move_zMinLimit, move_zMaxLimit);
             return true;
         }
         return false;
-    }
-
-    // As Mathf.Clamp, which this engine stand-in lacks.
-    private static float clamp(float value, float min, float max)
-    {
-        return value < min ? min : (value > max ? max : value);
     }
 }
