@@ -10,15 +10,15 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs of the core classes as the game's Lua drives them through their wraps: prefabs and assets,
-// settings and flags, downloads. Each test has its own persistent data folder.
-public class CoreTests : IDisposable
+// Prefabs and assets, settings and flags, and downloads, as the game's Lua drives them through
+// their wraps. Each test has its own persistent data folder.
+public class AssetAndDownloadTests : IDisposable
 {
-    private readonly string dir = Path.Combine(Path.GetTempPath(), "core1-" + Guid.NewGuid().ToString("N"));
+    private readonly string dir = Path.Combine(Path.GetTempPath(), "assets-" + Guid.NewGuid().ToString("N"));
     private readonly string oldDataPath = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH");
     private readonly LuaScriptMgr lua;
 
-    public CoreTests()
+    public AssetAndDownloadTests()
     {
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
         lua = new LuaScriptMgr();
