@@ -7,14 +7,14 @@ using Race;
 using UnityEngine;
 using Xunit;
 
-// Jobs of the core classes that Lua drives through their wraps: files, broadcasts, time calls,
-// local notifications and sound.
-public class Core2Tests
+// The game's services as Lua drives them through their wraps: files, broadcasts, time calls, local
+// notifications and sound.
+public class GameServiceTests
 {
     [Fact]
     public void LuaReadsAndWritesFilesThroughFileUtils()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "core2-" + Guid.NewGuid().ToString("N"));
+        string dir = Path.Combine(Path.GetTempPath(), "files-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         using (ZipArchive zip = ZipFile.Open(Path.Combine(dir, "pack.zip"), ZipArchiveMode.Create))
         using (StreamWriter w = new StreamWriter(zip.CreateEntry("a.txt").Open()))
