@@ -6,8 +6,10 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// The last Lua-exposed classes, each used by a Lua script through its wrap over engine frames.
-public class RemainingTests
+// Scene and UI classes, each used by a Lua script through its wrap over engine frames: update
+// schedules, the web view, atlases from JSON, inspector parameters, light maps, the scroll view,
+// and Lua functions as delegates.
+public class SceneAndUiTests
 {
     private static LuaScriptMgr StartLua()
     {
