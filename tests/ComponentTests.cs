@@ -14,7 +14,10 @@ public class RebuildCountingPanel : UIPanel
     private void OnEnable() { enables++; }
 }
 
-public class PluginTests
+// Game components used straight from C# over engine frames: the shader sprite over its atlas, a
+// tank driving a waypoint circuit, the shell and buff pools, the battle camera's two views and the
+// screenshot manager.
+public class ComponentTests
 {
     private static void AssertNear(Vector3 expected, Vector3 actual, float tolerance)
     {
