@@ -57,7 +57,7 @@ public class WordFilterTests
     }
 }
 
-// Job of issue 2: ShakeCamera.shakeCamera run over the engine stand-in's frames.
+// ShakeCamera.shakeCamera run over the engine stand-in's frames.
 public class ShakeCameraTests
 {
     [Fact]
