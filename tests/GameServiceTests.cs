@@ -129,7 +129,7 @@ public class GameServiceTests
         LuaScriptMgr lua = new LuaScriptMgr();
         lua.Start();
         LuaGameObject.Create();
-        GameObject obj = GameObject.Find("LuaGameObject");
+        GameObject luaGameObject = GameObject.Find("LuaGameObject");
         try
         {
             lua.DoString(@"local tc = UnityEngine.GameObject.Find('LuaGameObject'):GetComponent('JWTimeCall')
@@ -143,7 +143,7 @@ public class GameServiceTests
         }
         finally
         {
-            UnityEngine.Object.DestroyImmediate(obj);
+            UnityEngine.Object.DestroyImmediate(luaGameObject);
             lua.Destroy();
         }
     }
