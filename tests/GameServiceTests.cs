@@ -7,14 +7,14 @@ using Race;
 using UnityEngine;
 using Xunit;
 
-// Jobs of the core classes that Lua drives through their wraps: files, broadcasts, time calls,
-// local notifications and sound.
-public class Core2Tests
+// The game's services as Lua drives them through their wraps: files, broadcasts, time calls, local
+// notifications and sound.
+public class GameServiceTests
 {
     [Fact]
     public void LuaReadsAndWritesFilesThroughFileUtils()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "core2-" + Guid.NewGuid().ToString("N"));
+        string dir = Path.Combine(Path.GetTempPath(), "files-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         using (ZipArchive zip = ZipFile.Open(Path.Combine(dir, "pack.zip"), ZipArchiveMode.Create))
         using (StreamWriter w = new StreamWriter(zip.CreateEntry("a.txt").Open()))
@@ -129,7 +129,7 @@ public class Core2Tests
         LuaScriptMgr lua = new LuaScriptMgr();
         lua.Start();
         LuaGameObject.Create();
-        GameObject obj = GameObject.Find("LuaGameObject");
+        GameObject luaGameObject = GameObject.Find("LuaGameObject");
         try
         {
             lua.DoString(@"local tc = UnityEngine.GameObject.Find('LuaGameObject'):GetComponent('JWTimeCall')
@@ -143,7 +143,7 @@ public class Core2Tests
         }
         finally
         {
-            UnityEngine.Object.DestroyImmediate(obj);
+            UnityEngine.Object.DestroyImmediate(luaGameObject);
             lua.Destroy();
         }
     }
