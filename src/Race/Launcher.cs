@@ -52,8 +52,8 @@ namespace Race
                 GameControl.GetInstance().defaultRenderLevel();
                 GameControl.GetInstance().setting();
                 GameControl.GetInstance().init();
-                GameObject obj2 = new GameObject("loading");
-                this.loadingView = obj2.AddComponent<LoadingView>();
+                GameObject loadingObj = new GameObject("loading");
+                this.loadingView = loadingObj.AddComponent<LoadingView>();
             }
         }
 
@@ -200,8 +200,7 @@ namespace Race
                 lua.DoFile("Debugger");
             }
             LuaGameObject.Create();
-            bool result = this.initLuaService();
-            if (result)
+            if (this.initLuaService())
             {
                 this.onExtractEnd();
             }
@@ -214,9 +213,9 @@ namespace Race
             {
                 // BeginPCall returns the previous stack top, and EndPCall restores it so the Lua
                 // stack does not grow every frame.
-                int length = this.updateFunc.BeginPCall();
-                this.updateFunc.PCall(length, 0);
-                this.updateFunc.EndPCall(length);
+                int oldTop = this.updateFunc.BeginPCall();
+                this.updateFunc.PCall(oldTop, 0);
+                this.updateFunc.EndPCall(oldTop);
             }
         }
 
@@ -255,10 +254,10 @@ namespace Race
                 LuaFunction luaFunction = LuaScriptMgr.Instance.GetLuaFunction("CommonService.OnApplicationFocus");
                 if (luaFunction != null)
                 {
-                    int length = luaFunction.BeginPCall();
+                    int oldTop = luaFunction.BeginPCall();
                     LuaScriptMgr.Push(luaFunction.GetLuaState(), focusStatus);
-                    luaFunction.PCall(length, 1);
-                    luaFunction.EndPCall(length);
+                    luaFunction.PCall(oldTop, 1);
+                    luaFunction.EndPCall(oldTop);
                 }
             }
         }
@@ -284,10 +283,10 @@ namespace Race
                 LuaFunction luaFunction = LuaScriptMgr.Instance.GetLuaFunction("CommonService.OnApplicationPause");
                 if (luaFunction != null)
                 {
-                    int length = luaFunction.BeginPCall();
+                    int oldTop = luaFunction.BeginPCall();
                     LuaScriptMgr.Push(luaFunction.GetLuaState(), pauseStatus);
-                    luaFunction.PCall(length, 1);
-                    luaFunction.EndPCall(length);
+                    luaFunction.PCall(oldTop, 1);
+                    luaFunction.EndPCall(oldTop);
                 }
             }
         }
@@ -317,10 +316,10 @@ namespace Race
                 return this.isLuaInit;
             }
             LuaFunction luaFunction = LuaScriptMgr.Instance.GetLuaFunction("CommonService.Init");
-            int length = luaFunction.BeginPCall();
-            LuaScriptMgr.Push(luaFunction.GetLuaState(), (UnityEngine.Object) SdkBase.instance);
-            bool flag = luaFunction.PCall(length, 1);
-            luaFunction.EndPCall(length);
+            int oldTop = luaFunction.BeginPCall();
+            LuaScriptMgr.Push(luaFunction.GetLuaState(), SdkBase.instance);
+            luaFunction.PCall(oldTop, 1);
+            luaFunction.EndPCall(oldTop);
             this.updateFunc = LuaScriptMgr.Instance.GetLuaFunction("CommonService.Update");
             this.fixedUpdateFunc = LuaScriptMgr.Instance.GetLuaFunction("CommonService.FixedUpdate");
             this.onDestroyFunc = LuaScriptMgr.Instance.GetLuaFunction("CommonService.OnDestroy");
@@ -337,12 +336,11 @@ namespace Race
         {
             if (this.isLuaInit)
             {
-                LuaScriptMgr instance = LuaScriptMgr.Instance;
                 LuaFunction luaFunction = LuaScriptMgr.Instance.GetLuaFunction("CommonService.Start");
-                int length = luaFunction.BeginPCall();
+                int oldTop = luaFunction.BeginPCall();
                 LuaScriptMgr.Push(luaFunction.GetLuaState(), this.luaScene);
-                bool flag = luaFunction.PCall(length, 1);
-                luaFunction.EndPCall(length);
+                luaFunction.PCall(oldTop, 1);
+                luaFunction.EndPCall(oldTop);
             }
         }
 
@@ -439,15 +437,15 @@ namespace Race
                 int cur = 0;
                 foreach (string file in files)
                 {
-                    string[] fs = file.Split(new char[] { '|' });
+                    string[] fields = file.Split(new char[] { '|' });
                     // Each line of files.txt is "path|..." and only the first field, a path
                     // relative to both roots, is used.
-                    if (fs[0].Equals("version"))
+                    if (fields[0].Equals("version"))
                     {
                         continue;
                     }
-                    infile = appPath + fs[0];
-                    outfile = dataPath + fs[0];
+                    infile = appPath + fields[0];
+                    outfile = dataPath + fields[0];
                     string dir = Path.GetDirectoryName(outfile);
                     if (!Directory.Exists(dir))
                     {
@@ -537,10 +535,10 @@ namespace Race
 
         private void ShowLuaProgress(long all, long now)
         {
-            double num = ((double) now) / ((double) all);
+            double fraction = (double) now / all;
             // The Lua archive maps to 40-70%. For example, now = 50 and all = 100 gives 0.5 * 30 +
             // 40 = 55.
-            this.onExtractPercent((float) ((num * 30.0) + 40.0));
+            this.onExtractPercent((float) ((fraction * 30.0) + 40.0));
             if (now >= all)
             {
                 this.isLoadingLua = false;
@@ -549,9 +547,9 @@ namespace Race
 
         private void ShowXdProgress(long all, long now)
         {
-            double num = ((double) now) / ((double) all);
+            double fraction = (double) now / all;
             // The data archive maps to 70-100%, so a finished unpack reports exactly 100.
-            this.onExtractPercent((float) ((num * 30.0) + 70.0));
+            this.onExtractPercent((float) ((fraction * 30.0) + 70.0));
             if (now >= all)
             {
                 this.isLoadingXD = false;
@@ -593,15 +591,15 @@ namespace Race
             transform.localPosition = Vector3.zero;
             transform.localRotation = Quaternion.identity;
             transform.localScale = Vector3.one;
-            MeshRenderer component = this.movie.transform.Find("VideoManager").GetComponent<MeshRenderer>();
-            component.sortingLayerID = SortingLayer.NameToID("BattleHp");
+            MeshRenderer videoRenderer = this.movie.transform.Find("VideoManager").GetComponent<MeshRenderer>();
+            videoRenderer.sortingLayerID = SortingLayer.NameToID("BattleHp");
             if (this.isCanJump)
             {
                 UIButton button = this.movie.transform.Find("Texture").GetComponent<UIButton>();
                 EventDelegate.Set(button.onClick, new EventDelegate.Callback(this.onCGClick));
             }
-            PlayMovie movie = this.movie.transform.Find("VideoManager").gameObject.GetComponent<PlayMovie>();
-            movie.play(new PlayMovie.onPlayEnd(this.onCGClick));
+            PlayMovie player = this.movie.transform.Find("VideoManager").gameObject.GetComponent<PlayMovie>();
+            player.play(new PlayMovie.onPlayEnd(this.onCGClick));
         }
 
         private void playCGMobile()
@@ -614,8 +612,8 @@ namespace Race
             transform.localPosition = Vector3.zero;
             transform.localRotation = Quaternion.identity;
             transform.localScale = Vector3.one;
-            MeshRenderer component = this.movie.transform.Find("VideoManager").GetComponent<MeshRenderer>();
-            component.sortingLayerID = SortingLayer.NameToID("BattleHp");
+            MeshRenderer videoRenderer = this.movie.transform.Find("VideoManager").GetComponent<MeshRenderer>();
+            videoRenderer.sortingLayerID = SortingLayer.NameToID("BattleHp");
             MediaPlayerCtrl ctrl = this.movie.transform.Find("VideoManager").gameObject.GetComponent<MediaPlayerCtrl>();
             ctrl.OnEnd += new MediaPlayerCtrl.VideoEnd(this.onCGClick);
             ctrl.OnVideoError += new MediaPlayerCtrl.VideoError(this.onCGVideoError);
@@ -646,8 +644,8 @@ namespace Race
             // cannot end the video before it has shown.
             if (this.isCanJump && (this.movie != null))
             {
-                UIButton component = this.movie.transform.Find("Texture").GetComponent<UIButton>();
-                EventDelegate.Set(component.onClick, new EventDelegate.Callback(this.onCGClick));
+                UIButton button = this.movie.transform.Find("Texture").GetComponent<UIButton>();
+                EventDelegate.Set(button.onClick, new EventDelegate.Callback(this.onCGClick));
             }
         }
 
