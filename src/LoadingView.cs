@@ -30,7 +30,7 @@ public class LoadingView : MonoBehaviour
             GameObject prefab = Race.PrefabPool.GetInstance().GetPrefab("UIPrefab/Base/ViewSceneLoading");
             if (prefab != null)
             {
-                _UISceneLoading = GameObject.Instantiate(prefab) as GameObject;
+                _UISceneLoading = GameObject.Instantiate(prefab);
             }
         }
 	
@@ -71,7 +71,7 @@ public class LoadingView : MonoBehaviour
         //进度条特效
         {
             UnityEngine.GameObject prefab = Race.Singleton<Race.PrefabPool>.Instance.GetPrefab("Effect/UI/TeShu/Loading_JinDu");
-            UnityEngine.GameObject UIEffectLoading = NGUITools.AddChild(_UILoad.Find("ControlProgressBar/Thumb/SnapshotPoint").gameObject, prefab);
+            NGUITools.AddChild(_UILoad.Find("ControlProgressBar/Thumb/SnapshotPoint").gameObject, prefab);
         }
     }
 

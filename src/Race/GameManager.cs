@@ -195,16 +195,15 @@ namespace Race
 
             loadingProgressBar.value = getProgressShowValue(0);
 
-            GameObject lightObj = PrefabPool.GetInstance().GetPrefab("Effect/UI/TeShu/Loading_JinDu");
-            GameObject lightObj1 = NGUITools.AddChild(
-            objLoadingView.transform.Find("ControlProgressBar/Thumb/SnapshotPoint").gameObject, lightObj);
+            GameObject lightPrefab = PrefabPool.GetInstance().GetPrefab("Effect/UI/TeShu/Loading_JinDu");
+            NGUITools.AddChild(
+            objLoadingView.transform.Find("ControlProgressBar/Thumb/SnapshotPoint").gameObject, lightPrefab);
 
             ScreenAdapter.adaptBG(bgTransform, 1280, 720);
 
             onOpenLoadingView(objLoadingView.transform);
 
-            string txt= getTipsText();
-            loadingTipsLab.text = string.Empty + txt;
+            loadingTipsLab.text = string.Empty + getTipsText();
 
 			// Keeps the loading view alive through the target scene load; hideLoadingView destroys
 			// it at the end.

@@ -69,7 +69,7 @@ namespace Race
                 Debug.LogError("[PrefabPool] no prefab: " + path);
                 return null;
             }
-            return Object.Instantiate(prefab) as GameObject;
+            return Object.Instantiate(prefab);
         }
     }
 }
