@@ -120,8 +120,8 @@ public class Race_GameHttpWrap
         LuaScriptMgr.CheckArgsCount(L, 2);
         GameHttp gameHttp = (GameHttp)LuaScriptMgr.GetUnityObjectSelf(L, 1, "Race.GameHttp");
         // The flag is passed straight through, and the boolean result is returned to Lua.
-        bool flag = LuaScriptMgr.GetBoolean(L, 2);
-        bool result = gameHttp.urlRequest(flag);
+        bool sendFirst = LuaScriptMgr.GetBoolean(L, 2);
+        bool result = gameHttp.urlRequest(sendFirst);
         LuaScriptMgr.Push(L, result);
         return 1;
     }

@@ -101,11 +101,11 @@ namespace Race
         }
 
         /// <summary>
-        /// Whether a request is on its way; with flag, the queue is sent first if none is.
+        /// Whether a request is on its way; with sendFirst, the queue is sent first if none is.
         /// </summary>
-        public bool urlRequest(bool flag)
+        public bool urlRequest(bool sendFirst)
         {
-            if (flag)
+            if (sendFirst)
             {
                 sendRequest();
             }
