@@ -240,9 +240,9 @@ public class LuaInterface_LuaUtilWrap
 		// Needs exactly three arguments: the GameObject, then two strings in this order.
 		LuaScriptMgr.CheckArgsCount(L, 3);
 		UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetUnityObject(L, 1, typeof(UnityEngine.GameObject));
-		string luaString = LuaScriptMgr.GetLuaString(L, 2);
-		string luaString2 = LuaScriptMgr.GetLuaString(L, 3);
-		UnityEngine.Component o = LuaInterface.LuaUtil.AddComponent(gameObject, luaString, luaString2);
+		string assembly = LuaScriptMgr.GetLuaString(L, 2);
+		string classname = LuaScriptMgr.GetLuaString(L, 3);
+		UnityEngine.Component o = LuaInterface.LuaUtil.AddComponent(gameObject, assembly, classname);
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
@@ -262,15 +262,15 @@ public class LuaInterface_LuaUtilWrap
 	{
 		// This wrapper has no fixed argument count. The first two arguments are strings, and every
 		// argument after them is collected as a parameter.
-		int num = LuaInterface.LuaDLL.lua_gettop(L);
-		string luaString = LuaScriptMgr.GetLuaString(L, 1);
-		string luaString2 = LuaScriptMgr.GetLuaString(L, 2);
-		// Collects num - 2 values starting at index 3. For example, 4 arguments on the stack give
+		int count = LuaInterface.LuaDLL.lua_gettop(L);
+		string module = LuaScriptMgr.GetLuaString(L, 1);
+		string func = LuaScriptMgr.GetLuaString(L, 2);
+		// Collects count - 2 values starting at index 3. For example, 4 arguments on the stack give
 		// 2 parameters, taken from indices 3 and 4.
-		object[] paramsObject = LuaScriptMgr.GetParamsObject(L, 3, num - 2);
-		object[] array = LuaInterface.LuaUtil.CallMethod(luaString, luaString2, paramsObject);
+		object[] paramsObject = LuaScriptMgr.GetParamsObject(L, 3, count - 2);
+		object[] results = LuaInterface.LuaUtil.CallMethod(module, func, paramsObject);
 		// All results come back to Lua as one array value, so the return count is always 1.
-		LuaScriptMgr.PushArray(L, array);
+		LuaScriptMgr.PushArray(L, results);
 		return 1;
 	}
 
