@@ -57,7 +57,6 @@ public class ShowLuaVar : MonoBehaviour
     {
         LuaTable t = LuaScriptMgr.Instance.GetLuaTable(data);
         string result = t.rawget(key).ToString();
-        bool nResult = result.Equals("True");
-        return nResult;
+        return result.Equals("True");
     }
 }
