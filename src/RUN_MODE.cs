@@ -1,6 +1,3 @@
-/// <summary>
-/// Values are explicit, so reordering the members keeps their numbers unchanged.
-/// </summary>
 public enum RUN_MODE
 {
 	LEARNING = 0,

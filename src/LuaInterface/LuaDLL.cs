@@ -2,9 +2,6 @@ using System;
 
 namespace LuaInterface
 {
-    /// <summary>
-    /// Numbering starts at 1, so a status of 0 matches no member here.
-    /// </summary>
     public enum LuaThreadStatus
     {
         LUA_YIELD =1,
