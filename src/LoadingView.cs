@@ -156,8 +156,6 @@ public class LoadingView : MonoBehaviour
 
     public void destory()
     {
-        // Destroys both the loading UI object and the object this component is on, then clears the
-        // reference to the destroyed UI.
         DestroyImmediate(_UISceneLoading);
         _UISceneLoading = null;
         DestroyImmediate(gameObject);

@@ -77,7 +77,6 @@ public class LuaErrorView : MonoBehaviour
         int top = func.BeginPCall();
 		System.IntPtr L = func.GetLuaState();
 		LuaScriptMgr.Push(L, luaError);
-        // One argument, the error text, is passed to the Lua handler.
         func.PCall(top, 1);
         func.EndPCall(top);
 

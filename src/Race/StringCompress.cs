@@ -13,8 +13,6 @@ namespace Race {
     /// <param name="data">未压缩的 byte[] 数据</param>
     /// <returns>压缩后的 byte[] 数据</returns>
     public static byte[] Compress (byte[] data) {
-      // The output is a complete gzip stream, so even an empty array compresses to a non-empty
-      // result (header plus trailer).
       try {
         // 创建内存对象
         MemoryStream ms = new MemoryStream();
@@ -79,10 +77,8 @@ namespace Race {
     /// <returns>压缩后的字符串</returns>
     public static string CompressString (string str) {
       string compressString = string.Empty;
-      // A null str throws here, outside the try. GetBytes adds no BOM.
       byte[] compressBeforeByte = System.Text.Encoding.GetEncoding ("UTF-8").GetBytes (str);
       byte[] compressAfterByte = Compress (compressBeforeByte);
-      // Base64 gives 4 characters per 3 bytes, so a 30-byte gzip result becomes 40 characters.
       compressString = Convert.ToBase64String (compressAfterByte);
       return compressString;
     }
@@ -94,8 +90,6 @@ namespace Race {
     /// <returns>解压缩后的字符串</returns>
     public static string DecompressString (string str) {
       string compressString = string.Empty;
-      // str must be Base64 of a gzip stream. Bad Base64 throws FormatException here, before
-      // Decompress runs.
       byte[] compressBeforeByte = Convert.FromBase64String (str);
       byte[] compressAfterByte = Decompress (compressBeforeByte);
       compressString = System.Text.Encoding.GetEncoding ("UTF-8").GetString (compressAfterByte);
