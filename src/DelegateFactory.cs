@@ -111,8 +111,6 @@ public static class DelegateFactory
     {
         DelegateValue target = null;
 
-        // On a miss TryGetValue leaves target null. The early return is what keeps a null factory
-        // from being invoked.
         if (!dict.TryGetValue(t, out target))
         {
             Debugger.LogError("Delegate {0} not register", t.FullName);
@@ -208,10 +206,6 @@ public static class DelegateFactory
         return fn;
     }
 
-    /// <summary>
-    /// Two arguments are pushed in declaration order, so the script receives param0 first, and
-    /// PCall is told 2.
-    /// </summary>
     public static Delegate UIEventListener_BoolDelegate(LuaFunction func)
     {
         UIEventListener.BoolDelegate fn = (param0,param1) =>
@@ -321,10 +315,6 @@ public static class DelegateFactory
         return fn;
     }
 
-    /// <summary>
-    /// Five values are pushed, so PCall is told 5. The last three go through PushObject instead of
-    /// a type-specific Push overload.
-    /// </summary>
     public static Delegate UIWidget_OnPostFillCallback(LuaFunction func)
     {
         UIWidget.OnPostFillCallback fn = (param0,param1,param2,param3,param4) =>
@@ -471,9 +461,6 @@ public static class DelegateFactory
         return fn;
     }
 
-    /// <summary>
-    /// Three values are pushed in the order Unity passes them: message, stack trace and log type.
-    /// </summary>
     public static Delegate Application_LogCallback(LuaFunction func)
     {
         UnityEngine.Application.LogCallback fn = (param0,param1,param2) =>
@@ -950,10 +937,6 @@ public static class DelegateFactory
         return fn;
     }
 
-    /// <summary>
-    /// Two arguments are pushed, so PCall is told 2. The delegate returns nothing, so anything the
-    /// script returns is discarded by EndPCall.
-    /// </summary>
     public static Delegate SdkBase_callback(LuaFunction func)
     {
         SdkBase.callback fn = (param0,param1) =>
@@ -1008,9 +991,6 @@ public static class DelegateFactory
         return fn;
     }
 
-    /// <summary>
-    /// Four arguments are pushed in declaration order, so PCall is told 4.
-    /// </summary>
     public static Delegate TeamPvp_onPlayerFightInfoChange(LuaFunction func)
     {
         TeamPvp.onPlayerFightInfoChange fn = (param0,param1,param2,param3) =>

@@ -30,8 +30,6 @@ public class Race_GameControlWrap
             new LuaMethod("__eq", Lua_Eq),
         };
 
-        // Each field pairs a getter and a setter; a setter reads the new value from stack slot 3,
-        // after the object and the key.
         LuaField[] fields = new LuaField[]
         {
             new LuaField("gameRenderLevel", get_gameRenderLevel, set_gameRenderLevel),
@@ -40,8 +38,6 @@ public class Race_GameControlWrap
             new LuaField("deviceHeight", get_deviceHeight, set_deviceHeight),
         };
 
-        // Registered with the singleton base type as parent, the same way as the screenshot
-        // manager.
         LuaScriptMgr.RegisterLib(L, "Race.GameControl", typeof(Race.GameControl), regs, fields, typeof(Race.Singleton<Race.GameControl>));
     }
 
@@ -167,8 +163,6 @@ public class Race_GameControlWrap
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
     private static int init(IntPtr L)
     {
-        // Only self is expected; methods are called with colon syntax so the instance arrives in
-        // slot 1.
         LuaScriptMgr.CheckArgsCount(L, 1);
         Race.GameControl obj = (Race.GameControl)LuaScriptMgr.GetUnityObjectSelf(L, 1, "Race.GameControl");
         obj.init();
@@ -262,7 +256,6 @@ public class Race_GameControlWrap
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
     private static int clearKey(IntPtr L)
     {
-        // Self plus the key name; the key is read as a string in the same way as isKey and setKey.
         LuaScriptMgr.CheckArgsCount(L, 2);
         Race.GameControl obj = (Race.GameControl)LuaScriptMgr.GetUnityObjectSelf(L, 1, "Race.GameControl");
         string key = LuaScriptMgr.GetLuaString(L, 2);
@@ -300,10 +293,6 @@ public class Race_GameControlWrap
 /// </summary>
 public class Race_GameControl_LogTypeWrap
 {
-    /// <summary>
-    /// Each entry is a getter that pushes one enum value, and IntToEnum converts a number back into
-    /// the enum.
-    /// </summary>
     private static LuaMethod[] enums = new LuaMethod[]
     {
         new LuaMethod("openGame", GetopenGame),
@@ -319,7 +308,6 @@ public class Race_GameControl_LogTypeWrap
 
     public static void Register(IntPtr L)
     {
-        // Registered without fields; the members are reached through the getters listed above.
         LuaScriptMgr.RegisterLib(L, "Race.GameControl.LogType", typeof(Race.GameControl.LogType), enums);
     }
 
