@@ -109,7 +109,6 @@ public class DealUpdateWrap
             else
                 LuaDLL.luaL_error(L, "attempt to index dic on a nil value");
         }
-        // Index 3 holds the assigned value; index 2 is the field name.
         obj.dic = (Dictionary<int, DealUpdate.UpdateData>)LuaScriptMgr.GetNetObject(L, 3, typeof(Dictionary<int, DealUpdate.UpdateData>));
         return 0;
     }
@@ -137,7 +136,6 @@ public class DealUpdateWrap
                 func.Call();
             };
         }
-        // This key is the value stopSchedule expects back.
         int key = obj.addSchedule(time, method);
         LuaScriptMgr.Push(L, key);
         return 1;

@@ -35,7 +35,6 @@ public class Download_DownloadManagerWrap
 			new LuaField("downloadDataPath", get_downloadDataPath, null),
 		};
 
-		// The last argument names the singleton base type alongside the managed type.
 		LuaScriptMgr.RegisterLib(L, "Download.DownloadManager", typeof(Download.DownloadManager), regs, fields, typeof(Race.Singleton<Download.DownloadManager>));
 	}
 
@@ -93,8 +92,6 @@ public class Download_DownloadManagerWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int deleteFile(IntPtr L)
 	{
-		// Each instance wrapper checks the argument count first, then reads self from index 1 and
-		// the arguments from index 2 onward. Its return value is how many results it pushed.
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		Download.DownloadManager obj = (Download.DownloadManager)LuaScriptMgr.GetUnityObjectSelf(L, 1, "Download.DownloadManager");
 		string arg0 = LuaScriptMgr.GetLuaString(L, 2);

@@ -65,14 +65,11 @@ public class JWTimeCallWrap
 			{
 				int top = func.BeginPCall();
 				LuaScriptMgr.Push(L, param0);
-				// The second argument of PCall is the number of arguments pushed, which is one
-				// here.
 				func.PCall(top, 1);
 				func.EndPCall(top);
 			};
 		}
 
-		// The delay is narrowed from a Lua double to a float.
 		System.Single arg1 = (float)LuaScriptMgr.GetNumber(L, 3);
 		LuaTable arg2 = LuaScriptMgr.GetLuaTable(L, 4);
 		obj.addTimeCall(arg0, arg1, arg2);

@@ -39,7 +39,6 @@ public class LuaInterface_LuaUtilWrap
 			new LuaMethod("New", new LuaInterface.LuaCSFunction(LuaInterface_LuaUtilWrap._CreateLuaInterface_LuaUtil)),
 			new LuaMethod("GetClassType", new LuaInterface.LuaCSFunction(LuaInterface_LuaUtilWrap.GetClassType))
 		};
-		// These fields are given only a getter and no setter.
 		LuaField[] fields = new LuaField[]
 		{
 			new LuaField("DataPath", new LuaInterface.LuaCSFunction(LuaInterface_LuaUtilWrap.get_DataPath), null),
@@ -98,7 +97,6 @@ public class LuaInterface_LuaUtilWrap
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int HashToMD5Hex(System.IntPtr L)
 	{
-		// CheckArgsCount requires exactly this many arguments. Lua stack indices start at 1.
 		LuaScriptMgr.CheckArgsCount(L, 1);
 		string luaString = LuaScriptMgr.GetLuaString(L, 1);
 		string s = LuaInterface.LuaUtil.HashToMD5Hex(luaString);
@@ -129,7 +127,6 @@ public class LuaInterface_LuaUtilWrap
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int ClearMemory(System.IntPtr L)
 	{
-		// This call takes no arguments and returns nothing to Lua.
 		LuaScriptMgr.CheckArgsCount(L, 0);
 		LuaInterface.LuaUtil.ClearMemory();
 		return 0;
@@ -237,7 +234,6 @@ public class LuaInterface_LuaUtilWrap
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int AddComponent(System.IntPtr L)
 	{
-		// Needs exactly three arguments: the GameObject, then two strings in this order.
 		LuaScriptMgr.CheckArgsCount(L, 3);
 		UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetUnityObject(L, 1, typeof(UnityEngine.GameObject));
 		string assembly = LuaScriptMgr.GetLuaString(L, 2);
@@ -269,7 +265,6 @@ public class LuaInterface_LuaUtilWrap
 		// 2 parameters, taken from indices 3 and 4.
 		object[] paramsObject = LuaScriptMgr.GetParamsObject(L, 3, count - 2);
 		object[] results = LuaInterface.LuaUtil.CallMethod(module, func, paramsObject);
-		// All results come back to Lua as one array value, so the return count is always 1.
 		LuaScriptMgr.PushArray(L, results);
 		return 1;
 	}
@@ -277,7 +272,6 @@ public class LuaInterface_LuaUtilWrap
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int CheckEnvironment(System.IntPtr L)
 	{
-		// Returns the bool from CheckEnvironment as the only result.
 		LuaScriptMgr.CheckArgsCount(L, 0);
 		bool b = LuaInterface.LuaUtil.CheckEnvironment();
 		LuaScriptMgr.Push(L, b);

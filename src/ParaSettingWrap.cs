@@ -24,8 +24,6 @@ public class ParaSettingWrap
 			new LuaField("BoolPara", get_BoolPara, set_BoolPara)
 		};
 
-		// MonoBehaviour is given as the base type, so the Lua class is registered as deriving from
-		// it.
 		LuaScriptMgr.RegisterLib(L, "ParaSetting", typeof(ParaSetting), regs, fields, typeof(UnityEngine.MonoBehaviour));
 	}
 
@@ -145,7 +143,6 @@ public class ParaSettingWrap
 			}
 		}
 
-		// Setter stack: slot 1 is the object, slot 2 the field name, slot 3 the new value.
 		obj.StringPara = LuaScriptMgr.GetString(L, 3);
 		return 0;
 	}

@@ -79,8 +79,6 @@ public class Race_CustomScreenshotManagerWrap
         else
         {
             LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 4);
-            // The wrapper calls the Lua function with no arguments, matching the parameterless
-            // delegate shape used here.
             callback = () =>
             {
                 func.Call();

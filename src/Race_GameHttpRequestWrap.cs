@@ -83,15 +83,11 @@ public class Race_GameHttpRequestWrap
 		}
 		else
 		{
-			// luaL_error does not return. The return 0 only satisfies the compiler.
 			LuaInterface.LuaDLL.luaL_error(L, "invalid arguments to method: Race.GameHttpRequest.New");
 			return 0;
 		}
 	}
 
-	/// <summary>
-	/// Gives scripts the System.Type so they can pass it to APIs that expect a type.
-	/// </summary>
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int GetClassType(System.IntPtr L)
 	{
@@ -472,8 +468,6 @@ public class Race_GameHttpRequestWrap
 			}
 		}
 
-		// The string in slot 3 replaces domain as it is given. The setter does no trimming or
-		// checking.
 		obj.domain = LuaScriptMgr.GetString(L, 3);
 		return 0;
 	}
@@ -497,8 +491,6 @@ public class Race_GameHttpRequestWrap
 			}
 		}
 
-		// The string in slot 3 replaces action as it is given. The setter does no trimming or
-		// checking.
 		obj.action = LuaScriptMgr.GetString(L, 3);
 		return 0;
 	}
@@ -547,7 +539,6 @@ public class Race_GameHttpRequestWrap
 			}
 		}
 
-		// Like isPost, this expects a Lua boolean in slot 3.
 		obj.isRefresh = LuaScriptMgr.GetBoolean(L, 3);
 		return 0;
 	}
@@ -646,7 +637,6 @@ public class Race_GameHttpRequestWrap
 			}
 		}
 
-		// The version number is truncated to an int before it is stored.
 		obj.clientVersion = (int)LuaScriptMgr.GetNumber(L, 3);
 		return 0;
 	}
@@ -694,7 +684,6 @@ public class Race_GameHttpRequestWrap
 			}
 		}
 
-		// The chanal value is truncated to an int before it is stored.
 		obj.chanal = (int)LuaScriptMgr.GetNumber(L, 3);
 		return 0;
 	}
@@ -718,7 +707,6 @@ public class Race_GameHttpRequestWrap
 			}
 		}
 
-		// The string in slot 3 replaces viewHistory as it is given.
 		obj.viewHistory = LuaScriptMgr.GetString(L, 3);
 		return 0;
 	}
@@ -726,11 +714,7 @@ public class Race_GameHttpRequestWrap
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int create(System.IntPtr L)
 	{
-		// create takes no arguments, not even self, so it is called as
-		// Race.GameHttpRequest.create().
 		LuaScriptMgr.CheckArgsCount(L, 0);
-		// The factory's result is pushed as it comes. If the factory returns null, the script
-		// receives nil.
 		Race.GameHttpRequest o = Race.GameHttpRequest.create();
 		LuaScriptMgr.PushObject(L, o);
 		return 1;
@@ -811,7 +795,6 @@ public class Race_GameHttpRequestWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		Race.GameHttpRequest obj = (Race.GameHttpRequest)LuaScriptMgr.GetNetObjectSelf(L, 1, "Race.GameHttpRequest");
-		// The text is read as a Lua string, and writePostString appends it to the body.
 		string arg0 = LuaScriptMgr.GetLuaString(L, 2);
 		obj.writePostString(arg0);
 		return 0;
@@ -822,7 +805,6 @@ public class Race_GameHttpRequestWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		Race.GameHttpRequest obj = (Race.GameHttpRequest)LuaScriptMgr.GetNetObjectSelf(L, 1, "Race.GameHttpRequest");
-		// The text is read as a Lua string and appended in compressed form.
 		string arg0 = LuaScriptMgr.GetLuaString(L, 2);
 		obj.writePostZipString(arg0);
 		return 0;
@@ -841,7 +823,6 @@ public class Race_GameHttpRequestWrap
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int request(System.IntPtr L)
 	{
-		// The only argument is the request itself, so the call must be written req:request().
 		LuaScriptMgr.CheckArgsCount(L, 1);
 		Race.GameHttpRequest obj = (Race.GameHttpRequest)LuaScriptMgr.GetNetObjectSelf(L, 1, "Race.GameHttpRequest");
 		obj.request();
@@ -856,7 +837,6 @@ public class Race_GameHttpRequestWrap
 		Race.GameHttpRequest obj = (Race.GameHttpRequest)LuaScriptMgr.GetNetObjectSelf(L, 1, "Race.GameHttpRequest");
 		uint arg0 = (uint)LuaScriptMgr.GetNumber(L, 2);
 		var o = obj.getPostData(arg0);
-		// The returned byte array reaches Lua as an array object built by PushArray.
 		LuaScriptMgr.PushArray(L, o);
 		return 1;
 	}
@@ -864,13 +844,10 @@ public class Race_GameHttpRequestWrap
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int copybyte(System.IntPtr L)
 	{
-		// Three slots are required: self and two byte arrays. Both arrays are converted from Lua
-		// before copybyte runs.
 		LuaScriptMgr.CheckArgsCount(L, 3);
 		Race.GameHttpRequest obj = (Race.GameHttpRequest)LuaScriptMgr.GetNetObjectSelf(L, 1, "Race.GameHttpRequest");
 		byte[] arg0 = LuaScriptMgr.GetArrayNumber<byte>(L, 2);
 		byte[] arg1 = LuaScriptMgr.GetArrayNumber<byte>(L, 3);
-		// Whatever copybyte returns is handed back to the script as an array.
 		var o = obj.copybyte(arg0, arg1);
 		LuaScriptMgr.PushArray(L, o);
 		return 1;
@@ -882,8 +859,6 @@ public class Race_GameHttpRequestWrap
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		Race.GameHttpRequest obj = (Race.GameHttpRequest)LuaScriptMgr.GetNetObjectSelf(L, 1, "Race.GameHttpRequest");
 		string arg0 = LuaScriptMgr.GetLuaString(L, 2);
-		// The string comes from GetLuaString, and the result of Md5Sum is pushed back as a single
-		// value.
 		var o = obj.Md5Sum(arg0);
 		LuaScriptMgr.Push(L, o);
 		return 1;
@@ -894,10 +869,7 @@ public class Race_GameHttpRequestWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		Race.GameHttpRequest obj = (Race.GameHttpRequest)LuaScriptMgr.GetNetObjectSelf(L, 1, "Race.GameHttpRequest");
-		// The byte array is converted from the Lua argument before hashing.
 		byte[] arg0 = LuaScriptMgr.GetArrayNumber<byte>(L, 2);
-		// Md5Byte receives a byte array converted from the Lua argument and returns one value to
-		// the script.
 		var o = obj.Md5Byte(arg0);
 		LuaScriptMgr.Push(L, o);
 		return 1;

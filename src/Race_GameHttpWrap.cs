@@ -96,7 +96,6 @@ public class Race_GameHttpWrap
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
     private static int GetInstance(IntPtr L)
     {
-        // GetInstance is static and called with dot syntax, so it takes zero arguments.
         LuaScriptMgr.CheckArgsCount(L, 0);
         GameHttp gameHttp = GameHttp.GetInstance();
         LuaScriptMgr.Push(L, gameHttp);
@@ -119,7 +118,6 @@ public class Race_GameHttpWrap
     {
         LuaScriptMgr.CheckArgsCount(L, 2);
         GameHttp gameHttp = (GameHttp)LuaScriptMgr.GetUnityObjectSelf(L, 1, "Race.GameHttp");
-        // The flag is passed straight through, and the boolean result is returned to Lua.
         bool sendFirst = LuaScriptMgr.GetBoolean(L, 2);
         bool result = gameHttp.urlRequest(sendFirst);
         LuaScriptMgr.Push(L, result);
@@ -151,7 +149,6 @@ public class Race_GameHttpWrap
     {
         LuaScriptMgr.CheckArgsCount(L, 2);
         GameHttp gameHttp = (GameHttp)LuaScriptMgr.GetUnityObjectSelf(L, 1, "Race.GameHttp");
-        // The sid is read as a Lua string from slot 2.
         string sid = LuaScriptMgr.GetLuaString(L, 2);
         gameHttp.setUserSid(sid);
         return 0;
@@ -163,7 +160,6 @@ public class Race_GameHttpWrap
         LuaScriptMgr.CheckArgsCount(L, 1);
         GameHttp gameHttp = (GameHttp)LuaScriptMgr.GetUnityObjectSelf(L, 1, "Race.GameHttp");
         GameHttpResponse response = gameHttp.pickupResponse();
-        // PushObject hands the response object itself to Lua, not a copy of its fields.
         LuaScriptMgr.PushObject(L, response);
         return 1;
     }
@@ -191,7 +187,6 @@ public class Race_GameHttpWrap
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
     private static int getSystemTime(IntPtr L)
     {
-        // Static and argument-free, unlike getServerTime, which needs the instance.
         LuaScriptMgr.CheckArgsCount(L, 0);
         long systemTime = GameHttp.getSystemTime();
         LuaScriptMgr.Push(L, systemTime);

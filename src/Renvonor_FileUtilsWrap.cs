@@ -140,7 +140,6 @@ public class Renvonor_FileUtilsWrap
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
     static int CreateFile(System.IntPtr L)
     {
-        // Three string arguments are read in order and passed unchanged to FileUtils.CreateFile.
         LuaScriptMgr.CheckArgsCount(L, 3);
         string arg0 = LuaScriptMgr.GetLuaString(L, 1);
         string arg1 = LuaScriptMgr.GetLuaString(L, 2);
@@ -203,8 +202,6 @@ public class Renvonor_FileUtilsWrap
     static int UnZipBytes(System.IntPtr L)
     {
         LuaScriptMgr.CheckArgsCount(L, 1);
-        // The byte data is read from a Lua array of numbers, and the result is pushed back as an
-        // array.
         byte[] arg0 = LuaScriptMgr.GetArrayNumber<byte>(L, 1);
         byte[] o = Renvonor.FileUtils.UnZipBytes(arg0);
         LuaScriptMgr.PushArray(L, o);

@@ -245,7 +245,6 @@ public class Renvonor_SReaderWrap
 			}
 		}
 
-		// Bytes goes out through PushArray, while the other getters use Push.
 		LuaScriptMgr.PushArray(L, obj.Bytes);
 		return 1;
 	}
@@ -429,8 +428,6 @@ public class Renvonor_SReaderWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int CreateWithGZip(IntPtr L)
 	{
-		// CheckArgsCount raises a Lua error when the count differs, so no argument below it is
-		// read from an absent slot.
 		LuaScriptMgr.CheckArgsCount(L, 1);
 		string arg0 = LuaScriptMgr.GetLuaString(L, 1);
 		Renvonor.SReader o = Renvonor.SReader.CreateWithGZip(arg0);
@@ -623,8 +620,6 @@ public class Renvonor_SReaderWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 1);
 		Renvonor.SReader obj = (Renvonor.SReader)LuaScriptMgr.GetNetObjectSelf(L, 1, "Renvonor.SReader");
-		// The reader returned by SkipShort is pushed back to Lua as an object, so a script
-		// receives a reader value from each Skip call.
 		Renvonor.SReader o = obj.SkipShort();
 		LuaScriptMgr.PushObject(L, o);
 		return 1;
@@ -635,7 +630,6 @@ public class Renvonor_SReaderWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		Renvonor.SReader obj = (Renvonor.SReader)LuaScriptMgr.GetNetObjectSelf(L, 1, "Renvonor.SReader");
-		// The offset is truncated to int before Move, the same as other numeric arguments.
 		int arg0 = (int)LuaScriptMgr.GetNumber(L, 2);
 		obj.Move(arg0);
 		return 0;
@@ -878,7 +872,6 @@ public class Renvonor_SReaderWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 1);
 		Renvonor.SReader obj = (Renvonor.SReader)LuaScriptMgr.GetNetObjectSelf(L, 1, "Renvonor.SReader");
-		// The Vector3 goes through the Push overload for that struct type rather than PushObject.
 		UnityEngine.Vector3 o = obj.ReadVector3();
 		LuaScriptMgr.Push(L, o);
 		return 1;
@@ -902,8 +895,6 @@ public class Renvonor_SReaderWrap
 		// The flag is read with GetBoolean, so the second argument must be a boolean, not a truthy
 		// value.
 		bool arg0 = LuaScriptMgr.GetBoolean(L, 2);
-		// The flag read from slot 2 is passed straight through, and its meaning lies in
-		// ReadVector3List.
 		System.Collections.Generic.List<UnityEngine.Vector3> o = obj.ReadVector3List(arg0);
 		// The list is pushed as a .NET object, not converted to a Lua table. Scripts access it
 		// through the list's registered members rather than with Lua indexing.

@@ -344,8 +344,6 @@ public class Renvonor_SWriterWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		Renvonor.SWriter obj = (Renvonor.SWriter)LuaScriptMgr.GetNetObjectSelf(L, 1, "Renvonor.SWriter");
-		// The array handlers push back the int that the writer returns, so Lua receives one
-		// result.
 		int[] arg0 = LuaScriptMgr.GetArrayNumber<int>(L, 2);
 		int o = obj.WriteIntArray(arg0);
 		LuaScriptMgr.Push(L, o);

@@ -112,7 +112,6 @@ public class Renvonor_TankSceneCameraMoveWrap
 	static int dealDragStart(IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 1);
-		// GetUnityObjectSelf is used for every method so that self is resolved as a Unity object.
 		Renvonor.TankSceneCameraMove obj = (Renvonor.TankSceneCameraMove)LuaScriptMgr.GetUnityObjectSelf(L, 1, "Renvonor.TankSceneCameraMove");
 		obj.dealDragStart();
 		return 0;

@@ -24,7 +24,6 @@ public class Renvonor_TankSceneChangeTankWrap
 			new LuaField("onLoadEnd", get_onLoadEnd, set_onLoadEnd),
 		};
 
-		// Registered under its dotted name with MonoBehaviour as its base type.
 		LuaScriptMgr.RegisterLib(L, "Renvonor.TankSceneChangeTank", typeof(Renvonor.TankSceneChangeTank), regs, fields, typeof(UnityEngine.MonoBehaviour));
 	}
 
@@ -101,7 +100,6 @@ public class Renvonor_TankSceneChangeTankWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int setTank(IntPtr L)
 	{
-		// Colon call: slot 1 is the component and slot 2 the vehicle name.
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		Renvonor.TankSceneChangeTank obj = (Renvonor.TankSceneChangeTank)LuaScriptMgr.GetUnityObjectSelf(L, 1, "Renvonor.TankSceneChangeTank");
 		System.String arg0 = LuaScriptMgr.GetLuaString(L, 2);

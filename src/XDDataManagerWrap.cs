@@ -21,8 +21,6 @@ public class XDDataManagerWrap
 
 		LuaField[] fields = new LuaField[0];
 
-		// The last argument names Race.Singleton<XDDataManager> as the base type registered for
-		// this library.
 		LuaScriptMgr.RegisterLib(L, "XDDataManager", typeof(XDDataManager), regs, fields, typeof(Race.Singleton<XDDataManager>));
 	}
 
@@ -57,7 +55,6 @@ public class XDDataManagerWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int saveXDData(IntPtr L)
 	{
-		// Four stack slots: the instance as self, then two strings and a table.
 		LuaScriptMgr.CheckArgsCount(L, 4);
 		XDDataManager obj = (XDDataManager)LuaScriptMgr.GetUnityObjectSelf(L, 1, "XDDataManager");
 		string arg0 = LuaScriptMgr.GetLuaString(L, 2);
