@@ -36,38 +36,38 @@ public class SDKForAlyNew : SdkBase
 
 	private void initXiGu()
 	{
-		string text = "0";
-		string text2 = "自然注册";
-		string text3 = "13";
-		string text4 = "第7装甲师(安卓版)";
-		string text5 = "YOUR_GAME_APPID";
-		string text6 = "YOUR_PAYSDK_SIGN_KEY";
-		string text7 = "http://pay.example:8000/sdk.php?s=";
+		string channelId = "0";
+		string channelName = "自然注册";
+		string gameId = "13";
+		string gameName = "第7装甲师(安卓版)";
+		string gameAppId = "YOUR_GAME_APPID";
+		string paySdkSignKey = "YOUR_PAYSDK_SIGN_KEY";
+		string paySdkAddress = "http://pay.example:8000/sdk.php?s=";
 		// The values are inserted without escaping, so none may contain a double quote or
 		// backslash, or the JSON breaks.
-		string text8 = string.Concat(new string[]
+		string sdkParams = string.Concat(new string[]
 		{
 			"{\"channel_id\":\"",
-			text,
+			channelId,
 			"\",\"channel_name\":\"",
-			text2,
+			channelName,
 			"\",\"game_id\":\"",
-			text3,
+			gameId,
 			"\",\"game_name\":\"",
-			text4,
+			gameName,
 			"\",\"game_appid\":\"",
-			text5,
+			gameAppId,
 			"\",\"paysdk_signkey\":\"",
-			text6,
+			paySdkSignKey,
 			"\",\"paysdk_address\":\"",
-			text7,
+			paySdkAddress,
 			"\"}"
 		});
 		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
 			using (AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
-				androidJavaObject.Call("initU3dParams", new object[] { "__sdk", text8 });
+				androidJavaObject.Call("initU3dParams", new object[] { "__sdk", sdkParams });
 			}
 		}
 	}
@@ -98,11 +98,11 @@ public class SDKForAlyNew : SdkBase
 		this.paymentCallback = callback;
 		Debug.Log("显示支付");
 		string orderId = tankPayInfo.orderId;
-		string text = tankPayInfo.zoneId.ToString();
+		string serverId = tankPayInfo.zoneId.ToString();
 		string zoneName = tankPayInfo.zoneName;
-		string text2 = tankPayInfo.uid.ToString();
-		string text3 = tankPayInfo.level.ToString();
-		string text4 = string.Concat(new string[]
+		string roleId = tankPayInfo.uid.ToString();
+		string grade = tankPayInfo.level.ToString();
+		string payParams = string.Concat(new string[]
 		{
 			"{\"name\":\"",
 			tankPayInfo.name,
@@ -113,22 +113,22 @@ public class SDKForAlyNew : SdkBase
 			"\",\"desc\":\"",
 			tankPayInfo.desc,
 			"\",\"serverId\":\"",
-			text,
+			serverId,
 			"\",\"serverName\":\"",
 			zoneName,
 			"\",\"roleId\":\"",
-			text2,
+			roleId,
 			"\",\"roleName\":\"",
 			tankPayInfo.roleName,
 			"\",\"grade\":\"",
-			text3,
+			grade,
 			"\"}"
 		});
 		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
 			using (AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
-				androidJavaObject.Call("startPay", new object[] { text4 });
+				androidJavaObject.Call("startPay", new object[] { payParams });
 			}
 		}
 	}
@@ -157,37 +157,37 @@ public class SDKForAlyNew : SdkBase
 	{
 		if (funcname.Equals("setRegisterWithAccountID"))
 		{
-			SReader sreader = SReader.Create(info.GetData());
-			string text = sreader.ReadString();
-			ReYunTrack.Instance.Track_Register(text);
+			SReader reader = SReader.Create(info.GetData());
+			string accountId = reader.ReadString();
+			ReYunTrack.Instance.Track_Register(accountId);
 			return;
 		}
 		if (funcname.Equals("setLoginWithAccountID"))
 		{
-			SReader sreader2 = SReader.Create(info.GetData());
-			string text2 = sreader2.ReadString();
-			ReYunTrack.Instance.Track_Login(text2);
+			SReader reader = SReader.Create(info.GetData());
+			string accountId = reader.ReadString();
+			ReYunTrack.Instance.Track_Login(accountId);
 			return;
 		}
 		if (funcname.Equals("setPaymentStart"))
 		{
-			SReader sreader3 = SReader.Create(info.GetData());
-			string text3 = sreader3.ReadString();
-			string text4 = sreader3.ReadString();
-			string text5 = sreader3.ReadString();
+			SReader reader = SReader.Create(info.GetData());
+			string orderId = reader.ReadString();
+			string paymentType = reader.ReadString();
+			string currencyType = reader.ReadString();
 			// The amount arrives as an int in hundredths: 600 becomes 6.0.
-			float num = (float)((double)sreader3.ReadInt() / 100.0);
-			ReYunTrack.Instance.Track_SetPaymentStart(text3, text4, text5, num);
+			float amount = (float)(reader.ReadInt() / 100.0);
+			ReYunTrack.Instance.Track_SetPaymentStart(orderId, paymentType, currencyType, amount);
 			return;
 		}
 		if (funcname.Equals("setPayment"))
 		{
-			SReader sreader4 = SReader.Create(info.GetData());
-			string text6 = sreader4.ReadString();
-			string text7 = sreader4.ReadString();
-			string text8 = sreader4.ReadString();
-			float num2 = (float)((double)sreader4.ReadInt() / 100.0);
-			ReYunTrack.Instance.Track_SetPayment(text6, text7, text8, num2);
+			SReader reader = SReader.Create(info.GetData());
+			string orderId = reader.ReadString();
+			string paymentType = reader.ReadString();
+			string currencyType = reader.ReadString();
+			float amount = (float)(reader.ReadInt() / 100.0);
+			ReYunTrack.Instance.Track_SetPayment(orderId, paymentType, currencyType, amount);
 			return;
 		}
 		if (funcname.Equals("closeFloat"))
@@ -202,20 +202,20 @@ public class SDKForAlyNew : SdkBase
 			if (Application.platform == RuntimePlatform.Android)
 			{
 				this.updateCallback = callback;
-				using AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-				using AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-				using AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.excelliance.open.MiriliaUnityUtils");
-				androidJavaClass2.CallStatic("checkLBUpdate", new object[] { @static, "__sdk" });
+				using AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+				using AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
+				using AndroidJavaClass miriliaUnityUtils = new AndroidJavaClass("com.excelliance.open.MiriliaUnityUtils");
+				miriliaUnityUtils.CallStatic("checkLBUpdate", new object[] { activity, "__sdk" });
 			}
 			return;
 		}
 		// Does nothing off Android.
 		if (funcname.Equals("restartApp") && Application.platform == RuntimePlatform.Android)
 		{
-			AndroidJavaClass androidJavaClass3 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject static2 = androidJavaClass3.GetStatic<AndroidJavaObject>("currentActivity");
-			AndroidJavaClass androidJavaClass4 = new AndroidJavaClass("com.mirilia.mirilia_sdk.AndroidUtils");
-			androidJavaClass4.CallStatic("restartApp", new object[] { static2 });
+			AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
+			AndroidJavaClass androidUtils = new AndroidJavaClass("com.mirilia.mirilia_sdk.AndroidUtils");
+			androidUtils.CallStatic("restartApp", new object[] { activity });
 		}
 	}
 
@@ -247,8 +247,8 @@ public class SDKForAlyNew : SdkBase
 	/// </summary>
 	private string formatJSON(string json, string key)
 	{
-		string text = json.Substring(json.IndexOf(key + "\":\"") + (key + "\":\"").Length);
-		return text.Substring(0, text.IndexOf("\""));
+		string valueAndRest = json.Substring(json.IndexOf(key + "\":\"") + (key + "\":\"").Length);
+		return valueAndRest.Substring(0, valueAndRest.IndexOf("\""));
 	}
 
 	/// <summary>
@@ -256,9 +256,9 @@ public class SDKForAlyNew : SdkBase
 	/// </summary>
 	private void callBack(string callback)
 	{
-		string text = this.formatJSON(callback, "retCode");
-		string text2 = this.formatJSON(callback, "retMessage");
-		switch (text)
+		string retCode = this.formatJSON(callback, "retCode");
+		string retMessage = this.formatJSON(callback, "retMessage");
+		switch (retCode)
 		{
 		case "initcallback":
 			break;
@@ -270,13 +270,13 @@ public class SDKForAlyNew : SdkBase
 			{
 				this.showFloat(true);
 			}
-			string text4 = this.formatJSON(callback, "userid");
-			string text5 = this.formatJSON(callback, "token");
+			string userId = this.formatJSON(callback, "userid");
+			string token = this.formatJSON(callback, "token");
 			if (this.loginCallback != null)
 			{
 				// user is the userid and the second argument is "userid;token", e.g. "42;abc".
-				string text6 = text4 + ";" + text5;
-				this.loginCallback(text4, text6);
+				string userIdAndToken = userId + ";" + token;
+				this.loginCallback(userId, userIdAndToken);
 				this.loginCallback = null;
 			}
 			break;
@@ -287,16 +287,16 @@ public class SDKForAlyNew : SdkBase
 			break;
 		case "paycallback":
 		{
-			string text7 = this.formatJSON(callback, "code");
+			string code = this.formatJSON(callback, "code");
 			// Expects a decimal form such as "100.0", which becomes "100". Without a '.', IndexOf
 			// gives -1 and Substring throws.
-			string text8 = text7.Substring(0, text7.IndexOf("."));
-			string text9 = text8;
-			if (text9 != null)
+			string codeWithoutDecimals = code.Substring(0, code.IndexOf("."));
+			string payCode = codeWithoutDecimals;
+			if (payCode != null)
 			{
 				// Only "100" reaches paymentCallback. Other codes are only logged, and the
 				// callback stays stored.
-				if (text9 == "100")
+				if (payCode == "100")
 				{
 					this.show("支付成功");
 					if (this.paymentCallback != null)
@@ -305,39 +305,39 @@ public class SDKForAlyNew : SdkBase
 						this.paymentCallback = null;
 					}
 				}
-				else if (text9 == "-100")
+				else if (payCode == "-100")
 				{
 					this.show("支付失败");
 				}
-				else if (text9 == "0")
+				else if (payCode == "0")
 				{
 					this.show("支付取消");
 				}
-				else if (text9 == "6004")
+				else if (payCode == "6004")
 				{
 					this.show("支付未获取到返回结果");
 				}
-				else if (text9 == "5000")
+				else if (payCode == "5000")
 				{
 					this.show("支付重复");
 				}
-				else if (text9 == "8000")
+				else if (payCode == "8000")
 				{
 					this.show("支付正在确认");
 				}
-				else if (text9 == "6002")
+				else if (payCode == "6002")
 				{
 					this.show("支付网络连接出错");
 				}
-				else if (text9 == "-4")
+				else if (payCode == "-4")
 				{
 					this.show("支付认证被否决");
 				}
-				else if (text9 == "-3")
+				else if (payCode == "-3")
 				{
 					this.show("支付发送失败");
 				}
-				else if (text9 == "-5")
+				else if (payCode == "-5")
 				{
 					this.show("支付不支持");
 				}
@@ -347,27 +347,26 @@ public class SDKForAlyNew : SdkBase
 		case "exitcallback":
 		{
 			// Exit codes are compared as sent, without stripping decimals.
-			string text10 = this.formatJSON(callback, "code");
-			string text11 = text10;
-			if (text11 != null)
+			string exitCode = this.formatJSON(callback, "code");
+			if (exitCode != null)
 			{
-				if (text11 == "-1")
+				if (exitCode == "-1")
 				{
 					this.show("退出回调:调用退出弹框失败");
 				}
-				else if (text11 == "-2")
+				else if (exitCode == "-2")
 				{
 					this.show("退出回调:退出方法回调");
 				}
-				else if (text11 == "-3")
+				else if (exitCode == "-3")
 				{
 					this.show("退出回调:调用关闭退出弹框");
 				}
-				else if (text11 == "-5")
+				else if (exitCode == "-5")
 				{
 					this.show("退出回调:注销成功方法回调");
 				}
-				else if (text11 == "-6")
+				else if (exitCode == "-6")
 				{
 					this.show("退出回调:注销失败方法回调");
 				}
