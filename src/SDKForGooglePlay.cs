@@ -22,14 +22,14 @@ public class SDKForGooglePlay : SdkBase
 		TankPayInfo tankPayInfo = TankPayInfo.Create(payInfo.GetData());
 		this.paymentCallback = callback;
 		Debug.Log("显示支付");
-		AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-		if (@static == null)
+		AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
+		if (activity == null)
 		{
 			Debug.LogError("获得不到JAVA对象");
 			return;
 		}
-		string text = string.Empty;
+		string payStr = string.Empty;
 		JsonData jsonData = new JsonData();
 		jsonData["uid"] = tankPayInfo.uid;
 		jsonData["roleName"] = tankPayInfo.roleName;
@@ -47,9 +47,9 @@ public class SDKForGooglePlay : SdkBase
 		jsonData["iosPayCode"] = tankPayInfo.iosPayCode;
 		// JsonMapper escapes strings, and uid, level, zoneId and iosPayType stay numeric while
 		// price is a string.
-		text = JsonMapper.ToJson(jsonData);
-		MonoBehaviour.print("** payStr: " + text);
-		@static.Call("ShowPayView", new object[] { text });
+		payStr = JsonMapper.ToJson(jsonData);
+		MonoBehaviour.print("** payStr: " + payStr);
+		activity.Call("ShowPayView", new object[] { payStr });
 	}
 
 	/// <summary>

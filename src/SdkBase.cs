@@ -17,10 +17,10 @@ public class SdkBase : MonoBehaviour
 	{
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-			AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.mirilia.mirilia_sdk.AndroidUtils");
-			SdkBase.channel = androidJavaClass2.CallStatic<int>("getIntMetaData", new object[] { @static, "channel" });
+			AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
+			AndroidJavaClass androidUtils = new AndroidJavaClass("com.mirilia.mirilia_sdk.AndroidUtils");
+			SdkBase.channel = androidUtils.CallStatic<int>("getIntMetaData", new object[] { activity, "channel" });
 		}
 	}
 
@@ -53,10 +53,10 @@ public class SdkBase : MonoBehaviour
 			// (DALVIDEX_ANDROID).
 			if (SdkBase.channel == 0 || SdkBase.channel == 11)
 			{
-				AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-				AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-				AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.mirilia.mirilia_sdk.AndroidUtils");
-				androidJavaClass2.CallStatic("exitGame", new object[] { @static });
+				AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+				AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
+				AndroidJavaClass androidUtils = new AndroidJavaClass("com.mirilia.mirilia_sdk.AndroidUtils");
+				androidUtils.CallStatic("exitGame", new object[] { activity });
 			}
 		}
 	}
