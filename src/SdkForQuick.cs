@@ -143,14 +143,14 @@ public class SdkForQuick : SdkBase
 		}
 		if (funcname.Equals("enterGame"))
 		{
-			GameRoleInfo gameRoleInfo2 = this.createRoleInfo(info);
-			QuickSDK.getInstance().enterGame(gameRoleInfo2);
+			GameRoleInfo gameRoleInfo = this.createRoleInfo(info);
+			QuickSDK.getInstance().enterGame(gameRoleInfo);
 			return;
 		}
 		if (funcname.Equals("submit"))
 		{
-			GameRoleInfo gameRoleInfo3 = this.createRoleInfo(info);
-			QuickSDK.getInstance().updateRole(gameRoleInfo3);
+			GameRoleInfo gameRoleInfo = this.createRoleInfo(info);
+			QuickSDK.getInstance().updateRole(gameRoleInfo);
 			return;
 		}
 		if (funcname.Equals("checkLBUpdate"))
@@ -158,19 +158,19 @@ public class SdkForQuick : SdkBase
 			if (Application.platform == RuntimePlatform.Android)
 			{
 				this.updateCallback = callback;
-				AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-				AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-				AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.excelliance.open.MiriliaUnityUtils");
-				androidJavaClass2.CallStatic("checkLBUpdate", new object[] { @static, "__sdk" });
+				AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+				AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
+				AndroidJavaClass miriliaUnityUtils = new AndroidJavaClass("com.excelliance.open.MiriliaUnityUtils");
+				miriliaUnityUtils.CallStatic("checkLBUpdate", new object[] { activity, "__sdk" });
 			}
 			return;
 		}
 		if (funcname.Equals("restartApp") && Application.platform == RuntimePlatform.Android)
 		{
-			AndroidJavaClass androidJavaClass3 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject static2 = androidJavaClass3.GetStatic<AndroidJavaObject>("currentActivity");
-			AndroidJavaClass androidJavaClass4 = new AndroidJavaClass("com.mirilia.mirilia_sdk.AndroidUtils");
-			androidJavaClass4.CallStatic("restartApp", new object[] { static2 });
+			AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
+			AndroidJavaClass androidUtils = new AndroidJavaClass("com.mirilia.mirilia_sdk.AndroidUtils");
+			androidUtils.CallStatic("restartApp", new object[] { activity });
 		}
 	}
 
@@ -181,23 +181,23 @@ public class SdkForQuick : SdkBase
 	private GameRoleInfo createRoleInfo(SWriter info)
 	{
 		SReader sreader = SReader.Create(info.GetData());
-		string text = sreader.ReadLong().ToString();
-		string text2 = sreader.ReadString();
-		int num = sreader.ReadInt();
-		long num2 = sreader.ReadLong();
-		string text3 = sreader.ReadInt().ToString();
-		string text4 = sreader.ReadString();
+		string roleId = sreader.ReadLong().ToString();
+		string roleName = sreader.ReadString();
+		int roleLevel = sreader.ReadInt();
+		long createTime = sreader.ReadLong();
+		string serverId = sreader.ReadInt().ToString();
+		string serverName = sreader.ReadString();
 		return new GameRoleInfo
 		{
 			gameRoleBalance = "0",
-			gameRoleID = text,
-			gameRoleLevel = num.ToString(),
-			gameRoleName = text2,
+			gameRoleID = roleId,
+			gameRoleLevel = roleLevel.ToString(),
+			gameRoleName = roleName,
 			partyName = "0",
-			serverID = text3,
-			serverName = text4,
+			serverID = serverId,
+			serverName = serverName,
 			vipLevel = "0",
-			roleCreateTime = num2.ToString(),
+			roleCreateTime = createTime.ToString(),
 			gameRoleGender = "0",
 			gameRolePower = "0",
 			partyId = "0",
