@@ -22,7 +22,7 @@ public class Screenshot : MonoBehaviour
     private bool IsRecording = false;
     private Texture2D m_texScreenshot = null;
     private Rect rect = new Rect();
-    private int num = 0;
+    private int frameIndex = 0;
 
     public int targetFrameRate = 30;
     public int maxFrame = 100;
@@ -73,7 +73,7 @@ public class Screenshot : MonoBehaviour
             m_texScreenshot = new Texture2D(renderTexture.width, renderTexture.height, TextureFormat.ARGB32, false);
             rect = new Rect(0, 0, renderTexture.width, renderTexture.height);
         }
-        num = 0;
+        frameIndex = 0;
     }
 
     public void stopRecord()
@@ -123,10 +123,10 @@ public class Screenshot : MonoBehaviour
         {
             Directory.CreateDirectory(basepath);
         }
-        // Frame 42 becomes 00000042.jpg. num restarts at 0 in doRecord.
-        string path = string.Format(basepath + "/{0:00000000}.jpg", num);
+        // Frame 42 becomes 00000042.jpg. frameIndex restarts at 0 in doRecord.
+        string path = string.Format(basepath + "/{0:00000000}.jpg", frameIndex);
         File.WriteAllBytes(path, m_texScreenshot.EncodeToJPG(100));
-        num++;
+        frameIndex++;
     }
 
     /// <summary>
