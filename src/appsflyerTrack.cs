@@ -43,18 +43,18 @@ public class appsflyerTrack  {
 	}
 
 	// track someone first pay
-	public void firstPayTrack(float num){
-		// num.ToString() uses the current culture, so on some devices 9.99 is sent as "9,99".
+	public void firstPayTrack(float revenue){
+		// revenue.ToString() uses the current culture, so on some devices 9.99 is sent as "9,99".
 		Dictionary<string,string> eventValue = new Dictionary<string, string> (){ 
-			{ "af_revenue",num.ToString() }
+			{ "af_revenue",revenue.ToString() }
 		};
 		AppsFlyer.trackRichEvent ("af_first_pay", eventValue);
 	}
 
 	// track anyone pay success
-	public void purchaseTrack(float num){
+	public void purchaseTrack(float revenue){
 		Dictionary<string,string> eventValue = new Dictionary<string, string> (){ 
-			{ "af_revenue",num.ToString() }
+			{ "af_revenue",revenue.ToString() }
 		};
 		AppsFlyer.trackRichEvent ("af_purchase", eventValue);
 	}
@@ -86,8 +86,5 @@ public class appsflyerTrack  {
 
 
 
-	/// <summary>
-	/// Stays null until the first Instance() call.
-	/// </summary>
 	private static appsflyerTrack afTrack = null;
 }
