@@ -8,8 +8,5 @@ using UnityEngine;
 public class Login3rdSdk
 {
 
-    /// <summary>
-    /// Static slot for the shared instance of this class.
-    /// </summary>
     private static Login3rdSdk _instance;
 }

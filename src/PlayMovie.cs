@@ -1,9 +1,6 @@
 using UnityEngine;
 public class PlayMovie : MonoBehaviour {
 
-    /// <summary>
-    /// Signature of the callback passed to play.
-    /// </summary>
     public delegate void onPlayEnd();
     private onPlayEnd callback = null;
 

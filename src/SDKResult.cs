@@ -1,6 +1,3 @@
-/// <summary>
-/// Holder of string result fields. SDKForOffical declares a field of this type.
-/// </summary>
 public class SDKResult
 {
 	public SDKResult()

@@ -10,9 +10,6 @@ public enum eWrapMode
 	LOOP
 }
 
-/// <summary>
-/// AUTO is 0, so it is the default endpoint mode.
-/// </summary>
 public enum eEndPointsMode
 {
 	AUTO,

@@ -1,8 +1,5 @@
 public enum UCOrientation
 {
-	/// <summary>
-	/// PORTRAIT is 0, so a default-initialized field reads as PORTRAIT.
-	/// </summary>
 	PORTRAIT = 0,
 	LANDSCAPE = 1
 }

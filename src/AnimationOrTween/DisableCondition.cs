@@ -2,9 +2,6 @@ namespace AnimationOrTween
 {
 	public enum DisableCondition
 	{
-		/// <summary>
-		/// The sign follows Direction: -1 for reverse, 1 for forward, 0 for neither.
-		/// </summary>
 		DisableAfterReverse = -1,
 		DoNotDisable = 0,
 		DisableAfterForward = 1,

@@ -2,9 +2,6 @@ namespace quicksdk
 {
 	public enum ToolbarPlace
 	{
-		/// <summary>
-		/// Numbering starts at 1, so default(ToolbarPlace), which is 0, matches no member.
-		/// </summary>
 		QUICK_SDK_TOOLBAR_TOP_LEFT = 1,
 		QUICK_SDK_TOOLBAR_TOP_RIGHT = 2,
 		QUICK_SDK_TOOLBAR_MID_LEFT = 3,
