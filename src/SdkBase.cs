@@ -51,7 +51,7 @@ public class SdkBase : MonoBehaviour
 		{
 			// The back key exits through the native helper only for channel 0 (Android) or 11
 			// (DALVIDEX_ANDROID).
-			if (SdkBase.channel == 0 || SdkBase.channel == 11)
+			if (SdkBase.channel == (int)SdkBase.ChannelId.Android || SdkBase.channel == (int)SdkBase.ChannelId.DALVIDEX_ANDROID)
 			{
 				AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 				AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
