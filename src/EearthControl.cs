@@ -57,12 +57,12 @@ public class EearthControl : MonoBehaviour
         _isRotating = true;
     }
 
-    public void doBlurEarth(bool bl)
+    public void doBlurEarth(bool isBlur)
     {
         Blur blur = _camera.gameObject.GetComponent<Blur>();
         if (blur != null)
         {
-            blur.enabled = bl;
+            blur.enabled = isBlur;
         }
     }
 

@@ -23,8 +23,8 @@ public class ShowDeviceInfo : MonoBehaviour {
 			using AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");  
 			using AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");  
 			
-			using AndroidJavaClass uDiskUtils =new AndroidJavaClass("com.mirilia.mirilia_sdk.AndroidUtils");  
-			getInchesString = uDiskUtils.CallStatic<string>("getDeviceInch", jo);	
+			using AndroidJavaClass androidUtils =new AndroidJavaClass("com.mirilia.mirilia_sdk.AndroidUtils");  
+			getInchesString = androidUtils.CallStatic<string>("getDeviceInch", jo);	
 
 		}
 
