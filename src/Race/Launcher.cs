@@ -130,15 +130,15 @@ namespace Race
                 UnityEngine.Object.DontDestroyOnLoad(sdk);
                 SdkBase.loadAppInfo();
                 Debugger.isOpenLog = false;
-                if (SdkBase.channel == 101)
+                if (SdkBase.channel == (int)SdkBase.ChannelId.IOS_APPLE)
                 {
                     SdkBase.instance = sdk.AddComponent<SdkForApple>();
                 }
-                else if (SdkBase.channel == 102)
+                else if (SdkBase.channel == (int)SdkBase.ChannelId.IOS_DALVIDEX)
                 {
                     SdkBase.instance = sdk.AddComponent<ConnectToiOS>();
                 }
-                else if (SdkBase.channel == 11)
+                else if (SdkBase.channel == (int)SdkBase.ChannelId.DALVIDEX_ANDROID)
                 {
                     SdkBase.instance = sdk.AddComponent<SDKForAlyNew>();
                 }
@@ -146,20 +146,20 @@ namespace Race
                 {
                     SdkBase.instance = sdk.AddComponent<ConnectToAndroid>();
                 }
-                else if (SdkBase.channel == 100)
+                else if (SdkBase.channel == (int)SdkBase.ChannelId.Quick)
                 {
                     SdkBase.instance = sdk.AddComponent<SdkForQuick>();
                     sdk.AddComponent<QuickSdkHandle>();
                 }
-                else if (SdkBase.channel == 302)
+                else if (SdkBase.channel == (int)SdkBase.ChannelId.FANTI_MYCARD)
                 {
                     SdkBase.instance = sdk.AddComponent<SDKForOffical>();
                 }
-                else if (SdkBase.channel == 301)
+                else if (SdkBase.channel == (int)SdkBase.ChannelId.FANTI_GOOGLE_PLAY)
                 {
                     SdkBase.instance = sdk.AddComponent<SDKForGooglePlay>();
                 }
-                else if (SdkBase.channel == 303)
+                else if (SdkBase.channel == (int)SdkBase.ChannelId.FANTI_IOS)
                 {
                     SdkBase.instance = sdk.AddComponent<SdkForApple>();
                 }
