@@ -1,5 +1,4 @@
-// The project's namespace NpcBattle: the forest and port story scenes import it; nothing in this
-// fragment is declared in it.
+// The NpcBattle namespace, imported by the forest and port story scenes; it declares nothing.
 namespace NpcBattle
 {
 }

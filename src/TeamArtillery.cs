@@ -12,7 +12,7 @@ public class TeamArtillery : TeamUnit
 	public Transform firePoint;
 	
     /// <summary>
-    /// Not read in the methods shown here.
+    /// Not read; the artillery fires without turning its barrel first.
     /// </summary>
     float rotationDegree = 15f;
 
