@@ -149,16 +149,16 @@ public class TeamUnit : MonoBehaviour
 	{
 		// A unit takes the opposing side's damage: the unit at siteL loses damageR, any other unit
 		// loses damageL. hp is not clamped at zero.
-		long hitL = 0;
+		long damage = 0;
 		if(_site == once.siteL){
 			hp -= once.damageR;
-			hitL = once.damageR;
+			damage = once.damageR;
 		}else{
 			hp -= once.damageL;
-			hitL = once.damageL;
+			damage = once.damageL;
 		}
 
-		showDamageNumber(hitL,1);
+		showDamageNumber(damage,1);
 		
 		TeamPvp.getInstance().setPlayerFightInfoChange(_side,_site,(int)FightInfoType.refresh,hp);
 
@@ -279,13 +279,13 @@ public class TeamUnit : MonoBehaviour
 		bool healthRecover = hitValue < 0;
 		hitValue = Mathf.Abs(hitValue);
 
-		int getHitVal = Mathf.CeilToInt(hitValue / total);
+		int shownValue = Mathf.CeilToInt(hitValue / total);
 
 		
-		string hitValueStr = getHitVal.ToString();
-		if(getHitVal >= Unit.maxDamageValue)
+		string hitValueStr = shownValue.ToString();
+		if(shownValue >= Unit.maxDamageValue)
 		{
-			hitValueStr = (getHitVal / 10000).ToString() + "W";
+			hitValueStr = (shownValue / 10000).ToString() + "W";
 		}
 
 		if(healthRecover)
