@@ -118,10 +118,9 @@ public class TeamArmoredCar : TeamUnit
 
         // script is always null here, so a fresh LineMove is added every shot.
         LineMove script = null;
-        BaseMoveLogic tempScript = effectBome.GetComponent<BaseMoveLogic>();
         // DestroyImmediate, not Destroy, so the old mover is gone before the new one is added on
         // the same object.
-        UnityEngine.Object.DestroyImmediate(tempScript);
+        UnityEngine.Object.DestroyImmediate(effectBome.GetComponent<BaseMoveLogic>());
 
         if (script == null)
         {
@@ -131,8 +130,7 @@ public class TeamArmoredCar : TeamUnit
         script._index = targetIndex;
 
         // Needs _targetUnit set before onFire; TeamPvp.onceFire assigns it first.
-        Vector3 toPos = _targetUnit.hitPoint.position;
-        Vector3 dir = toPos - effectBome.transform.position;
+        Vector3 dir = _targetUnit.hitPoint.position - effectBome.transform.position;
         effectBome.transform.rotation = Quaternion.LookRotation(dir, Vector3.up);
         // Speed 300 over the straight distance; for example, a 60-unit gap arrives in about 0.2 s
         // if speed is units per second.

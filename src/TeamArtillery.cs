@@ -105,9 +105,8 @@ public class TeamArtillery : TeamUnit
         effectBome.transform.rotation = firePoint.rotation;
 
         LineMove script = null;
-        BaseMoveLogic tempScript = effectBome.GetComponent<BaseMoveLogic>();
         // Removes any earlier mover so each shot has exactly one moving component.
-        UnityEngine.Object.DestroyImmediate(tempScript);
+        UnityEngine.Object.DestroyImmediate(effectBome.GetComponent<BaseMoveLogic>());
 
         if (script == null)
         {
@@ -116,8 +115,7 @@ public class TeamArtillery : TeamUnit
         script.enabled = true;
         script._index = targetIndex;
 
-        Vector3 toPos = _targetUnit.hitPoint.position;
-        Vector3 dir = toPos - effectBome.transform.position;
+        Vector3 dir = _targetUnit.hitPoint.position - effectBome.transform.position;
         effectBome.transform.rotation = Quaternion.LookRotation(dir, Vector3.up);
         // Straight line at speed 300; the travel time grows with the distance to the target.
         script.setParam(null, bomeFinish, 300, dir.magnitude, dir.normalized, false);

@@ -127,10 +127,9 @@ public class TeamRockCar : TeamUnit
         Vector3 end = _targetUnit.hitPoint.position;
 
         ParaboleMove script = null;
-        BaseMoveLogic tempScript = effectBome.GetComponent<BaseMoveLogic>();
         // The old mover is removed immediately so GetComponent on the next shot cannot find a
         // stale one.
-        UnityEngine.Object.DestroyImmediate(tempScript);
+        UnityEngine.Object.DestroyImmediate(effectBome.GetComponent<BaseMoveLogic>());
 
         if (script == null)
         {

@@ -111,8 +111,7 @@ public class TeamTank : TeamUnit
 		// The shell's existing move logic is destroyed immediately, so the LineMove added below is
 		// the only component driving it.
 		LineMove move = null;
-		var moveLogic = effectBome.GetComponent<BaseMoveLogic>();
-		GameObject.DestroyImmediate(moveLogic);
+		GameObject.DestroyImmediate(effectBome.GetComponent<BaseMoveLogic>());
 		if(null == move)
 		{
 			move = effectBome.AddComponent<LineMove>();
