@@ -51,10 +51,10 @@ public class TeamPvp : MonoBehaviour
         _instance = this;
         GameObject uiRoot = GameObject.Find("UIRoot2D");
         GameObject prefab = Race.Singleton<Race.PrefabPool>.Instance.GetPrefab("BattlePrefab/UIPool");
-        GameObject obj = NGUITools.AddChild(uiRoot, prefab);
-        obj.name = "UIPool";
+        GameObject uiPool = NGUITools.AddChild(uiRoot, prefab);
+        uiPool.name = "UIPool";
         GameObject prefabAudio = Race.Singleton<Race.PrefabPool>.Instance.GetPrefab("BattlePrefab/AudioManager");
-        GameObject objAudio = GameObject.Instantiate(prefabAudio) as GameObject;
+        GameObject objAudio = GameObject.Instantiate(prefabAudio);
         objAudio.name = "AudioManager";
     }
 
