@@ -47,20 +47,20 @@ public class TeamFightReport
     /// </summary>
     public void parseData()
     {
-        SReader _reader = SReader.Create(_writer.GetData());
+        SReader reader = SReader.Create(_writer.GetData());
         
         mPlayerMap = new Dictionary<int, TeamUnitData>();
 
-        int size = _reader.readShort();
-        for (int i = 0; i < size; i++)
+        int playerCount = reader.readShort();
+        for (int i = 0; i < playerCount; i++)
         {
             TeamUnitData data = new TeamUnitData();
-            data.uid = _reader.readLong();
-            data.site = _reader.readByte();
-            data.side = _reader.readByte();
-            data.cardId = _reader.readInt();
-            data.hp = _reader.readLong();
-            data.prefabName = _reader.readString();
+            data.uid = reader.readLong();
+            data.site = reader.readByte();
+            data.side = reader.readByte();
+            data.cardId = reader.readInt();
+            data.hp = reader.readLong();
+            data.prefabName = reader.readString();
 
             // GameObjects are created while parsing, so parseData must run on Unity's main thread,
             // and each call makes new objects.
@@ -72,17 +72,17 @@ public class TeamFightReport
             mPlayerMap.Add(data.site, data);
         }
         mOnceList = new List<TeamOnceData>();
-        int size2 = _reader.readShort();
-        for (int i = 0; i < size2; i++)
+        int onceCount = reader.readShort();
+        for (int i = 0; i < onceCount; i++)
         {
             TeamOnceData data = new TeamOnceData();
-            data.siteL = _reader.readByte();
-            data.siteR = _reader.readByte();
-            data.damageL = _reader.readLong();
-            data.damageR = _reader.readLong();
-            data.deadSite = _reader.readByte();
-            data.moveSite = _reader.readByte();
-            data.firstHandSite = _reader.readByte();
+            data.siteL = reader.readByte();
+            data.siteR = reader.readByte();
+            data.damageL = reader.readLong();
+            data.damageR = reader.readLong();
+            data.deadSite = reader.readByte();
+            data.moveSite = reader.readByte();
+            data.firstHandSite = reader.readByte();
             mOnceList.Add(data);
         }
     }
