@@ -27,9 +27,9 @@ public class TimerClock : MonoBehaviour {
         {
             return;
         }
-        long second = GameHttp.getSystemTime() - _startTime;
+        long elapsed = GameHttp.getSystemTime() - _startTime;
         // 毫秒
-        int cur = maxSecond * 1000 - (int)second;
+        int cur = maxSecond * 1000 - (int)elapsed;
         
         // The end callback fires only once, because the component turns itself off right here.
         if (cur < 0)
@@ -92,9 +92,9 @@ public class TimerClock : MonoBehaviour {
 
     public int getCurTime()
     {
-        long second = GameHttp.getSystemTime() - _startTime;
+        long elapsed = GameHttp.getSystemTime() - _startTime;
         // 毫秒
-        int cur = maxSecond * 1000 - (int)second;
+        int cur = maxSecond * 1000 - (int)elapsed;
         
         if (cur < 0)
         {
@@ -127,10 +127,8 @@ public class TimerClock : MonoBehaviour {
     public void tweenState(bool isStart)
     {
         // The two dots blink only while the clock is running.
-        TweenAlpha ta = _labDot1.GetComponent<TweenAlpha>();
-        ta.enabled = isStart;
-        TweenAlpha ta2 = _labDot2.GetComponent<TweenAlpha>();
-        ta2.enabled = isStart;
+        _labDot1.GetComponent<TweenAlpha>().enabled = isStart;
+        _labDot2.GetComponent<TweenAlpha>().enabled = isStart;
     }
 
     public void syncClock(TimerClock syncClock)
