@@ -47,19 +47,19 @@ public class StoryBombControl : MonoBehaviour
         // The sky turns only while the flight view is live; doScaleBig clears the flag at the end.
         if (skyMat != null && _isRotationSky)
         {
-            float tt = 0f;
+            float turn = 0f;
             if (daodan != null)
             {
                 // Turn speed follows how far the missile's forward axis points along world -X.
                 // Pointing straight along -X gives a dot of 1, so 0.2 degrees per frame; pointing
                 // along +X turns the sky the other way.
-                float angle = Vector3.Dot(-Vector3.right, daodan.transform.TransformVector(Vector3.forward).normalized);
-                tt = angle * 0.2f;
+                float facing = Vector3.Dot(-Vector3.right, daodan.transform.TransformVector(Vector3.forward).normalized);
+                turn = facing * 0.2f;
             }
             // Rotation is read back each frame because the change accumulates on the shared
             // material.
-            float num = skyMat.GetFloat("_Rotation");
-            skyMat.SetFloat("_Rotation", num - tt);
+            float rotation = skyMat.GetFloat("_Rotation");
+            skyMat.SetFloat("_Rotation", rotation - turn);
         }
     }
     public static StoryBombControl GetInstance()
