@@ -41,8 +41,7 @@ public class StoryFirstControl : MonoBehaviour
         _fightEffectManager = Battle.SkillEffectPool.getInstance();
         _bombManager = BombManager.getInstance();
         _uiManager = Battle.UIPool.getInstance();
-        string strPoints = "Scene/desert2/Points";
-        _objPoints = Race.PrefabPool.GetInstance().GetPrefabCloneNoChange(strPoints);
+        _objPoints = Race.PrefabPool.GetInstance().GetPrefabCloneNoChange("Scene/desert2/Points");
         Transform pointJiQiang = _objPoints.transform.Find("jiqiang");
         // Each fire point is taken from a direct child of the named group in the points prefab; a
         // missing group would throw here.
@@ -66,8 +65,7 @@ public class StoryFirstControl : MonoBehaviour
 
         cameraBasePos = _objPoints.transform.Find("camera");
         
-        string strAnimation = "Scene/desert2/Animation";
-        _animation = Race.PrefabPool.GetInstance().GetPrefabCloneNoChange(strAnimation);
+        _animation = Race.PrefabPool.GetInstance().GetPrefabCloneNoChange("Scene/desert2/Animation");
         _doorAnim = _animation.transform.Find("desert2_men").gameObject.GetComponent<Animator>();
         _doorAnim.enabled = false;
         _soundJiQiang = AudioClipManager.getInstance().soundJiQiang;
@@ -350,7 +348,7 @@ public class StoryFirstControl : MonoBehaviour
         GameObject effectBome = _fightEffectManager.getBattleEffect(Battle.SkillEffectPool.Type.hit_ground).gameObject;
         effectBome.transform.position = script._endPosition;
         effectBome.transform.rotation = Quaternion.identity; 
-        AudioSource soundHit = AudioManager.getInstance().getBattleSound(AudioManager.Type.com_hit);
+        AudioManager.getInstance().getBattleSound(AudioManager.Type.com_hit);
     }
 
     public void startMissileFight()
@@ -365,9 +363,9 @@ public class StoryFirstControl : MonoBehaviour
         while (!_isEnd)
         {
             yield return new WaitForSeconds(Random.Range(0.1f, 2.5f));
-            Transform effectJiqiang = _fightEffectManager.getFitSkill(503);
-            effectJiqiang.position = firePoint.position;
-            effectJiqiang.rotation = firePoint.rotation;
+            Transform effectHongZha = _fightEffectManager.getFitSkill(503);
+            effectHongZha.position = firePoint.position;
+            effectHongZha.rotation = firePoint.rotation;
             yield return new WaitForSeconds(0.5f);
             AudioSource soundMove = firePoint.gameObject.AddComponent<AudioSource>();
             soundMove.clip = _soundHit;
@@ -376,7 +374,7 @@ public class StoryFirstControl : MonoBehaviour
             soundMove.volume = 0.5f;
             soundMove.Play();
             yield return new WaitForSeconds(2.5f);
-            _fightEffectManager.destoryBattleEffect(effectJiqiang);
+            _fightEffectManager.destoryBattleEffect(effectHongZha);
             DestroyImmediate(soundMove);
             yield return new WaitForSeconds(Random.Range(1.5f, 4.5f));
         }
@@ -423,12 +421,12 @@ public class StoryFirstControl : MonoBehaviour
             // The range of 30 to 149 only sets how far the shell flies in a straight line; its
             // height is not pinned here.
             Vector3 targetPosition = firePoint.position + firePoint.TransformVector(Vector3.forward).normalized * Random.Range(30, 150);
-            Vector3 forword= targetPosition - firePoint.position;
+            Vector3 direction = targetPosition - firePoint.position;
             DestroyImmediate(effectBome.GetComponent<BaseMoveLogic>());
             LineMove script = effectBome.AddComponent<LineMove>();
             script.enabled = true;
             script._index = index;
-            script.setParam(null, onTankBombFinsh, 200, forword.magnitude, forword.normalized, false, false);
+            script.setParam(null, onTankBombFinsh, 200, direction.magnitude, direction.normalized, false, false);
             index++;
 
             yield return new WaitForSeconds(0.5f);
@@ -462,10 +460,10 @@ public class StoryFirstControl : MonoBehaviour
             effectPrefab = Race.PrefabPool.GetInstance().GetPrefab("Effect/Battle/Die/Die_Tank_02");
         }
 
-        GameObject deadTank = Instantiate(effectPrefab) as GameObject;
-        deadTank.transform.position = tank.transform.position;
-        deadTank.transform.rotation = tank.transform.rotation;
+        GameObject wreck = Instantiate(effectPrefab);
+        wreck.transform.position = tank.transform.position;
+        wreck.transform.rotation = tank.transform.rotation;
         tank.SetActive(false);
-        AudioClipManager.getInstance().playSound(deadTank.transform, AudioClipManager.getInstance().soundDead, false, 1.0f);
+        AudioClipManager.getInstance().playSound(wreck.transform, AudioClipManager.getInstance().soundDead, false, 1.0f);
     }
 }
