@@ -67,46 +67,46 @@ public class StoryForestControl : MonoBehaviour {
 	public void PlayCG()
 	{
 		// 获取场景上的主角武将
-		List<Unit> arr = new List<Unit>();
+		List<Unit> heroes = new List<Unit>();
 		if(BattleControl.GetInstance()!=null){
 			// Ids 11 to 16 are collected; ids with no unit on the field are skipped.
 			for(int i=11; i<17; i++){
 				Unit unit1 = BattleControl.GetInstance().getUnitById(i);
 				if(unit1 != null){
-					arr.Add(unit1);
+					heroes.Add(unit1);
 				}
 			}
 		}
 		
-		Transform tranTank = objCGStart.transform;
+		Transform cgRoot = objCGStart.transform;
 		// 8 tanks with 3 seats each gives 24 slots, each looked up as "tank/tankN/N_M", e.g. i=2,
 		// j=0 gives "tank/tank3/3_1".
 		for(int i=0; i<8; i++){
 			for(int j=0; j<3; j++){
 				string strPath = "tank/tank" + (i + 1) + "/" + (i + 1) + "_" + (j + 1);
-				Transform transForest = tranTank.Find(strPath);
+				Transform seat = cgRoot.Find(strPath);
 				
-				string ostrPath = "Unit/Prefab/80";
+				string modelPath = "Unit/Prefab/80";
 				// With no units found, every seat keeps the default model path; otherwise each
 				// seat picks a random unit, so repeats are allowed.
-				if(arr.Count > 0){
-					int intID = Random.Range(0, arr.Count);
-					Unit unit = arr[intID];
-					ostrPath = unit._unitData.prefabModel;
+				if(heroes.Count > 0){
+					int pick = Random.Range(0, heroes.Count);
+					Unit unit = heroes[pick];
+					modelPath = unit._unitData.prefabModel;
 				}
 
 				// Old children are cleared first so replaying does not stack models in a seat.
-				NGUITools.DestroyChildren(transForest);
+				NGUITools.DestroyChildren(seat);
 				
-				GameObject objMingren = PrefabPool.GetInstance().GetPrefabClone(ostrPath);
-				objMingren.transform.parent = transForest;
+				GameObject objMingren = PrefabPool.GetInstance().GetPrefabClone(modelPath);
+				objMingren.transform.parent = seat;
 				objMingren.transform.localPosition = Vector3.zero;
 				
 			    Animation anim = objMingren.GetComponent<Animation>();
 				anim.Play(Unit.anim_run);
 
-				GameObject sortEffect = PrefabPool.GetInstance().GetPrefab("Effect/Battle/Common_Smok");
-				GameObject objEffect2 = NGUITools.AddChild(objMingren, sortEffect);
+				GameObject smokePrefab = PrefabPool.GetInstance().GetPrefab("Effect/Battle/Common_Smok");
+				NGUITools.AddChild(objMingren, smokePrefab);
 				
 				// The Tank layer is set last so the smoke effect added above also gets it.
 				Utilities.SetLayer(objMingren, LayerMask.NameToLayer("Tank"), true);
