@@ -283,15 +283,15 @@ public class StoryFirstControl : MonoBehaviour
             effectJiqiang.rotation = firePoint.rotation;
             // A new looping source is added to the fire point each burst and removed at the end of
             // that burst, so a point never holds more than one.
-            AudioSource soundMove = firePoint.gameObject.AddComponent<AudioSource>();
-            soundMove.clip = _soundJiQiang;
-            soundMove.loop = true;
-            soundMove.playOnAwake = false;
-            soundMove.volume = 0.1f;
-            soundMove.Play();
+            AudioSource sound = firePoint.gameObject.AddComponent<AudioSource>();
+            sound.clip = _soundJiQiang;
+            sound.loop = true;
+            sound.playOnAwake = false;
+            sound.volume = 0.1f;
+            sound.Play();
             yield return new WaitForSeconds(Random.Range(1.8f, 2.5f));
             _fightEffectManager.destoryBattleEffect(effectJiqiang);
-            DestroyImmediate(soundMove);
+            DestroyImmediate(sound);
             yield return new WaitForSeconds(Random.Range(2.5f, 3.5f));
         }
     }
@@ -313,12 +313,12 @@ public class StoryFirstControl : MonoBehaviour
             Transform effectFire = _fightEffectManager.getBattleEffect(Battle.SkillEffectPool.Type.fire_artillery);
             effectFire.position = firePoint.position;
             effectFire.rotation = firePoint.rotation;
-            AudioSource soundMove = firePoint.gameObject.AddComponent<AudioSource>();
-            soundMove.clip = _soundFire;
-            soundMove.loop = false;
-            soundMove.playOnAwake = false;
-            soundMove.volume = 0.5f;
-            soundMove.Play();
+            AudioSource sound = firePoint.gameObject.AddComponent<AudioSource>();
+            sound.clip = _soundFire;
+            sound.loop = false;
+            sound.playOnAwake = false;
+            sound.volume = 0.5f;
+            sound.Play();
             GameObject effectBome = _bombManager.getBattleBomb(BombManager.Type.tank).gameObject;
             effectBome.transform.position = firePoint.position;
             effectBome.transform.rotation = firePoint.rotation;
@@ -336,7 +336,7 @@ public class StoryFirstControl : MonoBehaviour
             index++;
 
             yield return new WaitForSeconds(1.5f);
-            DestroyImmediate(soundMove);
+            DestroyImmediate(sound);
             yield return new WaitForSeconds(Random.Range(2.5f, 3.5f));
         }
     }
@@ -367,15 +367,15 @@ public class StoryFirstControl : MonoBehaviour
             effectHongZha.position = firePoint.position;
             effectHongZha.rotation = firePoint.rotation;
             yield return new WaitForSeconds(0.5f);
-            AudioSource soundMove = firePoint.gameObject.AddComponent<AudioSource>();
-            soundMove.clip = _soundHit;
-            soundMove.loop = false;
-            soundMove.playOnAwake = false;
-            soundMove.volume = 0.5f;
-            soundMove.Play();
+            AudioSource sound = firePoint.gameObject.AddComponent<AudioSource>();
+            sound.clip = _soundHit;
+            sound.loop = false;
+            sound.playOnAwake = false;
+            sound.volume = 0.5f;
+            sound.Play();
             yield return new WaitForSeconds(2.5f);
             _fightEffectManager.destoryBattleEffect(effectHongZha);
-            DestroyImmediate(soundMove);
+            DestroyImmediate(sound);
             yield return new WaitForSeconds(Random.Range(1.5f, 4.5f));
         }
     }
@@ -405,12 +405,12 @@ public class StoryFirstControl : MonoBehaviour
             Transform effectFireYan = _fightEffectManager.getBattleEffect(Battle.SkillEffectPool.Type.common_yanwu);
             effectFireYan.position = tank.position;
             effectFireYan.rotation = tank.rotation;
-            AudioSource soundMove = firePoint.gameObject.AddComponent<AudioSource>();
-            soundMove.clip = _soundFire;
-            soundMove.loop = false;
-            soundMove.playOnAwake = false;
-            soundMove.volume = 0.5f;
-            soundMove.Play();
+            AudioSource sound = firePoint.gameObject.AddComponent<AudioSource>();
+            sound.clip = _soundFire;
+            sound.loop = false;
+            sound.playOnAwake = false;
+            sound.volume = 0.5f;
+            sound.Play();
             if (anim != null)
             {
                 anim.Play(Unit.anim_attack);
@@ -430,7 +430,7 @@ public class StoryFirstControl : MonoBehaviour
             index++;
 
             yield return new WaitForSeconds(0.5f);
-            DestroyImmediate(soundMove);
+            DestroyImmediate(sound);
             yield return new WaitForSeconds(Random.Range(1.5f, 2.5f));
         }
     }
