@@ -47,8 +47,7 @@ public class PlaneFly : MonoBehaviour {
         soundFly = gameObject.AddComponent<AudioSource>();
         soundFly.clip = AudioClipManager.getInstance().soundPlaneFly;
         soundFly.playOnAwake = false;
-        Transform transProj = _transform.Find("BlobShadowProjector");   
-        proj = transProj.gameObject.GetComponent<Projector>();
+        proj = _transform.Find("BlobShadowProjector").gameObject.GetComponent<Projector>();
 
     }
 
