@@ -122,8 +122,6 @@ public class TeamRockCar : TeamUnit
         effectBome.transform.position = firePoint.position;
         effectBome.transform.rotation = firePoint.rotation;
 
-        // start is computed but not passed to setParam.
-        Vector3 start = model.transform.TransformDirection(Vector3.forward).normalized;
         Vector3 end = _targetUnit.hitPoint.position;
 
         ParaboleMove script = null;
