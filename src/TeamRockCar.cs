@@ -122,15 +122,12 @@ public class TeamRockCar : TeamUnit
         effectBome.transform.position = firePoint.position;
         effectBome.transform.rotation = firePoint.rotation;
 
-        // start is computed but not passed to setParam.
-        Vector3 start = model.transform.TransformDirection(Vector3.forward).normalized;
         Vector3 end = _targetUnit.hitPoint.position;
 
         ParaboleMove script = null;
-        BaseMoveLogic tempScript = effectBome.GetComponent<BaseMoveLogic>();
         // The old mover is removed immediately so GetComponent on the next shot cannot find a
         // stale one.
-        UnityEngine.Object.DestroyImmediate(tempScript);
+        UnityEngine.Object.DestroyImmediate(effectBome.GetComponent<BaseMoveLogic>());
 
         if (script == null)
         {
