@@ -53,11 +53,11 @@ public class ArmoredCar : Unit
 
         if (this.rootPoint != null)
         {
-            this.ty = this.rootPoint.gameObject.AddComponent<AudioSource>();
-            this.ty.clip = AudioClipManager.getInstance().soundTankMove;
-            this.ty.loop = true;
-            this.ty.playOnAwake = false;
-            this.ty.volume = 0.2f;
+            this.soundTankMove = this.rootPoint.gameObject.AddComponent<AudioSource>();
+            this.soundTankMove.clip = AudioClipManager.getInstance().soundTankMove;
+            this.soundTankMove.loop = true;
+            this.soundTankMove.playOnAwake = false;
+            this.soundTankMove.volume = 0.2f;
         }
 
         if (this.firePoint != null)

@@ -47,11 +47,11 @@ public class BigCannon : Unit
 		
 		if(rootPoint != null)
 		{
-			ty = rootPoint.gameObject.AddComponent<AudioSource>();
-			ty.clip = AudioClipManager.getInstance().soundTankMove;
-			ty.loop = true;
-			ty.playOnAwake = false;
-			ty.volume = 0.2f;
+			soundTankMove = rootPoint.gameObject.AddComponent<AudioSource>();
+			soundTankMove.clip = AudioClipManager.getInstance().soundTankMove;
+			soundTankMove.loop = true;
+			soundTankMove.playOnAwake = false;
+			soundTankMove.volume = 0.2f;
 		}
 		if(firePoint != null)
 		{

@@ -119,7 +119,7 @@ public class Unit : MonoBehaviour {
 
     public NodeHpBar   _scriptHPBar;
     public TankTrail   _tankTrail;
-    protected AudioSource ty;
+    protected AudioSource soundTankMove;
     
     public Transform unitModel;
     public TrailRenderer[] trails;
@@ -352,8 +352,8 @@ public class Unit : MonoBehaviour {
 		        onMoveEnd();
 	        } else {
 		        state = UnitState.move;
-		        if (ty != null && !ty.isPlaying) {
-			        ty.Play();
+		        if (soundTankMove != null && !soundTankMove.isPlaying) {
+			        soundTankMove.Play();
 		        }
 
 		        if (null != anim && !anim.IsPlaying(anim_run) && null != anim.GetClip(anim_run)){
@@ -399,8 +399,8 @@ public class Unit : MonoBehaviour {
     /// </summary>
     private void onMoveEnd() {
 	    stand();
-		if (ty != null && ty.isPlaying) {
-			ty.Stop();
+		if (soundTankMove != null && soundTankMove.isPlaying) {
+			soundTankMove.Stop();
 		}
 
 		if (null != anim && !anim.IsPlaying(anim_stop) && null != anim.GetClip(anim_stop)) {
