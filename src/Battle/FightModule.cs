@@ -33,31 +33,31 @@ namespace Battle
             // story step.
             fightCount = 0;
             this.beginFightIndex = beginFightIndex;
-            UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("UIRoot2D");
+            UnityEngine.GameObject uiRoot = UnityEngine.GameObject.Find("UIRoot2D");
             UnityEngine.AudioListener audListener = UnityEngine.GameObject.Find("UIRoot2D/Camera").GetComponent<UnityEngine.AudioListener>();
             audListener.enabled = false;
             
-            UnityEngine.GameObject prefab = Race.Singleton<Race.PrefabPool>.Instance.GetPrefab("BattlePrefab/UIPool");
+            UnityEngine.GameObject uiPoolPrefab = Race.Singleton<Race.PrefabPool>.Instance.GetPrefab("BattlePrefab/UIPool");
 
-            UnityEngine.GameObject obj3 = NGUITools.AddChild(gameObject, prefab);
+            UnityEngine.GameObject uiPool = NGUITools.AddChild(uiRoot, uiPoolPrefab);
 
             // These object names are what onBattleReview uses to find and destroy the battle
             // objects.
-            obj3.name = "UIPool";
+            uiPool.name = "UIPool";
 
-            UnityEngine.GameObject pool = Race.Singleton<Race.PrefabPool>.Instance.GetPrefab("BattlePrefab/AudioManager");
+            UnityEngine.GameObject audioManagerPrefab = Race.Singleton<Race.PrefabPool>.Instance.GetPrefab("BattlePrefab/AudioManager");
 
-            UnityEngine.GameObject obj4 = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(pool);
+            UnityEngine.GameObject audioManager = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(audioManagerPrefab);
 
-            obj4.name = "AudioManager";
+            audioManager.name = "AudioManager";
 
-            UnityEngine.GameObject pool2 = Race.Singleton<Race.PrefabPool>.Instance.GetPrefab("BattlePrefab/Game");
+            UnityEngine.GameObject gamePrefab = Race.Singleton<Race.PrefabPool>.Instance.GetPrefab("BattlePrefab/Game");
 
-            UnityEngine.GameObject obj5 = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(pool2);
+            UnityEngine.GameObject game = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(gamePrefab);
 
-            obj5.name = "Game";
+            game.name = "Game";
 
-            obj5.AddComponent<BattleControl>();
+            game.AddComponent<BattleControl>();
             if (Application.isEditor)
             {
                 string path = Application.dataPath + "/report.txt";
