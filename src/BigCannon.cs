@@ -143,8 +143,8 @@ public class BigCannon : Unit
 		{
 			return false;
 		}
-		TargetData one = _once.hitList[_targetIndex];
-		_currentTarget = BattleControl.GetInstance().getUnitById(one.targetId)._transform;
+		TargetData hitData = _once.hitList[_targetIndex];
+		_currentTarget = BattleControl.GetInstance().getUnitById(hitData.targetId)._transform;
 		_targetIndex ++;
 		return true;
 	}
@@ -193,22 +193,22 @@ public class BigCannon : Unit
 	
 	private void fireEffect()
 	{
-	   GameObject p1 = _fightEffectManager.getBattleEffect(SkillEffectPool.Type.fire_artillery).gameObject;
-		p1.transform.position = firePoint.position;
-		p1.transform.rotation = firePoint.rotation;
-		p1.transform.parent = firePoint;
+	   GameObject flash = _fightEffectManager.getBattleEffect(SkillEffectPool.Type.fire_artillery).gameObject;
+		flash.transform.position = firePoint.position;
+		flash.transform.rotation = firePoint.rotation;
+		flash.transform.parent = firePoint;
   
 		// The two slots filled here assume _fireEffectList has room beyond _fireEffectLength;
 		// nothing here checks the bound.
-		_fireEffectList[_fireEffectLength] = p1;
+		_fireEffectList[_fireEffectLength] = flash;
 		_fireEffectLength++;
 		
-		GameObject p3 = _fightEffectManager.getBattleEffect(SkillEffectPool.Type.common_yanwu).gameObject;
-		p3.transform.position = _transform.position;
-		p3.transform.rotation = _transform.rotation;
+		GameObject smoke = _fightEffectManager.getBattleEffect(SkillEffectPool.Type.common_yanwu).gameObject;
+		smoke.transform.position = _transform.position;
+		smoke.transform.rotation = _transform.rotation;
 		
   
-		_fireEffectList[_fireEffectLength] = p3;
+		_fireEffectList[_fireEffectLength] = smoke;
 		_fireEffectLength++;
 		
 		if(anim != null)
@@ -223,20 +223,20 @@ public class BigCannon : Unit
 	
 	private void bomeEffect()
 	{
-		Transform effect1 = _bombManager.getBattleBomb(BombManager.Type.bigcannon);
-		effect1.position = firePoint.position;
-		effect1.rotation = firePoint.rotation;
+		Transform bomb = _bombManager.getBattleBomb(BombManager.Type.bigcannon);
+		bomb.position = firePoint.position;
+		bomb.rotation = firePoint.rotation;
 		
-		GameObject p = effect1.gameObject;
+		GameObject bombObject = bomb.gameObject;
 		// A pooled shell may still carry the mover from its last flight; it is removed at once so
 		// the new ParaboleMove is the only BaseMoveLogic on it.
-		GameObject.DestroyImmediate(p.GetComponent<BaseMoveLogic>());
-		ParaboleMove mover = p.AddComponent<ParaboleMove>();
+		GameObject.DestroyImmediate(bombObject.GetComponent<BaseMoveLogic>());
+		ParaboleMove mover = bombObject.AddComponent<ParaboleMove>();
 		mover.enabled = true;
 		// Before any nextTarget call, _targetIndex is 0, so this gives -1.
 		mover._index = _targetIndex -1 ;
 		mover.setParam(null, _enemyPos, new BaseMoveLogic.CallBack(this.bomeFinish), 150,
-			p.transform.position, -rotationDegree, rotationDegree, false, false, true);
+			bombObject.transform.position, -rotationDegree, rotationDegree, false, false, true);
 	}
 	
 	/// <summary>
@@ -260,11 +260,11 @@ public class BigCannon : Unit
 	
 	private void hitEffect(Vector3 position)
 	{
-		GameObject p = _fightEffectManager.getFitSkill(501).gameObject;
-		p.transform.position = position;
-		p.transform.rotation = Quaternion.identity;
+		GameObject effect = _fightEffectManager.getFitSkill(501).gameObject;
+		effect.transform.position = position;
+		effect.transform.rotation = Quaternion.identity;
   
-		_fireEffectList[_fireEffectLength] = p;
+		_fireEffectList[_fireEffectLength] = effect;
 		_fireEffectLength++;    
 
         AudioSource audioSourceFire = AudioManager.getInstance().getBattleSound(AudioManager.Type.com_hit);
@@ -304,9 +304,9 @@ public class BigCannon : Unit
 		    
 		}
 		
-		AudioSource audioSourceFire =  effectDead.AddComponent<AudioSource>();
-		audioSourceFire.clip = AudioClipManager.getInstance().soundDead;
-		audioSourceFire.playOnAwake = false;
-		audioSourceFire.Play();
+		AudioSource soundDead =  effectDead.AddComponent<AudioSource>();
+		soundDead.clip = AudioClipManager.getInstance().soundDead;
+		soundDead.playOnAwake = false;
+		soundDead.Play();
 	}
 }

@@ -259,26 +259,26 @@ public class Bunker : Unit
 	private void bomeEffect(int index)
 	{
 		
-		TargetData one = _once.hitList[index];
-		Transform effect1 = _bombManager.getBattleBomb(BombManager.Type.rockcar);
-		effect1.position = firePoint.position;
-		effect1.rotation = firePoint.rotation;
+		TargetData hitData = _once.hitList[index];
+		Transform bomb = _bombManager.getBattleBomb(BombManager.Type.rockcar);
+		bomb.position = firePoint.position;
+		bomb.rotation = firePoint.rotation;
 		
-		Unit unit = BattleControl.GetInstance().getUnitById(one.targetId);
+		Unit unit = BattleControl.GetInstance().getUnitById(hitData.targetId);
 		Vector3 ds = firePoint.TransformDirection(Vector3.forward).normalized;
 		ParaboleMove mover = null;
 		// Clears any mover left on the pooled shell before a new ParaboleMove is attached.
-		GameObject.DestroyImmediate(effect1.gameObject.GetComponent<BaseMoveLogic>());
+		GameObject.DestroyImmediate(bomb.gameObject.GetComponent<BaseMoveLogic>());
 		if(mover == null)
 		{
-			mover = effect1.gameObject.AddComponent<ParaboleMove>();
+			mover = bomb.gameObject.AddComponent<ParaboleMove>();
 		}
 
 		mover.enabled = true;
 		mover._index = index;
 		mover.setParam(unit, 	
 			unit.hitPoint.position,
-			new BaseMoveLogic.CallBack(this.bomeFinish), 400, effect1.position, -45, 45, true, true, true);
+			new BaseMoveLogic.CallBack(this.bomeFinish), 400, bomb.position, -45, 45, true, true, true);
 			
 		AudioSource audioSourceFire = AudioManager.getInstance().getBattleSound(AudioManager.Type.rockcar);
 	}
@@ -287,9 +287,9 @@ public class Bunker : Unit
 	private void bomeFinish(BaseMoveLogic script)
 	{
        //hit
-	    TargetData one = _once.hitList[script._index];
+	    TargetData hitData = _once.hitList[script._index];
 	    Unit target = script._targetUnit;
-		target.hit(one, 0, 1);
+		target.hit(hitData, 0, 1);
 		
 		hitEffect(target);
 		state = UnitState.stand;
@@ -305,11 +305,11 @@ public class Bunker : Unit
 	
 	private void hitEffect(Unit targetUnit)
 	{
-		GameObject p = _fightEffectManager.getBattleEffect(SkillEffectPool.Type.hit_rockcar).gameObject;
-		p.transform.position = targetUnit.rootPoint.position;
-		p.transform.rotation = targetUnit.rootPoint.rotation;
+		GameObject effect = _fightEffectManager.getBattleEffect(SkillEffectPool.Type.hit_rockcar).gameObject;
+		effect.transform.position = targetUnit.rootPoint.position;
+		effect.transform.rotation = targetUnit.rootPoint.rotation;
   
-        _fireEffectList[_fireEffectLength] = p;
+        _fireEffectList[_fireEffectLength] = effect;
 		_fireEffectLength++;   
 	}
 	
@@ -360,10 +360,10 @@ public class Bunker : Unit
 		    
 		}
 		
-		AudioSource audioSourceFire =  effectDead.AddComponent<AudioSource>();
-		audioSourceFire.clip = AudioClipManager.getInstance().soundDead;
-		audioSourceFire.playOnAwake = false;
-		audioSourceFire.Play();
+		AudioSource soundDead =  effectDead.AddComponent<AudioSource>();
+		soundDead.clip = AudioClipManager.getInstance().soundDead;
+		soundDead.playOnAwake = false;
+		soundDead.Play();
 	}
 
 	/// <summary>
@@ -419,12 +419,12 @@ public class Bunker : Unit
 	
 	private void fireEffect2()
 	{
-		GameObject p1 = _fightEffectManager.getBattleEffect(SkillEffectPool.Type.fire_artillery).gameObject;
-		p1.transform.position = firePointMain.position;
-		p1.transform.rotation = firePointMain.rotation;
-		p1.transform.parent = firePointMain;
+		GameObject flash = _fightEffectManager.getBattleEffect(SkillEffectPool.Type.fire_artillery).gameObject;
+		flash.transform.position = firePointMain.position;
+		flash.transform.rotation = firePointMain.rotation;
+		flash.transform.parent = firePointMain;
   
-		_fireEffectList[_fireEffectLength] = p1;
+		_fireEffectList[_fireEffectLength] = flash;
 		_fireEffectLength++;
 		
 		if(anim != null)
@@ -439,18 +439,18 @@ public class Bunker : Unit
 	
 	private void bomeEffect2()
 	{
-		Transform effect1 = _bombManager.getBattleBomb(BombManager.Type.bigcannon);
-		effect1.position = firePointMain.position;
-		effect1.rotation = firePointMain.rotation;
+		Transform bomb = _bombManager.getBattleBomb(BombManager.Type.bigcannon);
+		bomb.position = firePointMain.position;
+		bomb.rotation = firePointMain.rotation;
 		
-		GameObject p = effect1.gameObject;
+		GameObject bombObject = bomb.gameObject;
 		// The main gun shell gets no _index, because bomeFinish2 applies the whole hit list at
 		// once.
-		GameObject.DestroyImmediate(p.GetComponent<BaseMoveLogic>());
-		ParaboleMove mover = p.AddComponent<ParaboleMove>();
+		GameObject.DestroyImmediate(bombObject.GetComponent<BaseMoveLogic>());
+		ParaboleMove mover = bombObject.AddComponent<ParaboleMove>();
 		mover.enabled = true;
 		mover.setParam(null, _enemyPos, new BaseMoveLogic.CallBack(this.bomeFinish2), 150,
-			p.transform.position, -rotationDegree, rotationDegree, false, false, true);
+			bombObject.transform.position, -rotationDegree, rotationDegree, false, false, true);
 	}
 	
 	private void bomeFinish2(BaseMoveLogic script)
@@ -470,11 +470,11 @@ public class Bunker : Unit
 	
 	private void hitEffect2(Vector3 position)
 	{
-		GameObject p = _fightEffectManager.getFitSkill(501).gameObject;
-		p.transform.position = position;
-		p.transform.rotation = Quaternion.identity;
+		GameObject effect = _fightEffectManager.getFitSkill(501).gameObject;
+		effect.transform.position = position;
+		effect.transform.rotation = Quaternion.identity;
   
-		_fireEffectList[_fireEffectLength] = p;
+		_fireEffectList[_fireEffectLength] = effect;
 		_fireEffectLength++;    
 
         AudioSource audioSourceFire = AudioManager.getInstance().getBattleSound(AudioManager.Type.com_hit);
