@@ -765,8 +765,8 @@ public class Battle_UnitDataWrap
 		}
 
 		// Slot 3 holds the assigned value because a Lua field set passes the object, the key and
-		// then the value; the cast to int truncates toward zero, so 7.9 becomes 7, and the shown
-		// code applies no range check before the cast.
+		// then the value; the cast to int truncates toward zero, so 7.9 becomes 7, and no range
+		// check comes before the cast.
 		obj.id = (int)LuaScriptMgr.GetNumber(L, 3);
 		return 0;
 	}

@@ -13,9 +13,6 @@ public class BigCannon : Unit
 	private AudioSource soundFire;
 	private GameObject effectLaser;
 	
-	/// <summary>
-	/// The fields in this block are not read anywhere in this class.
-	/// </summary>
 	private BombPath _bombPath = BombPath.parabole;
 	private float _turnSpeedFire = 5;
 	private float _cooldown	= 0.3f;

@@ -11,10 +11,6 @@ public class BuffPool : MonoBehaviour
 		none,
 		damage,//damage
 		repair,//repair
-		/// <summary>
-		/// The explicit values leave gaps, so the numbers are fixed codes, and ints are cast to
-		/// this enum; renumbering breaks them.
-		/// </summary>
 		addanger=4,
 		subanger,
 		normal_burn,//normal_burn

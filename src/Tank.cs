@@ -264,8 +264,6 @@ public class Tank : Unit
         //修改下效果
         if (targetData.isDodge)
         {
-            // BTools.getRandomInt's range is not shown here, so the exact split between ground hit
-            // and bounce is not fixed by this code.
             if(BTools.getRandomInt(100)<=50) {
                 targetData.isHitGround = true;
             }else{

@@ -50,9 +50,6 @@ public class Unit : MonoBehaviour {
         friendhplow60p,//血量低于60%
         friendall,//全体
         frienddeadone,//死亡的一个人
-        /// <summary>
-        /// Values 88 and 89 are explicit and sit apart from the friendly range.
-        /// </summary>
         hittarget=88, //受击目标,它的特性是攻击谁就是谁
         hittargetornew = 89,
         selfadd = 99,

@@ -16,10 +16,6 @@ namespace Battle
 			none,
 			damage,
 			crit,
-			/// <summary>
-			/// Explicit values must stay in step with whatever stores or passes these numbers,
-			/// since the sequence has gaps.
-			/// </summary>
 			health = 4,
 			buff,
 			mulDmg			,
