@@ -158,13 +158,13 @@ public class Tank : Unit
     //炮口特效
     private void fireEffect()
     {        
-        GameObject parentObj = _fightEffectManager.getBattleEffect(Battle.SkillEffectPool.Type.fire_tank).gameObject;
-        parentObj.transform.position = firePoint.position;
-        parentObj.transform.rotation = firePoint.rotation;
-        parentObj.transform.parent = firePoint;
+        GameObject flash = _fightEffectManager.getBattleEffect(Battle.SkillEffectPool.Type.fire_tank).gameObject;
+        flash.transform.position = firePoint.position;
+        flash.transform.rotation = firePoint.rotation;
+        flash.transform.parent = firePoint;
         
         // Kept in the shared list so clearFireEffect can release them at the next fire.
-        _fireEffectList[_fireEffectLength] = parentObj;
+        _fireEffectList[_fireEffectLength] = flash;
         _fireEffectLength++;
         
         //炮口烟雾
@@ -192,20 +192,20 @@ public class Tank : Unit
     private void bomeEffect(int targetIndex)
     {        
         //飞弹
-        GameObject bomebObej = _bombManager.getBattleBomb(BombManager.Type.tank).gameObject;
-        bomebObej.transform.position = firePoint.position;
-        bomebObej.transform.rotation = firePoint.rotation;        
+        GameObject bomb = _bombManager.getBattleBomb(BombManager.Type.tank).gameObject;
+        bomb.transform.position = firePoint.position;
+        bomb.transform.rotation = firePoint.rotation;        
 
         Unit _targetUnit = _currentTarget.gameObject.GetComponent<Unit>();
 
         LineMove bomeScript = null;
         // Removes any earlier move logic on the pooled shell so only one fresh LineMove drives it.
-        BaseMoveLogic oldMove = bomebObej.GetComponent<BaseMoveLogic>();
+        BaseMoveLogic oldMove = bomb.GetComponent<BaseMoveLogic>();
         DestroyImmediate(oldMove);
 
         if (bomeScript == null)
         {
-            bomeScript = bomebObej.AddComponent<LineMove>();
+            bomeScript = bomb.AddComponent<LineMove>();
         }    
         bomeScript.enabled = true;
         bomeScript._index = targetIndex;
@@ -219,12 +219,12 @@ public class Tank : Unit
             // A ground hit lands 2 to 3 units off the target on x and z; the int Random.Range
             // excludes 4.
             Vector3 hitPosition = _targetUnit._transform.position + new Vector3(Random.Range(2, 4), 0, Random.Range(2, 4));
-            Vector3 direction = hitPosition - bomebObej.transform.position;
-            bomebObej.transform.rotation = Quaternion.LookRotation(direction, Vector3.up);
+            Vector3 direction = hitPosition - bomb.transform.position;
+            bomb.transform.rotation = Quaternion.LookRotation(direction, Vector3.up);
             bomeScript.setParam(_targetUnit,new BaseMoveLogic.CallBack(bomeFinish),200f,direction.magnitude,direction.normalized,false,false);
          }else{
-            Vector3 direction = _targetUnit.hitPoint.position - bomebObej.transform.position;
-            bomebObej.transform.rotation = Quaternion.LookRotation(direction, Vector3.up);
+            Vector3 direction = _targetUnit.hitPoint.position - bomb.transform.position;
+            bomb.transform.rotation = Quaternion.LookRotation(direction, Vector3.up);
             bomeScript.setParam(_targetUnit, new BaseMoveLogic.CallBack(bomeFinish), 200f, direction.magnitude, direction.normalized,false,false);         
          }
 
@@ -359,10 +359,10 @@ public class Tank : Unit
             effectDead.transform.rotation = _transform.rotation * Quaternion.Euler(new Vector3(0, UnityEngine.Random.Range(0, 360), 0));
         }
 
-        AudioSource obs = effectDead.AddComponent<AudioSource>();
-        obs.clip = AudioClipManager.getInstance().soundDead;
-        obs.playOnAwake = false;
-        obs.Play();
+        AudioSource soundDead = effectDead.AddComponent<AudioSource>();
+        soundDead.clip = AudioClipManager.getInstance().soundDead;
+        soundDead.playOnAwake = false;
+        soundDead.Play();
     }
 
 }
