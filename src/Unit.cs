@@ -537,8 +537,8 @@ public class Unit : MonoBehaviour {
     }
 
     private void dealFightEndRevive() {
-	    for (int ind2=0; ind2<_once.otherList.Length; ind2++) {
-		    var targetData = _once.otherList[ind2];
+	    for (int index=0; index<_once.otherList.Length; index++) {
+		    var targetData = _once.otherList[index];
 		    var targetUnit = BattleControl.GetInstance().getUnitById(targetData.targetId);
 		    // Only entries with effectType 18 trigger a revival. The revived unit's data is
 		    // fetched from Lua by id.
