@@ -17,10 +17,6 @@ public class TankMoveAI : MonoBehaviour
     private int endIndex = 12;
     private float speed = 10f;
 
-    public TankMoveAI()
-    {
-    }
-
     private void Awake()
     {
         this._transform = base.transform;
@@ -38,17 +34,17 @@ public class TankMoveAI : MonoBehaviour
         {
             return;
         }
-        Vector3 vector = this.m_Target.position - this._transform.position;
-        if (vector.magnitude == 0f)
+        Vector3 toTarget = this.m_Target.position - this._transform.position;
+        if (toTarget.magnitude == 0f)
         {
             return;
         }
         // Holds still while the target is behind the tank's facing.
-        if (Vector3.Dot(vector, this._transform.TransformVector(Vector3.forward)) < 0f)
+        if (Vector3.Dot(toTarget, this._transform.TransformVector(Vector3.forward)) < 0f)
         {
             return;
         }
-        base.transform.rotation = Quaternion.LookRotation(vector, Vector3.up);
+        base.transform.rotation = Quaternion.LookRotation(toTarget, Vector3.up);
         float deltaTime = Time.deltaTime;
         // Caps one frame's step: at speed 10 the tank moves at most 0.5 units, so a frame hitch
         // cannot carry it past the end point.
@@ -89,9 +85,9 @@ public class TankMoveAI : MonoBehaviour
         this.m_Tracker.BeginWithDist(waypoint.getDist(startIndex));
         // Needs Waypoints[startIndex + 1]; the tank is placed one unit before the start point,
         // facing the next.
-        Vector3 vector = this.m_Waypoint.Waypoints[this.startIndex + 1].position - this.m_Waypoint.Waypoints[this.startIndex].position;
-        base.transform.position = this.m_Waypoint.Waypoints[this.startIndex].position + (vector.normalized * -1f);
-        base.transform.rotation = Quaternion.LookRotation(vector, Vector3.up);
+        Vector3 startDirection = this.m_Waypoint.Waypoints[this.startIndex + 1].position - this.m_Waypoint.Waypoints[this.startIndex].position;
+        base.transform.position = this.m_Waypoint.Waypoints[this.startIndex].position + (startDirection.normalized * -1f);
+        base.transform.rotation = Quaternion.LookRotation(startDirection, Vector3.up);
     }
 
     public delegate void onReach();
