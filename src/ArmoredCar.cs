@@ -27,11 +27,6 @@ public class ArmoredCar : Unit
 
     private int bulletNumber = 3;
 
-
-    public ArmoredCar()
-    {
-
-    }
 	
 	/// <summary>
 	/// Looks up the model's named child transforms. Any missing hit, fire or blood point falls back

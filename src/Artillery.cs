@@ -26,11 +26,6 @@ public class Artillery : Unit
     private float _turnSpeedRock = 4f;
     private float rotationDegree = 15f;       //x轴上固有抬高值
 
-
-    public Artillery()
-    {
-
-    }
 	
 	public override void onLoad()
     {
