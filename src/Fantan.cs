@@ -264,17 +264,17 @@ public class Fantan : Unit {
 			effectDead=null;
 		}
 		explosionPer=50;
-		GameObject effect=null;
+		GameObject prefab=null;
 		// Units already in the nothing state always get the big explosion; others get it at a 50%
 		// chance.
 		if(UnityEngine.Random.Range(0,100)<explosionPer||state==UnitState.nothing)
 		{
 			state=UnitState.nothing;
-			effect=Singleton<PrefabPool>.Instance.GetPrefab("Effect/Battle/Die/Die_Tank_02");
+			prefab=Singleton<PrefabPool>.Instance.GetPrefab("Effect/Battle/Die/Die_Tank_02");
 		}else{
-			effect=Singleton<PrefabPool>.Instance.GetPrefab("Effect/Battle/Die/Die_Tank_01");
+			prefab=Singleton<PrefabPool>.Instance.GetPrefab("Effect/Battle/Die/Die_Tank_01");
 		}
-		effectDead=NGUITools.AddChild(_tankLayer, effect);
+		effectDead=NGUITools.AddChild(_tankLayer, prefab);
 		effectDead.transform.position=_transform.position;
 		effectDead.transform.rotation=_transform.rotation;
 		if(state==UnitState.nothing)

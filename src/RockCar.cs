@@ -194,16 +194,16 @@ public class RockCar : Unit {
 			effectDead=null;
 		}
 		explosionPer=40;
-		GameObject effect=null;
+		GameObject prefab=null;
 		// 40% chance of the big explosion, always for units already in the nothing state.
 		if(UnityEngine.Random.Range(0,100)<explosionPer||state==UnitState.nothing)
 		{
 			state=UnitState.nothing;
-			effect=Singleton<PrefabPool>.Instance.GetPrefab("Effect/Battle/Die/Die_Tank_02");
+			prefab=Singleton<PrefabPool>.Instance.GetPrefab("Effect/Battle/Die/Die_Tank_02");
 		}else{
-			effect=Singleton<PrefabPool>.Instance.GetPrefab("Effect/Battle/Die/Die_RocketGun_01");
+			prefab=Singleton<PrefabPool>.Instance.GetPrefab("Effect/Battle/Die/Die_RocketGun_01");
 		}
-		effectDead=NGUITools.AddChild(_tankLayer, effect);
+		effectDead=NGUITools.AddChild(_tankLayer, prefab);
 		effectDead.transform.position=_transform.position;
 		effectDead.transform.rotation=_transform.rotation;
 		if(state==UnitState.nothing)
