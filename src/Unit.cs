@@ -1025,14 +1025,14 @@ public class Unit : MonoBehaviour {
         _selectEffectList[_selectEffectLength] = effc12;
         _selectEffectLength++;
         
-        Vector3 dis = (this._transform.position + assistUnit._transform.position)/2;
+        Vector3 midpoint = (this._transform.position + assistUnit._transform.position)/2;
         Vector3 diff = this._transform.position - assistUnit._transform.position;
         // The link effect is stretched along z by distance/14. For example, units 28 apart give a
         // z scale of 2.
         float scale = diff.magnitude/14;
         
         GameObject effc13 = _fightEffectManager.getBattleEffect(SkillEffectPool.Type.assist_line).gameObject;
-        effc13.transform.position = dis;
+        effc13.transform.position = midpoint;
         // LookRotation points the link from the partner toward this unit. Its position is the
         // midpoint.
         effc13.transform.rotation = Quaternion.LookRotation(diff,Vector3.up);
@@ -1048,12 +1048,12 @@ public class Unit : MonoBehaviour {
             _selectEffectList[_selectEffectLength] = effc21;
             _selectEffectLength++;
             
-            Vector3 dis1 = (this._transform.position + assistUnit2._transform.position)/2;
+            Vector3 midpoint1 = (this._transform.position + assistUnit2._transform.position)/2;
             Vector3 diff1 = this._transform.position - assistUnit2._transform.position;
             float scale1 = diff1.magnitude/14;
             
             GameObject effc23 = _fightEffectManager.getBattleEffect(SkillEffectPool.Type.assist_line).gameObject;
-            effc23.transform.position = dis1;
+            effc23.transform.position = midpoint1;
             effc23.transform.rotation = Quaternion.LookRotation(diff1,Vector3.up);
             effc23.transform.localScale = new Vector3(1, 1, scale1);
             _selectEffectList[_selectEffectLength] = effc23;
@@ -1645,16 +1645,16 @@ public class Unit : MonoBehaviour {
         _superEffectLength = 0;
     }
     
-    protected void doFireBack(Transform paotong,Vector3 backDir,float dl) {
-        StartCoroutine(effectFireBack(paotong, backDir, dl));
+    protected void doFireBack(Transform paotong,Vector3 backDir,float distance) {
+        StartCoroutine(effectFireBack(paotong, backDir, distance));
     }
     
-    IEnumerator effectFireBack(Transform paotong,Vector3 backDir,float dl) {
+    IEnumerator effectFireBack(Transform paotong,Vector3 backDir,float distance) {
         Vector3 direction = paotong.TransformDirection(backDir).normalized;
         Vector3 savePosition = _transform.position;
-        // Recoil: the unit is nudged dl along the barrel-local direction for 0.1 s, then put back
-        // at the saved position. Any other move during that 0.1 s is overwritten.
-        _transform.position = _transform.position + direction * dl;
+        // Recoil: the unit is nudged by distance along the barrel-local direction for 0.1 s, then
+        // put back at the saved position. Any other move during that 0.1 s is overwritten.
+        _transform.position = _transform.position + direction * distance;
         yield return new WaitForSeconds(0.1f);
         _transform.position = savePosition;
     }
