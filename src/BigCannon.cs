@@ -70,8 +70,8 @@ public class BigCannon : Unit
 			
 		if(state == UnitState.fire)
 		{
-			Quaternion tr = Quaternion.Euler(0, 0, -rotationDegree);
-			float angle = Quaternion.Angle(tr, RotationPointUp.localRotation);
+			Quaternion targetRotation = Quaternion.Euler(0, 0, -rotationDegree);
+			float angle = Quaternion.Angle(targetRotation, RotationPointUp.localRotation);
 			// Fires only once the cooldown has run out and the barrel is within half a degree of
 			// the target pitch; either condition alone keeps it turning.
 			if(_cooltime>0 || angle > 0.5)
@@ -79,7 +79,7 @@ public class BigCannon : Unit
 				_cooltime-=Time.deltaTime;
 				// Lerp with a frame-scaled factor slows as it nears the target, so the 0.5 degree
 				// tolerance is what lets firing start.
-				RotationPointUp.localRotation = Quaternion.Lerp(RotationPointUp.localRotation, tr, Time.deltaTime * _turnSpeedRock);
+				RotationPointUp.localRotation = Quaternion.Lerp(RotationPointUp.localRotation, targetRotation, Time.deltaTime * _turnSpeedRock);
 			}else
 			{
 				doFire();
@@ -89,11 +89,11 @@ public class BigCannon : Unit
 			
 		}else if(state == UnitState.move)
 		{
-			Quaternion tr = Quaternion.Euler(new Vector3(0, 0, 0));
-			float angle2 = Quaternion.Angle(tr, RotationPointUp.localRotation);
+			Quaternion targetRotation = Quaternion.Euler(new Vector3(0, 0, 0));
+			float angle2 = Quaternion.Angle(targetRotation, RotationPointUp.localRotation);
 			if(angle2 > 1)
 			{
-				RotationPointUp.localRotation = Quaternion.Lerp(RotationPointUp.localRotation, tr, Time.deltaTime * _turnSpeedRock);
+				RotationPointUp.localRotation = Quaternion.Lerp(RotationPointUp.localRotation, targetRotation, Time.deltaTime * _turnSpeedRock);
 			}
 		}	
 	}

@@ -103,11 +103,11 @@ public class Bunker : Unit
 		if(state == UnitState.fire
 			&& _once.skillId % 10 == 0)
 		{	
-			Quaternion tr = Quaternion.Euler(0, 0, -rotationDegree);
-			float angle = Quaternion.Angle(tr, rotationpoint.localRotation);
+			Quaternion targetRotation = Quaternion.Euler(0, 0, -rotationDegree);
+			float angle = Quaternion.Angle(targetRotation, rotationpoint.localRotation);
 			if(angle > 0.5)
 			{
-				rotationpoint.localRotation = Quaternion.Lerp(rotationpoint.localRotation, tr, Time.deltaTime * _turnSpeedRock);
+				rotationpoint.localRotation = Quaternion.Lerp(rotationpoint.localRotation, targetRotation, Time.deltaTime * _turnSpeedRock);
 			}else
 			{
 				doFire();
