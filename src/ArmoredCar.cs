@@ -412,9 +412,9 @@ public class ArmoredCar : Unit
         }
     }
 
-    private void bomeFinish2(BaseMoveLogic script1)
+    private void bomeFinish2(BaseMoveLogic moveLogic)
     {
-        LineMove script = script1 as LineMove;
+        LineMove script = moveLogic as LineMove;
 
         TargetData targetData = this._once.hitList[script._index];
 

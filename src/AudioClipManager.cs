@@ -45,13 +45,13 @@ public class AudioClipManager : MonoBehaviour
 	/// <summary>
 	/// Adds another AudioSource to node and plays clip on it; the caller stops or removes it.
 	/// </summary>
-	public AudioSource playSound(Transform node, AudioClip clip, bool loop, float v)
+	public AudioSource playSound(Transform node, AudioClip clip, bool loop, float volume)
 	{
 		AudioSource source = node.gameObject.AddComponent<AudioSource>();
 		source.clip = clip;
 		source.loop = loop;
 		source.playOnAwake = false;
-		source.volume = v;
+		source.volume = volume;
 		source.Play();
 		return source;
 	}

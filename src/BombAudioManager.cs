@@ -27,7 +27,7 @@ public class BombAudioManager : MonoBehaviour
         _instance = null;
     }
 
-    public AudioSource playSound(Transform node, AudioClip clip, bool loop, float v)
+    public AudioSource playSound(Transform node, AudioClip clip, bool loop, float volume)
     {
         // Each call adds another AudioSource to node; the caller must stop or remove it, looping
         // ones especially.
@@ -35,7 +35,7 @@ public class BombAudioManager : MonoBehaviour
         source.clip = clip;
         source.loop = loop;
         source.playOnAwake = false;
-        source.volume = v;
+        source.volume = volume;
         source.Play();
         return source;
     }

@@ -118,7 +118,7 @@ public class Copter :Unit
 		StartCoroutine(nextOnceWithDelay(0.5f));
 	}
 	
-	void bomeEffect(int index,Transform childFirePoint,bool isTrue)
+	void bomeEffect(int index,Transform childFirePoint,bool reportsHit)
 	{
 		Battle.TargetData hitData = _once.hitList[index];
 		GameObject bomb = _bombManager.getBattleBomb(BombManager.Type.copter).gameObject;
@@ -142,7 +142,7 @@ public class Copter :Unit
 		script._index=index;
 		// Both missiles fly at every target, but only the first one reports a hit, so damage and
 		// effects are applied once per target.
-		if(isTrue)
+		if(reportsHit)
 		{
 			script.setParam(targetUnit, targetUnit.hitPoint, bomeFinish, fireDir, 500f, true);
 		}else{

@@ -142,12 +142,12 @@ namespace Battle
 		/// </summary>
 		public void loadPrefab(string prefabPath,int prefabKey,int num)
 		{
-			GameObject obj = Race.PrefabPool.GetInstance().GetPrefab(prefabPath);
+			GameObject prefab = Race.PrefabPool.GetInstance().GetPrefab(prefabPath);
 			// A missing prefab is skipped quietly, and its key stays unregistered.
-			if (obj == null) {
+			if (prefab == null) {
 				return;
 			}
-			Transform trans = obj.transform;
+			Transform trans = prefab.transform;
 			PrefabPool pool = new PrefabPool (trans);
 			pool.preloadAmount = num;
 			pool.limitInstances = true;
