@@ -222,8 +222,7 @@ public class RockCar : Unit {
 		// 0.2 s apart.
 		yield return new WaitForSeconds(0.5f);
 
-		int index;
-		index=0;
+		int index=0;
 		while(index<_once.hitList.Length)
 		{
 			bomeEffect(index);

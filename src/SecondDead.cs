@@ -23,8 +23,7 @@ public class SecondDead : MonoBehaviour {
     {
         yield return new WaitForSeconds(UnityEngine.Random.Range(5f, 7f));
 
-        GameObject prefabDead = null;
-        prefabDead = Race.Singleton<Race.PrefabPool>.Instance.GetPrefab(prefabName);
+        GameObject prefabDead = Race.Singleton<Race.PrefabPool>.Instance.GetPrefab(prefabName);
         // The effect is parented to Game/Tanks, so it survives this object being destroyed.
         effectDead = NGUITools.AddChild(_tankLayer, prefabDead);
         effectDead.transform.position = _transform.position;
