@@ -27,11 +27,6 @@ public class ArmoredCar : Unit
 
     private int bulletNumber = 3;
 
-
-    public ArmoredCar()
-    {
-
-    }
 	
 	/// <summary>
 	/// Looks up the model's named child transforms. Any missing hit, fire or blood point falls back
@@ -53,11 +48,11 @@ public class ArmoredCar : Unit
 
         if (this.rootPoint != null)
         {
-            this.ty = this.rootPoint.gameObject.AddComponent<AudioSource>();
-            this.ty.clip = AudioClipManager.getInstance().soundTankMove;
-            this.ty.loop = true;
-            this.ty.playOnAwake = false;
-            this.ty.volume = 0.2f;
+            this.soundTankMove = this.rootPoint.gameObject.AddComponent<AudioSource>();
+            this.soundTankMove.clip = AudioClipManager.getInstance().soundTankMove;
+            this.soundTankMove.loop = true;
+            this.soundTankMove.playOnAwake = false;
+            this.soundTankMove.volume = 0.2f;
         }
 
         if (this.firePoint != null)
@@ -417,9 +412,9 @@ public class ArmoredCar : Unit
         }
     }
 
-    private void bomeFinish2(BaseMoveLogic script1)
+    private void bomeFinish2(BaseMoveLogic moveLogic)
     {
-        LineMove script = script1 as LineMove;
+        LineMove script = moveLogic as LineMove;
 
         TargetData targetData = this._once.hitList[script._index];
 

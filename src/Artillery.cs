@@ -26,11 +26,6 @@ public class Artillery : Unit
     private float _turnSpeedRock = 4f;
     private float rotationDegree = 15f;       //x轴上固有抬高值
 
-
-    public Artillery()
-    {
-
-    }
 	
 	public override void onLoad()
     {
@@ -45,11 +40,11 @@ public class Artillery : Unit
 
         if (this.rootPoint != null)
         {
-            this.ty = this.rootPoint.gameObject.AddComponent<AudioSource>();
-            this.ty.clip = AudioClipManager.getInstance().soundTankMove;
-            this.ty.loop = true;
-            this.ty.playOnAwake = false;
-            this.ty.volume = 0.2f;
+            this.soundTankMove = this.rootPoint.gameObject.AddComponent<AudioSource>();
+            this.soundTankMove.clip = AudioClipManager.getInstance().soundTankMove;
+            this.soundTankMove.loop = true;
+            this.soundTankMove.playOnAwake = false;
+            this.soundTankMove.volume = 0.2f;
         }
 
         if (this.firePoint != null)

@@ -13,9 +13,6 @@ public class BigCannon : Unit
 	private AudioSource soundFire;
 	private GameObject effectLaser;
 	
-	/// <summary>
-	/// The fields in this block are not read anywhere in this class.
-	/// </summary>
 	private BombPath _bombPath = BombPath.parabole;
 	private float _turnSpeedFire = 5;
 	private float _cooldown	= 0.3f;
@@ -47,11 +44,11 @@ public class BigCannon : Unit
 		
 		if(rootPoint != null)
 		{
-			ty = rootPoint.gameObject.AddComponent<AudioSource>();
-			ty.clip = AudioClipManager.getInstance().soundTankMove;
-			ty.loop = true;
-			ty.playOnAwake = false;
-			ty.volume = 0.2f;
+			soundTankMove = rootPoint.gameObject.AddComponent<AudioSource>();
+			soundTankMove.clip = AudioClipManager.getInstance().soundTankMove;
+			soundTankMove.loop = true;
+			soundTankMove.playOnAwake = false;
+			soundTankMove.volume = 0.2f;
 		}
 		if(firePoint != null)
 		{
@@ -73,8 +70,8 @@ public class BigCannon : Unit
 			
 		if(state == UnitState.fire)
 		{
-			Quaternion tr = Quaternion.Euler(0, 0, -rotationDegree);
-			float angle = Quaternion.Angle(tr, RotationPointUp.localRotation);
+			Quaternion targetRotation = Quaternion.Euler(0, 0, -rotationDegree);
+			float angle = Quaternion.Angle(targetRotation, RotationPointUp.localRotation);
 			// Fires only once the cooldown has run out and the barrel is within half a degree of
 			// the target pitch; either condition alone keeps it turning.
 			if(_cooltime>0 || angle > 0.5)
@@ -82,7 +79,7 @@ public class BigCannon : Unit
 				_cooltime-=Time.deltaTime;
 				// Lerp with a frame-scaled factor slows as it nears the target, so the 0.5 degree
 				// tolerance is what lets firing start.
-				RotationPointUp.localRotation = Quaternion.Lerp(RotationPointUp.localRotation, tr, Time.deltaTime * _turnSpeedRock);
+				RotationPointUp.localRotation = Quaternion.Lerp(RotationPointUp.localRotation, targetRotation, Time.deltaTime * _turnSpeedRock);
 			}else
 			{
 				doFire();
@@ -92,11 +89,11 @@ public class BigCannon : Unit
 			
 		}else if(state == UnitState.move)
 		{
-			Quaternion tr = Quaternion.Euler(new Vector3(0, 0, 0));
-			float angle2 = Quaternion.Angle(tr, RotationPointUp.localRotation);
+			Quaternion targetRotation = Quaternion.Euler(new Vector3(0, 0, 0));
+			float angle2 = Quaternion.Angle(targetRotation, RotationPointUp.localRotation);
 			if(angle2 > 1)
 			{
-				RotationPointUp.localRotation = Quaternion.Lerp(RotationPointUp.localRotation, tr, Time.deltaTime * _turnSpeedRock);
+				RotationPointUp.localRotation = Quaternion.Lerp(RotationPointUp.localRotation, targetRotation, Time.deltaTime * _turnSpeedRock);
 			}
 		}	
 	}
@@ -143,8 +140,8 @@ public class BigCannon : Unit
 		{
 			return false;
 		}
-		TargetData one = _once.hitList[_targetIndex];
-		_currentTarget = BattleControl.GetInstance().getUnitById(one.targetId)._transform;
+		TargetData hitData = _once.hitList[_targetIndex];
+		_currentTarget = BattleControl.GetInstance().getUnitById(hitData.targetId)._transform;
 		_targetIndex ++;
 		return true;
 	}
@@ -193,22 +190,22 @@ public class BigCannon : Unit
 	
 	private void fireEffect()
 	{
-	   GameObject p1 = _fightEffectManager.getBattleEffect(SkillEffectPool.Type.fire_artillery).gameObject;
-		p1.transform.position = firePoint.position;
-		p1.transform.rotation = firePoint.rotation;
-		p1.transform.parent = firePoint;
+	   GameObject flash = _fightEffectManager.getBattleEffect(SkillEffectPool.Type.fire_artillery).gameObject;
+		flash.transform.position = firePoint.position;
+		flash.transform.rotation = firePoint.rotation;
+		flash.transform.parent = firePoint;
   
 		// The two slots filled here assume _fireEffectList has room beyond _fireEffectLength;
 		// nothing here checks the bound.
-		_fireEffectList[_fireEffectLength] = p1;
+		_fireEffectList[_fireEffectLength] = flash;
 		_fireEffectLength++;
 		
-		GameObject p3 = _fightEffectManager.getBattleEffect(SkillEffectPool.Type.common_yanwu).gameObject;
-		p3.transform.position = _transform.position;
-		p3.transform.rotation = _transform.rotation;
+		GameObject smoke = _fightEffectManager.getBattleEffect(SkillEffectPool.Type.common_yanwu).gameObject;
+		smoke.transform.position = _transform.position;
+		smoke.transform.rotation = _transform.rotation;
 		
   
-		_fireEffectList[_fireEffectLength] = p3;
+		_fireEffectList[_fireEffectLength] = smoke;
 		_fireEffectLength++;
 		
 		if(anim != null)
@@ -223,20 +220,20 @@ public class BigCannon : Unit
 	
 	private void bomeEffect()
 	{
-		Transform effect1 = _bombManager.getBattleBomb(BombManager.Type.bigcannon);
-		effect1.position = firePoint.position;
-		effect1.rotation = firePoint.rotation;
+		Transform bomb = _bombManager.getBattleBomb(BombManager.Type.bigcannon);
+		bomb.position = firePoint.position;
+		bomb.rotation = firePoint.rotation;
 		
-		GameObject p = effect1.gameObject;
+		GameObject bombObject = bomb.gameObject;
 		// A pooled shell may still carry the mover from its last flight; it is removed at once so
 		// the new ParaboleMove is the only BaseMoveLogic on it.
-		GameObject.DestroyImmediate(p.GetComponent<BaseMoveLogic>());
-		ParaboleMove mover = p.AddComponent<ParaboleMove>();
+		GameObject.DestroyImmediate(bombObject.GetComponent<BaseMoveLogic>());
+		ParaboleMove mover = bombObject.AddComponent<ParaboleMove>();
 		mover.enabled = true;
 		// Before any nextTarget call, _targetIndex is 0, so this gives -1.
 		mover._index = _targetIndex -1 ;
 		mover.setParam(null, _enemyPos, new BaseMoveLogic.CallBack(this.bomeFinish), 150,
-			p.transform.position, -rotationDegree, rotationDegree, false, false, true);
+			bombObject.transform.position, -rotationDegree, rotationDegree, false, false, true);
 	}
 	
 	/// <summary>
@@ -260,11 +257,11 @@ public class BigCannon : Unit
 	
 	private void hitEffect(Vector3 position)
 	{
-		GameObject p = _fightEffectManager.getFitSkill(501).gameObject;
-		p.transform.position = position;
-		p.transform.rotation = Quaternion.identity;
+		GameObject effect = _fightEffectManager.getFitSkill(501).gameObject;
+		effect.transform.position = position;
+		effect.transform.rotation = Quaternion.identity;
   
-		_fireEffectList[_fireEffectLength] = p;
+		_fireEffectList[_fireEffectLength] = effect;
 		_fireEffectLength++;    
 
         AudioSource audioSourceFire = AudioManager.getInstance().getBattleSound(AudioManager.Type.com_hit);
@@ -304,9 +301,9 @@ public class BigCannon : Unit
 		    
 		}
 		
-		AudioSource audioSourceFire =  effectDead.AddComponent<AudioSource>();
-		audioSourceFire.clip = AudioClipManager.getInstance().soundDead;
-		audioSourceFire.playOnAwake = false;
-		audioSourceFire.Play();
+		AudioSource soundDead =  effectDead.AddComponent<AudioSource>();
+		soundDead.clip = AudioClipManager.getInstance().soundDead;
+		soundDead.playOnAwake = false;
+		soundDead.Play();
 	}
 }

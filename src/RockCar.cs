@@ -34,11 +34,11 @@ public class RockCar : Unit {
 		BloodPoint=unitModel.Find("Root/BloodPoint");
 		if(rootPoint!=null)
 		{
-			ty=rootPoint.gameObject.AddComponent<AudioSource>();
-			ty.clip=AudioClipManager.getInstance().soundTankMove;
-			ty.loop=true;
-			ty.playOnAwake=false;
-			ty.volume=0.2f;
+			soundTankMove=rootPoint.gameObject.AddComponent<AudioSource>();
+			soundTankMove.clip=AudioClipManager.getInstance().soundTankMove;
+			soundTankMove.loop=true;
+			soundTankMove.playOnAwake=false;
+			soundTankMove.volume=0.2f;
 		}
 		if(hitPoint==null)
 		{
@@ -194,16 +194,16 @@ public class RockCar : Unit {
 			effectDead=null;
 		}
 		explosionPer=40;
-		GameObject effect=null;
+		GameObject prefab=null;
 		// 40% chance of the big explosion, always for units already in the nothing state.
 		if(UnityEngine.Random.Range(0,100)<explosionPer||state==UnitState.nothing)
 		{
 			state=UnitState.nothing;
-			effect=Singleton<PrefabPool>.Instance.GetPrefab("Effect/Battle/Die/Die_Tank_02");
+			prefab=Singleton<PrefabPool>.Instance.GetPrefab("Effect/Battle/Die/Die_Tank_02");
 		}else{
-			effect=Singleton<PrefabPool>.Instance.GetPrefab("Effect/Battle/Die/Die_RocketGun_01");
+			prefab=Singleton<PrefabPool>.Instance.GetPrefab("Effect/Battle/Die/Die_RocketGun_01");
 		}
-		effectDead=NGUITools.AddChild(_tankLayer, effect);
+		effectDead=NGUITools.AddChild(_tankLayer, prefab);
 		effectDead.transform.position=_transform.position;
 		effectDead.transform.rotation=_transform.rotation;
 		if(state==UnitState.nothing)
@@ -222,8 +222,7 @@ public class RockCar : Unit {
 		// 0.2 s apart.
 		yield return new WaitForSeconds(0.5f);
 
-		int index;
-		index=0;
+		int index=0;
 		while(index<_once.hitList.Length)
 		{
 			bomeEffect(index);
