@@ -115,12 +115,12 @@ public class CCDaZhaDan : SuperSkillBase
         position.y = 0;
         // Effect 101 is placed on the ground and faces the scene direction, with world up kept
         // upright.
-        GameObject null_bomb = _fightEffectManager.getFitSkill(101).gameObject;
-        null_bomb.transform.position = position;
-        null_bomb.transform.rotation = UnityEngine.Quaternion.LookRotation(sceneDir, UnityEngine.Vector3.up);
-        _superEffectList[_superEffectLength] = null_bomb;
+        GameObject effectBomb = _fightEffectManager.getFitSkill(101).gameObject;
+        effectBomb.transform.position = position;
+        effectBomb.transform.rotation = UnityEngine.Quaternion.LookRotation(sceneDir, UnityEngine.Vector3.up);
+        _superEffectList[_superEffectLength] = effectBomb;
         _superEffectLength++;
-        return null_bomb;
+        return effectBomb;
     }
 
     IEnumerator doFlyEffect(PlaneFly.Type type)

@@ -134,12 +134,12 @@ public class ZYQiYouDian : SuperSkillBase
         Vector3 position = _curPosition;
         // The bomb is set down at ground height, whatever height the enemy position has.
         position.y = 0;
-        GameObject null_bomb = _fightEffectManager.getFitSkill(301).gameObject;
-        null_bomb.transform.position = position;
-        null_bomb.transform.rotation = UnityEngine.Quaternion.LookRotation(sceneDir, UnityEngine.Vector3.up);
-        _superEffectList[_superEffectLength] = null_bomb;
+        GameObject effectBomb = _fightEffectManager.getFitSkill(301).gameObject;
+        effectBomb.transform.position = position;
+        effectBomb.transform.rotation = UnityEngine.Quaternion.LookRotation(sceneDir, UnityEngine.Vector3.up);
+        _superEffectList[_superEffectLength] = effectBomb;
         _superEffectLength++;
-        return null_bomb;
+        return effectBomb;
     }
 
     private void doEnd()
