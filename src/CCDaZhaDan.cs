@@ -68,8 +68,8 @@ public class CCDaZhaDan : SuperSkillBase
         int bombIndex = 0;
         // With bombNumber 1 this loop runs once, and the hit is numbered 0 of 1.
         while (bombIndex < bombNumber) {
-            Vector3 _curPosition = _enemyPos;
-            GameObject effectBomb = doQiYouDanBomb(bombIndex, _curPosition, _sceneDir);
+            Vector3 bombPosition = _enemyPos;
+            GameObject effectBomb = doQiYouDanBomb(bombIndex, bombPosition, _sceneDir);
 
             // Waits 0.9 s so the damage and sound follow the drop effect.
             yield return new WaitForSeconds(0.9f);
@@ -84,7 +84,7 @@ public class CCDaZhaDan : SuperSkillBase
                 soundHit.PlayDelayed(hitDelay);
             }
             if (_callbackBomb != null) {
-                _callbackBomb(bombIndex, _curPosition, _sceneDir);
+                _callbackBomb(bombIndex, bombPosition, _sceneDir);
             }
 
             bombIndex++;
@@ -109,9 +109,9 @@ public class CCDaZhaDan : SuperSkillBase
         yield return null;
     }
 
-    GameObject doQiYouDanBomb(int bombIndex, Vector3 _curPosition, Vector3 sceneDir)
+    GameObject doQiYouDanBomb(int bombIndex, Vector3 bombPosition, Vector3 sceneDir)
     {
-        Vector3 position = _curPosition;
+        Vector3 position = bombPosition;
         position.y = 0;
         // Effect 101 is placed on the ground and faces the scene direction, with world up kept
         // upright.

@@ -89,8 +89,8 @@ public class ZYQiYouDian : SuperSkillBase
         while (bombIndex < bombNumber) {
             // (bombIndex - 1) * 20 puts the three bombs at -20, 0 and +20 along the scene
             // direction, with the middle bomb on the enemy.
-            Vector3 _curPosition = _enemyPos + _sceneDir.normalized * (bombIndex - 1) * 20f;
-            GameObject effectBomb = doQiYouDanBomb(bombIndex, _curPosition, _sceneDir);
+            Vector3 bombPosition = _enemyPos + _sceneDir.normalized * (bombIndex - 1) * 20f;
+            GameObject effectBomb = doQiYouDanBomb(bombIndex, bombPosition, _sceneDir);
             yield return new WaitForSeconds(0.3f);
             cameraState = 2;
             float hitDelay = 0.3f;
@@ -108,7 +108,7 @@ public class ZYQiYouDian : SuperSkillBase
                 soundHit.PlayDelayed(hitDelay);
             }
             if (_callbackBomb != null) {
-                _callbackBomb(bombIndex, _curPosition, _sceneDir);
+                _callbackBomb(bombIndex, bombPosition, _sceneDir);
             }
 
             bombIndex++;
@@ -129,9 +129,9 @@ public class ZYQiYouDian : SuperSkillBase
         yield return null;
     }
 
-    GameObject doQiYouDanBomb(int bombIndex, Vector3 _curPosition, Vector3 sceneDir)
+    GameObject doQiYouDanBomb(int bombIndex, Vector3 bombPosition, Vector3 sceneDir)
     {
-        Vector3 position = _curPosition;
+        Vector3 position = bombPosition;
         // The bomb is set down at ground height, whatever height the enemy position has.
         position.y = 0;
         GameObject effectBomb = _fightEffectManager.getFitSkill(301).gameObject;
