@@ -127,12 +127,11 @@ public class LBJiSuZhaDan : SuperSkillBase
 		smallBombEffect.transform.rotation = Quaternion.LookRotation(forword);
 		_superEffectList[_superEffectLength] = smallBombEffect;
 		_superEffectLength ++;
-		LineMove script = null;
 		BaseMoveLogic baseScript = smallBombEffect.GetComponent<BaseMoveLogic>();
 		// The pooled effect's own mover is swapped for a straight-line mover so it travels from
 		// the burst point to the landing point.
 		DestroyImmediate(baseScript);
-		script = smallBombEffect.AddComponent<LineMove>();
+		LineMove script = smallBombEffect.AddComponent<LineMove>();
 		script.setParam(null, onSmallBomeFinish, 100, forword.magnitude, forword.normalized, false, true);
 		yield return null;
 	}

@@ -42,12 +42,10 @@ public class SunJianChuanJiaDan : SuperSkillBase
     {
         if (isPaoMove)
         {
-            Quaternion rotation;
-            float angleRotate;
             // The extra 90 degrees on Y lines up the turret model's forward axis with the aim
             // direction.
-            rotation = Quaternion.LookRotation(forwordPao, Vector3.up) * Quaternion.Euler(new Vector3(0, 90, 0));
-            angleRotate = Quaternion.Angle(rotation, tank.RotationPoint.rotation);
+            Quaternion rotation = Quaternion.LookRotation(forwordPao, Vector3.up) * Quaternion.Euler(new Vector3(0, 90, 0));
+            float angleRotate = Quaternion.Angle(rotation, tank.RotationPoint.rotation);
             // Lerping stops within 1 degree, which avoids endless tiny turns.
             if (angleRotate > 1f)
             {

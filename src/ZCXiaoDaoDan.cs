@@ -57,10 +57,8 @@ public class ZCXiaoDaoDan : SuperSkillBase
 		// nothing here checks its size.
 		while(i < _once.hitList.Length)
 		{
-			TargetData hitData = null;
-			Unit targetUnit = null;
-			hitData = _once.hitList[i];
-			targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
+			TargetData hitData = _once.hitList[i];
+			Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
 			// Damage is delayed to match the effect, so the unit reacts on impact.
 			targetUnit.hitDelay(hitData, 0, 1, hitDelay);
 			GameObject effectBomb = _fightEffectManager.getFitSkill(402).gameObject;

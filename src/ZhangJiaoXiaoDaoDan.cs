@@ -61,10 +61,8 @@ public class ZhangJiaoXiaoDaoDan : SuperSkillBase
 		int i = 0;
 		while(i < _once.hitList.Length)
 		{
-			TargetData hitData = null;
-			Unit targetUnit = null;
-			hitData = _once.hitList[i];
-			targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
+			TargetData hitData = _once.hitList[i];
+			Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
 			// The hit is delayed by hitDelay so damage lines up with the effect landing.
 			targetUnit.hitDelay(hitData, 0, 1, hitDelay);
 			GameObject effectBomb = _fightEffectManager.getFitSkill(403).gameObject;
