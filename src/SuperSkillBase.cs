@@ -123,7 +123,7 @@ public class SuperSkillBase : MonoBehaviour
 	/// </summary>
 	protected int selectHitUnit(Vector3 hitPosition)
 	{
-		float maxDistance = -1;
+		float nearestDistance = -1;
 		int selectIndex = -1;
 		for(int i = 0; i < _once.hitList.Length; i ++ )
 		{
@@ -131,19 +131,19 @@ public class SuperSkillBase : MonoBehaviour
 			Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
 			if((bool)targetUnit)
 			{
-				int index = 0;
+				int hitCount = 0;
 				if(_selectDic.ContainsKey(i))
 				{
-					index = _selectDic[i];
+					hitCount = _selectDic[i];
 				}
-				if(index < _selectCount)
+				if(hitCount < _selectCount)
 				{
 					float distace  = Vector3.Distance(hitPosition, targetUnit._transform.position);
-					// A negative maxDistance means no candidate yet, so the first one qualifying
+					// A negative nearestDistance means no candidate yet, so the first one qualifying
 					// is always taken.
-					if(maxDistance < 0 || distace < maxDistance)
+					if(nearestDistance < 0 || distace < nearestDistance)
 					{
-						maxDistance = distace;
+						nearestDistance = distace;
 						selectIndex = i;
 					}
 				}
@@ -151,12 +151,12 @@ public class SuperSkillBase : MonoBehaviour
 		}
 		if(selectIndex >= 0)
 		{
-			int index = 0;
+			int hitCount = 0;
 			if(_selectDic.ContainsKey(selectIndex))
 			{
-				index = _selectDic[selectIndex];
+				hitCount = _selectDic[selectIndex];
 			}
-			_selectDic[selectIndex] = index + 1;
+			_selectDic[selectIndex] = hitCount + 1;
 		}
 		return selectIndex;
 	}
