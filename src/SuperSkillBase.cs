@@ -129,7 +129,7 @@ public class SuperSkillBase : MonoBehaviour
 		{
 			TargetData hitData = _once.hitList[i];
 			Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
-			if((bool)targetUnit)
+			if(targetUnit)
 			{
 				int hitCount = 0;
 				if(_selectDic.ContainsKey(i))
