@@ -12,8 +12,8 @@ public class SunJianChuanJiaDan : SuperSkillBase
     private int cameraState = 0;
     private float moveSpeed = 100f;
     private float curSpeed = 0f;
-    private float a = 80f;
-    private float a2 = 80f;
+    private float deceleration = 80f;
+    private float acceleration = 80f;
 	private Vector3 _lookPos;
     private Vector3 _lookPos2;
     private GameObject smallBombEffect;
@@ -73,11 +73,11 @@ public class SunJianChuanJiaDan : SuperSkillBase
             {
                 // While in state 1 the shell slows by 80/s² and is held at zero so it never goes
                 // backward; in state 2 it speeds up by 80/s².
-                curSpeed = curSpeed - a * Time.deltaTime;
+                curSpeed = curSpeed - deceleration * Time.deltaTime;
             }
             else if (cameraState == 2)
             {
-                curSpeed = curSpeed + a2 * Time.deltaTime;
+                curSpeed = curSpeed + acceleration * Time.deltaTime;
             }
             if (curSpeed < 0)
             {
