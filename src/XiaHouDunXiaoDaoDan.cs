@@ -53,13 +53,13 @@ public class XiaHouDunXiaoDaoDan : SuperSkillBase
         }
         yield return new WaitForSeconds(0.9f);
         float hitDelay = 0.6f;
-        // The loop runs twice per target, and index1 / 2 gives the target: index1 0..3 gives
-        // targets 0,0,1,1 and hits 0,1,0,1 of 2.
-        for (int index1 = 0; index1 < _once.hitList.Length * 2; index1++) {
-            int index = index1 / 2;
+        // The loop runs twice per target, and missileIndex / 2 gives the target: missileIndex 0..3
+        // gives targets 0,0,1,1 and hits 0,1,0,1 of 2.
+        for (int missileIndex = 0; missileIndex < _once.hitList.Length * 2; missileIndex++) {
+            int index = missileIndex / 2;
             TargetData hitData = _once.hitList[index];
             Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
-            targetUnit.hitDelay(hitData, index1%2, 2, hitDelay);
+            targetUnit.hitDelay(hitData, missileIndex%2, 2, hitDelay);
             // Each missile gets its own pooled effect, so the effect list needs room for twice the
             // number of targets.
             GameObject effectBomb = _fightEffectManager.getFitSkill(103).gameObject;
@@ -72,7 +72,7 @@ public class XiaHouDunXiaoDaoDan : SuperSkillBase
             soundHit.playOnAwake = false;
             soundHit.PlayDelayed(hitDelay);
             if (_callbackBomb != null) {
-                _callbackBomb(index1, targetUnit.skillHitPoint.position, _sceneDir);
+                _callbackBomb(missileIndex, targetUnit.skillHitPoint.position, _sceneDir);
             }
 
             yield return new WaitForSeconds(0.2f);
