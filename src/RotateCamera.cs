@@ -88,11 +88,11 @@ public class RotateCamera : MonoBehaviour
             _isStart = true;
             _startPos = target.position;
             _currentOffset = 0f;
-            Vector3 podDirection = target.TransformDirection(Vector3.forward);
-            podDirection = podDirection.normalized;
+            Vector3 lookDirection = target.TransformDirection(Vector3.forward);
+            lookDirection = lookDirection.normalized;
             //以相机的位置为原点，寻找一个y为固定值的点
-            float rate = -(target.position.y / podDirection.y);
-            _centerPos = target.position + (podDirection * rate);
+            float rate = -(target.position.y / lookDirection.y);
+            _centerPos = target.position + (lookDirection * rate);
             _startDir = _startPos - _centerPos;
             // Flattened so the yaw rotation only moves the camera horizontally.
             _startDir.y = 0;
@@ -122,7 +122,7 @@ public class RotateCamera : MonoBehaviour
         {
             return;
         }
-        bool canPinch = false;
+        bool canMouseDrag = false;
         bool canPan = false;
 
 
@@ -132,14 +132,14 @@ public class RotateCamera : MonoBehaviour
         }
         else
         {
-            canPinch = Input.GetKey(KeyCode.Mouse0);
+            canMouseDrag = Input.GetKey(KeyCode.Mouse0);
         }
-        if (canPinch || canPan)
+        if (canMouseDrag || canPan)
         {
             doLogicStart();
             Vector2 deta = new Vector2(0, 0);
 
-            if (canPinch)
+            if (canMouseDrag)
             {
                 deta.x = Input.GetAxis("Mouse X");
                 deta.y = Input.GetAxis("Mouse Y");
