@@ -12,11 +12,11 @@ public class TankTrail : MonoBehaviour
 
     void Start()
     {
-        GameObject Trails = GameObject.Find("Game/Track");
+        GameObject trackRoot = GameObject.Find("Game/Track");
         // Track meshes sit under Game/Track, separate from the tank, so they stay in place while
         // the tank moves.
-        gameObj = new GameObject("Track" + trackId);
-        gameObj.transform.parent = Trails.transform;
+        trackObject = new GameObject("Track" + trackId);
+        trackObject.transform.parent = trackRoot.transform;
 
         list = new List<TrackPace>();
 
@@ -28,7 +28,7 @@ public class TankTrail : MonoBehaviour
     
     private const float TotalTime = 5f;
 
-    private GameObject gameObj;
+    private GameObject trackObject;
     public int trackId;
     // Useful for buttons or similar situations where you want to optimize drawing as much as possible
     [System.NonSerialized][HideInInspector] public bool alwaysOnScreen = false;
@@ -223,8 +223,8 @@ public class TankTrail : MonoBehaviour
         if (vertexCount > 0 && vertexCount == uvs.size && vertexCount == cols.size && vertexCount % 4 == 0)
         {
 
-            if (mFilter == null) mFilter = gameObj.GetComponent<MeshFilter>();
-            if (mFilter == null) mFilter = gameObj.AddComponent<MeshFilter>();
+            if (mFilter == null) mFilter = trackObject.GetComponent<MeshFilter>();
+            if (mFilter == null) mFilter = trackObject.AddComponent<MeshFilter>();
 
             // Unity meshes of this era use 16-bit indices, so there is a cap of about 65000
             // vertices.
@@ -299,8 +299,8 @@ public class TankTrail : MonoBehaviour
                 Debug.LogError("Too many vertices on track: " + verts.size);
             }
 
-            if (mRenderer == null) mRenderer = gameObj.GetComponent<MeshRenderer>();
-            if (mRenderer == null) mRenderer = gameObj.AddComponent<MeshRenderer>();
+            if (mRenderer == null) mRenderer = trackObject.GetComponent<MeshRenderer>();
+            if (mRenderer == null) mRenderer = trackObject.AddComponent<MeshRenderer>();
             UpdateMaterials();
         }
         else if (mFilter != null && mFilter.mesh != null)
@@ -377,6 +377,6 @@ public class TankTrail : MonoBehaviour
         mMesh = null;
         NGUITools.DestroyImmediate(mDynamicMat);
         mDynamicMat = null;
-        Destroy(gameObj);
+        Destroy(trackObject);
     }
 }
