@@ -49,11 +49,11 @@ public class DongZhuoZhaDan : SuperSkillBase
 		}
 	}
 
-	IEnumerator doHongZha(int bomeIndex)
+	IEnumerator doHongZha(int bombIndex)
 	{
 		yield return new WaitForSeconds(1.5f);
 		// Only the first bomb sets up the camera, so the shot is framed once for the whole volley.
-		if(bomeIndex == 0)
+		if(bombIndex == 0)
 		{
 			_scriptCamera.saveLookAt();
 			_scriptRotate.enabled = false;
@@ -85,7 +85,7 @@ public class DongZhuoZhaDan : SuperSkillBase
 		{
 			TargetData hitData = _once.hitList[k];
 			Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
-			targetUnit.hit(hitData, bomeIndex, bombNumber);
+			targetUnit.hit(hitData, bombIndex, bombNumber);
 			AudioSource soundHit = hongzhaEffect.AddComponent<AudioSource>();
 			soundHit.clip = AudioClipManager.getInstance().soundBombExplosion;
 			soundHit.playOnAwake = false;
@@ -94,11 +94,11 @@ public class DongZhuoZhaDan : SuperSkillBase
 		BattleControl.GetInstance().shakeCamera();
 		if(_callbackBomb != null)
 		{
-			_callbackBomb(bomeIndex, position, _sceneDir);
+			_callbackBomb(bombIndex, position, _sceneDir);
 		}
 		// The last bomb lands 0.8 s after the first, so restoring the camera here leaves all
 		// earlier bombs finished.
-		if(bomeIndex == bombNumber - 1)
+		if(bombIndex == bombNumber - 1)
 		{
 			yield return new WaitForSeconds(1f);
 			_anim.SetInteger("Int", 0);

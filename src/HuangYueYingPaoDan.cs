@@ -76,7 +76,7 @@ public class HuangYueYingPaoDan : SuperSkillBase
 		doEnd();
 	}
 
-	IEnumerator doHongZha(int bomeIndex)
+	IEnumerator doHongZha(int bombIndex)
 	{
 		Vector3 position = _enemyPos;
 		float range = 15f;
@@ -105,7 +105,7 @@ public class HuangYueYingPaoDan : SuperSkillBase
 		BattleControl.GetInstance().shakeCamera();
 		if(_callbackBomb != null)
 		{
-			_callbackBomb(bomeIndex, position, _sceneDir);
+			_callbackBomb(bombIndex, position, _sceneDir);
 		}
 	}
 	

@@ -43,12 +43,12 @@ public class LMRanShaoDan : SuperSkillBase
         }
     }
 
-    private IEnumerator doHongZha(int bomeIndex)
+    private IEnumerator doHongZha(int bombIndex)
     {
         yield return new WaitForSeconds(1.5f);
 
         // Only the first strike takes the camera, so it is not saved more than once.
-        if (bomeIndex == 0)
+        if (bombIndex == 0)
         {
             _scriptCamera.saveLookAt();
             _scriptRotate.enabled = false;
@@ -85,8 +85,8 @@ public class LMRanShaoDan : SuperSkillBase
         {
             TargetData hitData = _once.hitList[index];
             Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
-            // bomeIndex and bombNumber tell hit which of the 5 parts of the damage this is.
-            targetUnit.hit(hitData, bomeIndex, bombNumber);
+            // bombIndex and bombNumber tell hit which of the 5 parts of the damage this is.
+            targetUnit.hit(hitData, bombIndex, bombNumber);
             // 撞击音效
             AudioSource soundHit = hongzhaEffect.AddComponent<AudioSource>();
             soundHit.clip = AudioClipManager.getInstance().soundBombExplosion;
@@ -98,12 +98,12 @@ public class LMRanShaoDan : SuperSkillBase
         BattleControl.GetInstance().shakeCamera();
         if (_callbackBomb != null)
         {
-            _callbackBomb(bomeIndex, position, _sceneDir);
+            _callbackBomb(bombIndex, position, _sceneDir);
         }
 
         // Only the last strike restores the camera and ends the skill, about 1.2 s after strike 0
         // begins plus 0.3 s × 4 stagger.
-        if (bomeIndex == (bombNumber - 1))
+        if (bombIndex == (bombNumber - 1))
         {
             yield return new WaitForSeconds(1f);
             _anim.SetInteger("Int", 0);

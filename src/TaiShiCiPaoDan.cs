@@ -48,12 +48,12 @@ public class TaiShiCiPaoDan : SuperSkillBase
         }
     }
 
-    IEnumerator doHongZha(int bomeIndex)
+    IEnumerator doHongZha(int bombIndex)
     {
         yield return new WaitForSeconds(1.5f);
         // Only the first strike takes the camera, so the saved look-at is taken once, before any
         // strike changes it.
-        if (bomeIndex == 0) {
+        if (bombIndex == 0) {
             _scriptCamera.saveLookAt();
             _scriptRotate.enabled = false;
             _cameraBase.position = _cameraBasePos;
@@ -80,12 +80,12 @@ public class TaiShiCiPaoDan : SuperSkillBase
         _superEffectLength++;
 
         yield return new WaitForSeconds(0.3f);
-        if (bomeIndex % div == 0) {
+        if (bombIndex % div == 0) {
             for (int index = 0; index < _once.hitList.Length; index++) {
                 TargetData hitData = _once.hitList[index];
                 Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
                 // Strike indices 0 and 4 pass hit numbers 0 and 1, with 8/4 = 2 as the total.
-                targetUnit.hit(hitData, bomeIndex / div, bombNumber/div);
+                targetUnit.hit(hitData, bombIndex / div, bombNumber/div);
             }
         }
 
@@ -95,11 +95,11 @@ public class TaiShiCiPaoDan : SuperSkillBase
         soundHit.Play();
         BattleControl.GetInstance().shakeCamera();
         if (_callbackBomb != null) {
-            _callbackBomb(bomeIndex, position, _sceneDir);
+            _callbackBomb(bombIndex, position, _sceneDir);
         }
         // The last strike is started last and shares the same delays, so it finishes last and can
         // safely restore the camera and hand over.
-        if (bomeIndex == bombNumber - 1) {
+        if (bombIndex == bombNumber - 1) {
             yield return new WaitForSeconds(2f);
             _anim.SetInteger("Int", 0);
             _anim.enabled = false;

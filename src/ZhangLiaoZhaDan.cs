@@ -47,11 +47,11 @@ public class ZhangLiaoZhaDan : SuperSkillBase
             yield return new WaitForSeconds(0.3f);
         }
     }
-    IEnumerator doHongZha(int bomeIndex)
+    IEnumerator doHongZha(int bombIndex)
     {
         yield return new WaitForSeconds(1.5f);
 
-        if (bomeIndex == 0) {
+        if (bombIndex == 0) {
             _scriptCamera.saveLookAt();
             _scriptRotate.enabled = false;
             _cameraBase.position = _cameraBasePos;
@@ -77,8 +77,8 @@ public class ZhangLiaoZhaDan : SuperSkillBase
         for (int index = 0; index < _once.hitList.Length; index++) {
             TargetData hitData = _once.hitList[index];
             Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
-            // Every strike hits every target, numbered bomeIndex of 3.
-            targetUnit.hit(hitData, bomeIndex, bombNumber);
+            // Every strike hits every target, numbered bombIndex of 3.
+            targetUnit.hit(hitData, bombIndex, bombNumber);
 
             AudioSource soundHit = hongzhaEffect.AddComponent<AudioSource>();
             soundHit.clip = AudioClipManager.getInstance().soundBombExplosion;
@@ -87,11 +87,11 @@ public class ZhangLiaoZhaDan : SuperSkillBase
         }
         BattleControl.GetInstance().shakeCamera();
         if (_callbackBomb != null) {
-            _callbackBomb(bomeIndex, position, _sceneDir);
+            _callbackBomb(bombIndex, position, _sceneDir);
         }
         // Strikes launch in order with the same delays, so the last one finishes last and restores
         // the camera.
-        if (bomeIndex == bombNumber - 1) {
+        if (bombIndex == bombNumber - 1) {
             yield return new WaitForSeconds(1.5f);
             _anim.SetInteger("Int", 0);
             _anim.enabled = false;

@@ -61,7 +61,7 @@ public class ZhaoYunZhaDan : SuperSkillBase
     }
 
 
-    IEnumerator doHongZha(int bomeIndex)
+    IEnumerator doHongZha(int bombIndex)
     {
 
 
@@ -70,7 +70,7 @@ public class ZhaoYunZhaDan : SuperSkillBase
 
         // Only the first wave takes over the camera, so the later waves do not restart the
         // animation.
-        if (bomeIndex == 0)
+        if (bombIndex == 0)
         {
             _scriptCamera.saveLookAt();
             _scriptRotate.enabled = false;
@@ -110,7 +110,7 @@ public class ZhaoYunZhaDan : SuperSkillBase
         float len = 10;
         // Waves step 10 units along the scene direction around the centroid: for indices 0 to 3
         // the offsets are -20, -10, 0 and 10.
-        position += _sceneDir.normalized * (bomeIndex - 2) * len;
+        position += _sceneDir.normalized * (bombIndex - 2) * len;
 
         for (int i = 0; i < 3; i++)
         {
@@ -140,19 +140,19 @@ public class ZhaoYunZhaDan : SuperSkillBase
             Battle.TargetData hitData = _once.hitList[index];
 
             Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
-            targetUnit.hit(hitData, bomeIndex, bombNumber);
+            targetUnit.hit(hitData, bombIndex, bombNumber);
 
         }
 
         BattleControl.GetInstance().shakeCamera();
         if (_callbackBomb != null)
         {
-            _callbackBomb(bomeIndex, position, _sceneDir);
+            _callbackBomb(bombIndex, position, _sceneDir);
         }
 
         // Only the last wave restores the camera and passes the turn; earlier waves just deal
         // their share.
-        if (bomeIndex == bombNumber - 1)
+        if (bombIndex == bombNumber - 1)
         {
 
             yield return new WaitForSeconds(1.5f);
