@@ -66,8 +66,8 @@ public class MaChaoXiaoDaoDan : SuperSkillBase
 
         yield return new WaitForSeconds(0.9f);
 
-        // Damage, effect timing and sound are all delayed by this value so the hit number and the
-        // bang line up.
+        // Damage and sound are both delayed by this value so the hit number and the bang line up;
+        // the effect is placed at once.
         float hitDelay = 0.6f;
         for (int index = 0; index < _once.hitList.Length; ++index)
         {
