@@ -189,14 +189,14 @@ public class SunJianChuanJiaDan : SuperSkillBase
             TargetData hitData = _once.hitList[index];
             Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
             targetUnit.hit(hitData, 0, 1);
-            GameObject smallBombEffect = _fightEffectManager.getFitSkill(302).gameObject;
-            smallBombEffect.transform.position = targetUnit.hitPoint.position;
+            GameObject hitEffect = _fightEffectManager.getFitSkill(302).gameObject;
+            hitEffect.transform.position = targetUnit.hitPoint.position;
 
-            _superEffectList[_superEffectLength] = smallBombEffect;
+            _superEffectList[_superEffectLength] = hitEffect;
             _superEffectLength++;
 
             // 撞击音效
-            AudioSource soundHit = smallBombEffect.AddComponent<AudioSource>();
+            AudioSource soundHit = hitEffect.AddComponent<AudioSource>();
             soundHit.clip = AudioClipManager.getInstance().soundBombExplosion;
             soundHit.playOnAwake = false;
             soundHit.Play();
