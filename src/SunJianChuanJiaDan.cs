@@ -12,8 +12,8 @@ public class SunJianChuanJiaDan : SuperSkillBase
     private int cameraState = 0;
     private float moveSpeed = 100f;
     private float curSpeed = 0f;
-    private float a = 80f;
-    private float a2 = 80f;
+    private float deceleration = 80f;
+    private float acceleration = 80f;
 	private Vector3 _lookPos;
     private Vector3 _lookPos2;
     private GameObject smallBombEffect;
@@ -42,12 +42,10 @@ public class SunJianChuanJiaDan : SuperSkillBase
     {
         if (isPaoMove)
         {
-            Quaternion rotation;
-            float angleRotate;
             // The extra 90 degrees on Y lines up the turret model's forward axis with the aim
             // direction.
-            rotation = Quaternion.LookRotation(forwordPao, Vector3.up) * Quaternion.Euler(new Vector3(0, 90, 0));
-            angleRotate = Quaternion.Angle(rotation, tank.RotationPoint.rotation);
+            Quaternion rotation = Quaternion.LookRotation(forwordPao, Vector3.up) * Quaternion.Euler(new Vector3(0, 90, 0));
+            float angleRotate = Quaternion.Angle(rotation, tank.RotationPoint.rotation);
             // Lerping stops within 1 degree, which avoids endless tiny turns.
             if (angleRotate > 1f)
             {
@@ -75,11 +73,11 @@ public class SunJianChuanJiaDan : SuperSkillBase
             {
                 // While in state 1 the shell slows by 80/s² and is held at zero so it never goes
                 // backward; in state 2 it speeds up by 80/s².
-                curSpeed = curSpeed - a * Time.deltaTime;
+                curSpeed = curSpeed - deceleration * Time.deltaTime;
             }
             else if (cameraState == 2)
             {
-                curSpeed = curSpeed + a2 * Time.deltaTime;
+                curSpeed = curSpeed + acceleration * Time.deltaTime;
             }
             if (curSpeed < 0)
             {
@@ -191,14 +189,14 @@ public class SunJianChuanJiaDan : SuperSkillBase
             TargetData hitData = _once.hitList[index];
             Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
             targetUnit.hit(hitData, 0, 1);
-            GameObject smallBombEffect = _fightEffectManager.getFitSkill(302).gameObject;
-            smallBombEffect.transform.position = targetUnit.hitPoint.position;
+            GameObject hitEffect = _fightEffectManager.getFitSkill(302).gameObject;
+            hitEffect.transform.position = targetUnit.hitPoint.position;
 
-            _superEffectList[_superEffectLength] = smallBombEffect;
+            _superEffectList[_superEffectLength] = hitEffect;
             _superEffectLength++;
 
             // 撞击音效
-            AudioSource soundHit = smallBombEffect.AddComponent<AudioSource>();
+            AudioSource soundHit = hitEffect.AddComponent<AudioSource>();
             soundHit.clip = AudioClipManager.getInstance().soundBombExplosion;
             soundHit.playOnAwake = false;
             soundHit.Play();
