@@ -257,7 +257,7 @@ public class BigCannon : Unit
 	
 	private void hitEffect(Vector3 position)
 	{
-		GameObject effect = _fightEffectManager.getFitSkill(501).gameObject;
+		GameObject effect = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_boss_hit).gameObject;
 		effect.transform.position = position;
 		effect.transform.rotation = Quaternion.identity;
   

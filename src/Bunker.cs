@@ -205,7 +205,7 @@ public class Bunker : Unit
 			JiQiangControl control = controls[i];
 			if(control.effectFire == null)
 			{
-				control.effectFire = _fightEffectManager.getFitSkill(502).gameObject;
+				control.effectFire = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_boss_jiqiang_fire).gameObject;
 				control.effectFire.transform.position = controls[i].firePoint.position;
 				control.effectFire.transform.rotation = controls[i].firePoint.rotation;
 				
@@ -470,7 +470,7 @@ public class Bunker : Unit
 	
 	private void hitEffect2(Vector3 position)
 	{
-		GameObject effect = _fightEffectManager.getFitSkill(501).gameObject;
+		GameObject effect = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_boss_hit).gameObject;
 		effect.transform.position = position;
 		effect.transform.rotation = Quaternion.identity;
   

@@ -115,7 +115,7 @@ public class CCDaZhaDan : SuperSkillBase
         position.y = 0;
         // Effect 101 is placed on the ground and faces the scene direction, with world up kept
         // upright.
-        GameObject effectBomb = _fightEffectManager.getFitSkill(101).gameObject;
+        GameObject effectBomb = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_cc_dadaodan).gameObject;
         effectBomb.transform.position = position;
         effectBomb.transform.rotation = UnityEngine.Quaternion.LookRotation(sceneDir, UnityEngine.Vector3.up);
         _superEffectList[_superEffectLength] = effectBomb;

@@ -68,7 +68,7 @@ public class CommonSuperSkill : SuperSkillBase
             // Damage lands hitDelay after the bomb appears, and the explosion sound uses the same
             // delay so they happen together.
             targetUnit.hitDelay(hitData, 0, 1, hitDelay);
-            GameObject effectBomb = _fightEffectManager.getFitSkill(100).gameObject;
+            GameObject effectBomb = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_normal_daodan).gameObject;
             effectBomb.transform.position = targetUnit._transform.position;
             effectBomb.transform.rotation = Quaternion.LookRotation(_sceneDir, Vector3.up);
             // Each effect is recorded so clearSuperEffect can remove it.

@@ -73,7 +73,7 @@ public class DongZhuoZhaDan : SuperSkillBase
 		Vector3 position = _enemyPos;
 		float range = 15f;
 		position += new Vector3(Random.Range(-range,range),0,Random.Range(-range,range));
-		GameObject hongzhaEffect = _fightEffectManager.getFitSkill(405).gameObject;
+		GameObject hongzhaEffect = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_dongzhuo_zhadan).gameObject;
 		hongzhaEffect.transform.position = position;
 		hongzhaEffect.transform.rotation = Quaternion.LookRotation(_sceneDir, Vector3.up);
 		_superEffectList[_superEffectLength] = hongzhaEffect;

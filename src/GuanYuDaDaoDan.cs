@@ -56,7 +56,7 @@ public class GuanYuDaDaoDan : SuperSkillBase
         position += _sceneDir.normalized * UnityEngine.Random.Range(0, range);
 
         // 红色爆炸
-        GameObject hongzhaEffect = _fightEffectManager.getFitSkill(202).gameObject;
+        GameObject hongzhaEffect = _fightEffectManager.getFitSkill((int)Battle.SkillEffectPool.Type.fitfire_dadaodan).gameObject;
         hongzhaEffect.transform.position = position;
         hongzhaEffect.transform.rotation = Quaternion.LookRotation(_sceneDir, Vector3.up);
 

@@ -81,7 +81,7 @@ public class HuangYueYingPaoDan : SuperSkillBase
 		Vector3 position = _enemyPos;
 		float range = 15f;
 		position += new Vector3(Random.Range(-range,range),0,Random.Range(-range,range));
-		GameObject hongzhaEffect = _fightEffectManager.getFitSkill(406).gameObject;
+		GameObject hongzhaEffect = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_huangyueying_paodan).gameObject;
 		hongzhaEffect.transform.rotation = Quaternion.LookRotation(_sceneDir);
 		hongzhaEffect.transform.position = position;
 		_superEffectList[_superEffectLength] = hongzhaEffect;

@@ -41,7 +41,7 @@ public class LBJiSuZhaDan : SuperSkillBase
 		// Starts 15 units back along the scene direction from the centre and 50 units up, so the
 		// shell comes in from the attacker's side.
 		Vector3 position = _scenePos - _sceneDir.normalized * range + new Vector3(0, 50, 0);
-		GameObject bombEffect = _fightEffectManager.getFitSkill(401).gameObject;
+		GameObject bombEffect = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_lb_jisuzhadan).gameObject;
 		bombEffect.transform.position = position;
 		bombEffect.transform.rotation = Quaternion.LookRotation(_sceneDir, Vector3.up);
 		_superEffectList[_superEffectLength] = bombEffect;
@@ -71,7 +71,7 @@ public class LBJiSuZhaDan : SuperSkillBase
 		// Removing the follow first lets the LookAt below aim the camera without being overridden.
 		DestroyImmediate(_scriptFollow);
 		_scriptCamera.transform.LookAt(_enemyPos);
-		GameObject baozhaEffect = _fightEffectManager.getFitSkill(4011).gameObject;
+		GameObject baozhaEffect = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_lb_jisuzhadan_bao).gameObject;
 		// The burst spawns where the shell was launched, not where it was last shown.
 		baozhaEffect.transform.position = position;
 		_superEffectList[_superEffectLength] = baozhaEffect;
@@ -122,7 +122,7 @@ public class LBJiSuZhaDan : SuperSkillBase
 		float angle = Random.Range(0, 360);
 		Vector3 position = _enemyPos + new Vector3(Mathf.Sin(angle), 0, Mathf.Cos(angle)) * Random.Range(0, range);
 		Vector3 forword = position - beginPos;
-		GameObject smallBombEffect = _fightEffectManager.getFitSkill(4012).gameObject;
+		GameObject smallBombEffect = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_lb_jisuzhadan_xiao).gameObject;
 		smallBombEffect.transform.position = beginPos;
 		smallBombEffect.transform.rotation = Quaternion.LookRotation(forword);
 		_superEffectList[_superEffectLength] = smallBombEffect;
@@ -141,7 +141,7 @@ public class LBJiSuZhaDan : SuperSkillBase
 	/// </summary>
 	void onSmallBomeFinish(BaseMoveLogic script)
 	{
-		GameObject smallBombEffect = _fightEffectManager.getFitSkill(4013).gameObject;
+		GameObject smallBombEffect = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_lb_jisuzhadan_xiao_bao).gameObject;
 		smallBombEffect.transform.position = script._endPosition;
 		_superEffectList[_superEffectLength] = smallBombEffect;
 		_superEffectLength ++;

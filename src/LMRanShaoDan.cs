@@ -72,7 +72,7 @@ public class LMRanShaoDan : SuperSkillBase
         // Each blast is placed at a random spot up to 10 units away on X and Z around the enemy
         // position.
         position += new Vector3(Random.Range(-range, range), 0f, Random.Range(-range, range));
-        GameObject hongzhaEffect = _fightEffectManager.getFitSkill(303).gameObject;
+        GameObject hongzhaEffect = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_lm_ranshaodan).gameObject;
         hongzhaEffect.transform.position = position;
         hongzhaEffect.transform.rotation = Quaternion.LookRotation(_sceneDir);
 

@@ -67,7 +67,7 @@ public class LuSuXiaoDaoDan : SuperSkillBase
             Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
             // The delayed hit and the delayed sound share hitDelay so they land together.
             targetUnit.hitDelay(hitData, 0, 1,hitDelay);
-            GameObject effectBomb = _fightEffectManager.getFitSkill(305).gameObject;
+            GameObject effectBomb = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_lusu_xiaodaodan).gameObject;
             effectBomb.transform.position = targetUnit.skillHitPoint.position;
             effectBomb.transform.rotation = Quaternion.LookRotation(_sceneDir, Vector3.up);
             _superEffectList[_superEffectLength] = effectBomb;

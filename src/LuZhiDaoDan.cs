@@ -59,7 +59,7 @@ public class LuZhiDaoDan : SuperSkillBase
 			// The hit is queued with a delay now, so the unit takes damage only after the missile
 			// effect reaches it.
 			targetUnit.hitDelay(hitData, 0, 1, hitDelay);
-			GameObject effectBomb = _fightEffectManager.getFitSkill(404).gameObject;
+			GameObject effectBomb = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_luzhi_dadaodan).gameObject;
 			effectBomb.transform.position = targetUnit.skillHitPoint.position;
 			effectBomb.transform.rotation = Quaternion.LookRotation(_sceneDir, Vector3.up);
 			_superEffectList[_superEffectLength] = effectBomb;

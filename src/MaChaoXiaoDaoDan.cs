@@ -77,7 +77,7 @@ public class MaChaoXiaoDaoDan : SuperSkillBase
             targetUnit.hitDelay(hitData, 0, 1, hitDelay);
 
 
-            GameObject effectBomb = _fightEffectManager.getFitSkill(205).gameObject;
+            GameObject effectBomb = _fightEffectManager.getFitSkill((int)Battle.SkillEffectPool.Type.fitfire_machao_xiaodaodan).gameObject;
             effectBomb.transform.position = targetUnit.skillHitPoint.position;
             effectBomb.transform.rotation = Quaternion.LookRotation(_sceneDir, Vector3.up);
 

@@ -45,7 +45,7 @@ public class PangTongXiaoDaoDan : SuperSkillBase
 
         // Key 23 is the screen_loop entry, which exists only once it has been loaded through
         // loadPrefab; otherwise this is null and the overlay is skipped.
-        Transform screenLoop = Battle.UIPool.getInstance().getLod(23);
+        Transform screenLoop = Battle.UIPool.getInstance().getLod((int)Battle.UIPool.Type.screen_loop);
         if (screenLoop != null)
         {
             screenLoop.localPosition = Vector3.zero;
@@ -83,7 +83,7 @@ public class PangTongXiaoDaoDan : SuperSkillBase
             targetUnit.hitDelay(hitData, 0, 1, hitDelay);
 
 
-            GameObject effectBomb = _fightEffectManager.getFitSkill(203).gameObject;
+            GameObject effectBomb = _fightEffectManager.getFitSkill((int)Battle.SkillEffectPool.Type.fitfire_pangtong_xiaodaodan).gameObject;
             effectBomb.transform.position = targetUnit.skillHitPoint.position;
             effectBomb.transform.rotation = Quaternion.LookRotation(_sceneDir, Vector3.up);
 

@@ -42,7 +42,7 @@ public class SMYXiaoDaoDan : SuperSkillBase
 
         // The overlay may come back null, and it is handed back to the pool later without a null
         // check.
-        Transform screenLoop = Battle.UIPool.getInstance().getLod(23);
+        Transform screenLoop = Battle.UIPool.getInstance().getLod((int)UIPool.Type.screen_loop);
         if (screenLoop != null) {
             screenLoop.localPosition = Vector3.zero;
             screenLoop.localScale = Vector3.one;
@@ -65,7 +65,7 @@ public class SMYXiaoDaoDan : SuperSkillBase
             Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
             // Every target takes one hit, numbered 0 of 1.
             targetUnit.hitDelay(hitData, 0, 1, hitDelay);
-            GameObject effectBomb = _fightEffectManager.getFitSkill(105).gameObject;
+            GameObject effectBomb = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_smy_xiaodaodan).gameObject;
             effectBomb.transform.position = targetUnit.skillHitPoint.position;
             effectBomb.transform.rotation = UnityEngine.Quaternion.LookRotation(_sceneDir, UnityEngine.Vector3.up);
             _superEffectList[_superEffectLength] = effectBomb;

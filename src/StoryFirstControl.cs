@@ -74,8 +74,8 @@ public class StoryFirstControl : MonoBehaviour
 
         // The pool ids 502 and 503 are what getFitSkill uses later for machine-gun fire and
         // bombing.
-        _fightEffectManager.loadPrefab("Effect/Battle/FitSkill/Boss_2_JiQiangFire", 502, 10);
-        _fightEffectManager.loadPrefab("Effect/Battle/Hit/Desert2_HongZha", 503, 10);
+        _fightEffectManager.loadPrefab("Effect/Battle/FitSkill/Boss_2_JiQiangFire", (int)Battle.SkillEffectPool.Type.fitfire_boss_jiqiang_fire, 10);
+        _fightEffectManager.loadPrefab("Effect/Battle/Hit/Desert2_HongZha", (int)Battle.SkillEffectPool.Type.fitfire_story_bomb, 10);
 
 
         // Three tanks are built: indices 0 and 1 use the M1A2 model and index 2 uses the 99a
@@ -239,7 +239,7 @@ public class StoryFirstControl : MonoBehaviour
     private IEnumerator doOpeningDoor()
     {
         // The warning marker comes from pool slot 21, and its scale is reset before use.
-        Transform warning = _uiManager.getLod(21);
+        Transform warning = _uiManager.getLod((int)Battle.UIPool.Type.boss_come);
         warning.localScale = new Vector3(1, 1, 1);
         AudioSource sound = AudioClipManager.getInstance().playSound( warning , AudioClipManager.getInstance().soundWarning, false, 1.0f);
 
@@ -278,7 +278,7 @@ public class StoryFirstControl : MonoBehaviour
         {
             // A random start delay keeps the fire points out of step with each other.
             yield return new WaitForSeconds(Random.Range(0.1f, 2.5f));
-            Transform effectJiqiang = _fightEffectManager.getFitSkill(502);
+            Transform effectJiqiang = _fightEffectManager.getFitSkill((int)Battle.SkillEffectPool.Type.fitfire_boss_jiqiang_fire);
             effectJiqiang.position = firePoint.position;
             effectJiqiang.rotation = firePoint.rotation;
             // A new looping source is added to the fire point each burst and removed at the end of
@@ -363,7 +363,7 @@ public class StoryFirstControl : MonoBehaviour
         while (!_isEnd)
         {
             yield return new WaitForSeconds(Random.Range(0.1f, 2.5f));
-            Transform effectHongZha = _fightEffectManager.getFitSkill(503);
+            Transform effectHongZha = _fightEffectManager.getFitSkill((int)Battle.SkillEffectPool.Type.fitfire_story_bomb);
             effectHongZha.position = firePoint.position;
             effectHongZha.rotation = firePoint.rotation;
             yield return new WaitForSeconds(0.5f);

@@ -132,7 +132,7 @@ public class SunJianChuanJiaDan : SuperSkillBase
         endPos = targetUnit.hitPoint.position;
 
         forword = endPos - beginPos;
-        smallBombEffect = _fightEffectManager.getFitSkill(3021).gameObject;
+        smallBombEffect = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_sunjian_chuanjiadan_paodan).gameObject;
         smallBombEffect.transform.position = beginPos;
         smallBombEffect.transform.rotation = Quaternion.LookRotation(forword);
 
@@ -143,7 +143,7 @@ public class SunJianChuanJiaDan : SuperSkillBase
         isBombMove = true;
         // The shell starts at 30 u/s, so at 80 u/s² it stops after 0.375 s in state 1.
         curSpeed = 30;
-        GameObject fireEffect = _fightEffectManager.getFitSkill(3022).gameObject;
+        GameObject fireEffect = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_sunjian_chuanjiadan_fire).gameObject;
         fireEffect.transform.position = tank.firePoint.position;
         fireEffect.transform.rotation = tank.firePoint.rotation;
 
@@ -189,7 +189,7 @@ public class SunJianChuanJiaDan : SuperSkillBase
             TargetData hitData = _once.hitList[index];
             Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
             targetUnit.hit(hitData, 0, 1);
-            GameObject hitEffect = _fightEffectManager.getFitSkill(302).gameObject;
+            GameObject hitEffect = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_sunjian_chuanjiadan).gameObject;
             hitEffect.transform.position = targetUnit.hitPoint.position;
 
             _superEffectList[_superEffectLength] = hitEffect;

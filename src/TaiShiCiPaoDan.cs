@@ -71,7 +71,7 @@ public class TaiShiCiPaoDan : SuperSkillBase
         // The offset is up to 10 units on X and Z only, so every strike stays at the enemy's
         // height.
         position += new Vector3(UnityEngine.Random.Range(-range, range), 0, UnityEngine.Random.Range(-range, range));
-        GameObject hongzhaEffect = _fightEffectManager.getFitSkill(304).gameObject;
+        GameObject hongzhaEffect = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_taishici_paodan).gameObject;
         hongzhaEffect.transform.position = position;
         hongzhaEffect.transform.rotation = UnityEngine.Quaternion.LookRotation (_sceneDir);
         // Each strike takes one slot in _superEffectList, so the list must hold at least

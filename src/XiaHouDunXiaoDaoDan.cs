@@ -62,7 +62,7 @@ public class XiaHouDunXiaoDaoDan : SuperSkillBase
             targetUnit.hitDelay(hitData, missileIndex%2, 2, hitDelay);
             // Each missile gets its own pooled effect, so the effect list needs room for twice the
             // number of targets.
-            GameObject effectBomb = _fightEffectManager.getFitSkill(103).gameObject;
+            GameObject effectBomb = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_xiahoudun_xiaodaodan).gameObject;
             effectBomb.transform.position = targetUnit.skillHitPoint.position;
             effectBomb.transform.rotation = UnityEngine.Quaternion.LookRotation(_sceneDir, UnityEngine.Vector3.up);
             _superEffectList[_superEffectLength] = effectBomb;

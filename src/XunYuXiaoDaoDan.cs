@@ -53,7 +53,7 @@ public class XunYuXiaoDaoDan : SuperSkillBase
 
         // This effect plays for the whole sequence and is moved away before the camera is
         // restored.
-        GameObject hongzhaEffect = _fightEffectManager.getFitSkill(1021).gameObject;
+        GameObject hongzhaEffect = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_hangmu_zhandouji).gameObject;
         hongzhaEffect.transform.position = _enemyPos;
         hongzhaEffect.transform.rotation = UnityEngine.Quaternion.LookRotation (_sceneDir, UnityEngine.Vector3.up);
         _superEffectList[_superEffectLength] = hongzhaEffect;
@@ -65,7 +65,7 @@ public class XunYuXiaoDaoDan : SuperSkillBase
             TargetData hitData = _once.hitList[index];
             Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
             targetUnit.hitDelay(hitData, 0, 1, hitDelay);
-            GameObject effectBomb = _fightEffectManager.getFitSkill(102).gameObject;
+            GameObject effectBomb = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_hangmu_daodan).gameObject;
             effectBomb.transform.position = targetUnit.skillHitPoint.position;
             effectBomb.transform.rotation = UnityEngine.Quaternion.LookRotation(_sceneDir, UnityEngine.Vector3.up);
             _superEffectList[_superEffectLength] = effectBomb;

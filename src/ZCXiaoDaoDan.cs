@@ -61,7 +61,7 @@ public class ZCXiaoDaoDan : SuperSkillBase
 			Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
 			// Damage is delayed to match the effect, so the unit reacts on impact.
 			targetUnit.hitDelay(hitData, 0, 1, hitDelay);
-			GameObject effectBomb = _fightEffectManager.getFitSkill(402).gameObject;
+			GameObject effectBomb = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_zc_xiaodaodan).gameObject;
 			effectBomb.transform.position = targetUnit.skillHitPoint.position;
 			effectBomb.transform.rotation = Quaternion.LookRotation(_sceneDir, Vector3.up);
 			_superEffectList[_superEffectLength] = effectBomb;

@@ -134,7 +134,7 @@ public class ZYQiYouDian : SuperSkillBase
         Vector3 position = bombPosition;
         // The bomb is set down at ground height, whatever height the enemy position has.
         position.y = 0;
-        GameObject effectBomb = _fightEffectManager.getFitSkill(301).gameObject;
+        GameObject effectBomb = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_qiyoudan).gameObject;
         effectBomb.transform.position = position;
         effectBomb.transform.rotation = UnityEngine.Quaternion.LookRotation(sceneDir, UnityEngine.Vector3.up);
         _superEffectList[_superEffectLength] = effectBomb;

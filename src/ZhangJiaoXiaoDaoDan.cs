@@ -36,7 +36,7 @@ public class ZhangJiaoXiaoDaoDan : SuperSkillBase
 	IEnumerator doLogic()
 	{
 		yield return new WaitForSeconds(1.5f);
-		Transform screenLoop = Battle.UIPool.getInstance().getLod(23);
+		Transform screenLoop = Battle.UIPool.getInstance().getLod((int)UIPool.Type.screen_loop);
 		// The pool may give nothing back, so the overlay is set up only when one exists.
 		if(screenLoop != null)
 		{
@@ -65,7 +65,7 @@ public class ZhangJiaoXiaoDaoDan : SuperSkillBase
 			Unit targetUnit = BattleControl.GetInstance().getUnitById(hitData.targetId);
 			// The hit is delayed by hitDelay so damage lines up with the effect landing.
 			targetUnit.hitDelay(hitData, 0, 1, hitDelay);
-			GameObject effectBomb = _fightEffectManager.getFitSkill(403).gameObject;
+			GameObject effectBomb = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_zhangjiao_xiaodaodan).gameObject;
 			effectBomb.transform.position = targetUnit.skillHitPoint.position;
 			effectBomb.transform.rotation = Quaternion.LookRotation(_sceneDir, Vector3.up);
 			_superEffectList[_superEffectLength] = effectBomb;

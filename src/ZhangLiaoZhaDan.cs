@@ -68,7 +68,7 @@ public class ZhangLiaoZhaDan : SuperSkillBase
         // Random spot up to 10 units from the enemy on X and Z; this effect's rotation is left as
         // it is.
         Vector3 position = _enemyPos + new Vector3(UnityEngine.Random.Range(-range,range), 0, UnityEngine.Random.Range(-range, range));
-        GameObject hongzhaEffect = _fightEffectManager.getFitSkill(104).gameObject;
+        GameObject hongzhaEffect = _fightEffectManager.getFitSkill((int)SkillEffectPool.Type.fitfire_hongzha_bomb).gameObject;
         hongzhaEffect.transform.position = position;
         _superEffectList[_superEffectLength] = hongzhaEffect;
         _superEffectLength++;

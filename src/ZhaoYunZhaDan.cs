@@ -118,7 +118,7 @@ public class ZhaoYunZhaDan : SuperSkillBase
             // Each of the three explosions is scattered up to 5 units sideways.
             Vector3 bombPosition = position + _sceneDirCross.normalized * UnityEngine.Random.Range(-range, range);
             // 红色爆炸
-            GameObject hongzhaEffect = _fightEffectManager.getFitSkill(204).gameObject;
+            GameObject hongzhaEffect = _fightEffectManager.getFitSkill((int)Battle.SkillEffectPool.Type.fitfire_zhaoyun_zhadan).gameObject;
             hongzhaEffect.transform.position = bombPosition;
 
             _superEffectList[_superEffectLength] = hongzhaEffect;

@@ -52,7 +52,7 @@ public class ZhuGeLiangDaDaoDan : SuperSkillBase
             // 爆炸点
             Vector3 position = _enemyPos + _sceneDir.normalized * UnityEngine.Random.Range(-range, 0) + _sceneDirCross.normalized * UnityEngine.Random.Range(-range, range);
             // 红色爆炸
-            GameObject hongzhaEffect = _fightEffectManager.getFitSkill(201).gameObject;
+            GameObject hongzhaEffect = _fightEffectManager.getFitSkill((int)Battle.SkillEffectPool.Type.fitfire_zhugeliang_dadaodan).gameObject;
             hongzhaEffect.transform.position = position;
             hongzhaEffect.transform.rotation = Quaternion.LookRotation(_sceneDir, Vector3.up);
 
